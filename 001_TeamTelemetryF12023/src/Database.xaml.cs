@@ -1,5 +1,4 @@
 using MahApps.Metro.IconPacks;
-using MathNet.Numerics;
 using MaterialDesignThemes.Wpf;
 using MySqlConnector;
 using System;

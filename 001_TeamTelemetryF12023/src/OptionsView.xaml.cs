@@ -15,7 +15,6 @@ using Microsoft.Win32;
 using MySqlConnector;
 using Newtonsoft.Json;
 using RestSharp;
-using TeamTelemetryAuth;
 
 namespace TeamTelemetry_F1_2023
 {

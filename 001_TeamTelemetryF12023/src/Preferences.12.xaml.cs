@@ -5,23 +5,13 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
-using TeamTelemetry_F1_2023.UDPLibrary;
-using TeamTelemetry_F1_2023.UDPLibrary.Structs;
 using System.IO.Compression;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Windows.Threading;
 using Newtonsoft.Json;
-using TeamTelemetry_F1_2023.TeamTelemetry_Methods.ExportCSV;
-using static TeamTelemetry_F1_2023.TeamTelemetryGlobals;
-using PacketSessionData = TeamTelemetry_F1_2023.UDPLibrary.Structs.PacketSessionData;
-using PacketLobbyInfoData = TeamTelemetry_F1_2023.UDPLibrary.Structs.PacketLobbyInfoData;
-using DriverTm = TeamTelemetry_F1_2023.TeamTelemetry_Methods.DatabaseConnect.DriverTm;
-using TeamTelemetry_F1_2023.TeamTelemetry_Methods.DatabaseConnect;
-using static TeamTelemetry_F1_2023.TeamTelemetry;
 using System.Windows.Media.Effects;
 using System.Net.Http;
-using MathNet.Numerics;
 
 namespace TeamTelemetry_F1_2023
 {

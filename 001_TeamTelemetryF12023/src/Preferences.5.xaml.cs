@@ -1,5 +1,4 @@
 using MahApps.Metro.IconPacks;
-using MaterialDesignColors;
 using MaterialDesignThemes.Wpf;
 using MySqlConnector;
 using Newtonsoft.Json;

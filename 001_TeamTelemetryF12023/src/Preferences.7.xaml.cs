@@ -14,7 +14,6 @@ using RestSharp;
 using RestSharp.Authenticators;
 using System.IO.Compression;
 using System.Windows.Threading;
-using MathNet.Numerics;
 
 namespace TeamTelemetry_F1_2023
 {

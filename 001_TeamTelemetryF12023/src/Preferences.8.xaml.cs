@@ -17,7 +17,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using TeamTelemetry_F1_2023.Classes;
 
 namespace TeamTelemetry_F1_2023
 {

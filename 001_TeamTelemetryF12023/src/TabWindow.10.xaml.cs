@@ -1,5 +1,4 @@
 using MathNet.Numerics.LinearAlgebra.Double;
-using Microsoft.Expression.Drawing;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;

@@ -8,7 +8,6 @@ using System.IO;
 using Microsoft.Win32;
 using LiveCharts;
 using LiveCharts.Defaults;
-using LiveCharts.Events;
 using LiveCharts.Helpers;
 using LiveCharts.Wpf;
 

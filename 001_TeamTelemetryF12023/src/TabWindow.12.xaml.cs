@@ -12,7 +12,7 @@ using Path = System.IO.Path;
 
 namespace TeamTelemetry_F1_2023;
 
-public partial class TabWindow : Window, IComponentConnector, IStyleConnector
+public partial class TabWindow : Window
 {
         public static void LoadTrackSetup(int trackId)
         {

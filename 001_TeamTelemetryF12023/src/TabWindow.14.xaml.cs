@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static TeamTelemetry_F1_2023.DataSet;
 
 namespace TeamTelemetry_F1_2023
 {

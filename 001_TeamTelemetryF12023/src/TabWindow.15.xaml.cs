@@ -1,5 +1,4 @@
 using LiveCharts.Wpf;
-using LiveCharts.Wpf.Charts.Base;
 using LiveCharts;
 using MySqlConnector;
 using System;

@@ -1,20 +1,13 @@
 using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Helpers;
 using LiveCharts.Wpf;
 using MahApps.Metro.IconPacks;
 using MaterialDesignThemes.Wpf;
-using MathNet.Numerics;
 using MathNet.Numerics.LinearAlgebra.Double;
-using Microsoft.Expression.Encoder.Devices;
-using Microsoft.Management.Infrastructure;
 using MySqlConnector;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ReaLTaiizor.Child.Material;
 using RestSharp;
-using Syncfusion.Compression.Zip;
-using System.CommandLine.Parsing;
 using System.Drawing;
 using System.IO.Compression;
 using System.Management;
@@ -44,11 +37,6 @@ namespace TeamTelemetry_F1_2023
 {
     public partial class TabWindow : Window
     {
-        public TabWindow()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the whole window in code. Each Build*Tab call appends its TabItem to tab_info, so
         /// the order of the calls below is the left-to-right order of the tabs.

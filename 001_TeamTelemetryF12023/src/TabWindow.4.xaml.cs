@@ -5,7 +5,7 @@ using static System.Math;
 
 namespace TeamTelemetry_F1_2023
 {
-    public partial class TabWindow : Window, IComponentConnector, IStyleConnector
+    public partial class TabWindow : Window
     {
         /// <summary>
         /// Rebuilds the first telemetry chart for samples begin (inclusive) to end (exclusive),

@@ -9,8 +9,6 @@ using System.Windows.Threading;
 using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
-using LiveCharts.Wpf.Charts.Base;
-using LiveCharts.Configurations;
 using LiveCharts.Helpers;
 using LiveCharts.Definitions.Series;
 

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using static TeamTelemetry_F1_2023.MainWindow;
-using static TeamTelemetry_F1_2023.SettingsPage;
 using System.Security.Cryptography;
 using System.Data.SQLite;
 

@@ -16,10 +16,8 @@ using System.Net.Http;
 using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
-using LiveCharts.Wpf.Charts;
 using Axis = LiveCharts.Wpf.Axis;
 using Separator = LiveCharts.Wpf.Separator;
-using MathNet.Numerics;
 using MathNet.Numerics.Interpolation;
 using MathNet.Numerics.LinearAlgebra;
 

@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace TeamTelemetry_F1_2023
 {
-    public partial class TabWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class TabWindow : Window
     {
         public void LoadCompMeasurement(string file)
         {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using TeamTelemetry_F1_2023.code.classes.helper;
 using static TeamTelemetry_F1_2023.MainWindow;
 
 namespace TeamTelemetry_F1_2023

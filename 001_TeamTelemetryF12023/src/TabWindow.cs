@@ -5,7 +5,7 @@ using System.Windows.Media;
 
 namespace TeamTelemetry_F1_2023;
 
-public partial class TabWindow : Window, IComponentConnector, IStyleConnector
+public partial class TabWindow : Window
 {
     /// <summary>
     /// Rebuilds the race-preparation tab from the current globals. Weather charts and icons are

@@ -21,31 +21,15 @@ using System.Windows.Media.TextFormatting;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using static TeamTelemetry_F1_2023.TabWindow;
-using hra = HelperLib.HelperRaceAnalysis;
-using h = HelperLib.HelperFunctions;
-using hs = HelperLib.HelperFunctionsSetup;
-using hc = HelperLib.HelperFunctionsChart;
-using hp = HelperLib.HelperFunctionsPitcrew;
-using hcmp = HelperLib.ComMultiPlayer;
-using hfuel = HelperLib.HelperFunctionsFuel;
-using htyre = HelperLib.HelperFunctionsTyre;
-using hw = HelperLib.HelperFunctionsWeather;
-using hp3d = HelperLib.HelperFunctionsPerformance3d;
-using hbm = HelperLib.HelperFunctionsBenchmark;
 using System.Windows.Media.Animation;
-using HelperLib;
 using Microsoft.VisualBasic;
 using System.Security.Cryptography;
 using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Wpf;
 using System.Timers;
 using Timer = System.Timers.Timer;
 using System.Data.SQLite;
-using HelperLib.hresults;
-using MathNet.Numerics;
 using System.Windows.Resources;
-using HelperLib.shareddata_restore_points_s2;
 using TeamTelemetry_F1_2023;
 
 
@@ -99,125 +83,21 @@ namespace TeamTelemetry_F1_2023
 		/// metric so both runs can be plotted on one axis. The counter for a run must stay within
 		/// 0..3600.
 		/// </summary>
-		double[] mB1_GPU = new double[3600];
-		double[] mB2_GPU = new double[3600];
-		double[] mB1_GPUPower = new double[3600];
-		double[] mB2_GPUPower = new double[3600];
-		double[] mB1_CPUUsage = new double[3600];
-		double[] mB2_CPUUsage = new double[3600];
-		double[] mB1_FPS = new double[3600];
-		double[] mB2_FPS = new double[3600];
-		double[] mB1_GPUTemp = new double[3600];
-		double[] mB2_GPUTemp = new double[3600];
 		/// <summary>
 		/// The H variant keeps a second temperature series next to mB1_GPUTemp. It follows the same
 		/// counter and size as the other B1 arrays.
 		/// </summary>
-		double[] mB1_GPUTempH = new double[3600];
-		double[] mB2_GPUTempH = new double[3600];
 
 		/// <summary>
 		/// Every mR_* array is sized by TABLE_DATA_SIZE and read at the same index, so sample i of
 		/// each signal describes one point of the loaded lap. Change the size of one and you must
 		/// change all of them, and the mC_* arrays too.
 		/// </summary>
-		double[] mR_sector = new double[TABLE_DATA_SIZE];
-		double[] mR_Lap_t = new double[TABLE_DATA_SIZE];
-		double[] mR_engine = new double[TABLE_DATA_SIZE];
-		double[] mR_veh = new double[TABLE_DATA_SIZE];
-		double[] mR_app = new double[TABLE_DATA_SIZE];
-		double[] mR_gear = new double[TABLE_DATA_SIZE];
-		double[] mR_brk = new double[TABLE_DATA_SIZE];
-		double[] mR_susFL = new double[TABLE_DATA_SIZE];
-		double[] mR_susFR = new double[TABLE_DATA_SIZE];
-		double[] mR_susVelRR = new double[TABLE_DATA_SIZE];
-		double[] mR_susVelRL = new double[TABLE_DATA_SIZE];
-		double[] mR_susVelFL = new double[TABLE_DATA_SIZE];
-		double[] mR_susVelFR = new double[TABLE_DATA_SIZE];
-		double[] mR_rakeAngle = new double[TABLE_DATA_SIZE];
-		double[] mR_gLat = new double[TABLE_DATA_SIZE];
-		double[] mR_gLon = new double[TABLE_DATA_SIZE];
-		double[] mR_gVer = new double[TABLE_DATA_SIZE];
-		double[] mR_yaw = new double[TABLE_DATA_SIZE];
-		double[] mR_pitch = new double[TABLE_DATA_SIZE];
-		double[] mR_roll = new double[TABLE_DATA_SIZE];
-		double[] mR_gGes = new double[TABLE_DATA_SIZE];
-		double[] mR_tempSurfaceRR = new double[TABLE_DATA_SIZE];
-		double[] mR_tempSurfaceRL = new double[TABLE_DATA_SIZE];
-		double[] mR_tempSurfaceFL = new double[TABLE_DATA_SIZE];
-		double[] mR_tempSurfaceFR = new double[TABLE_DATA_SIZE];
-		double[] mR_tempInnerRR = new double[TABLE_DATA_SIZE];
-		double[] mR_tempInnerRL = new double[TABLE_DATA_SIZE];
-		double[] mR_tempInnerFL = new double[TABLE_DATA_SIZE];
-		double[] mR_tempInnerFR = new double[TABLE_DATA_SIZE];
-		double[] mR_tyrePressureRR = new double[TABLE_DATA_SIZE];
-		double[] mR_tyrePressureRL = new double[TABLE_DATA_SIZE];
-		double[] mR_tyrePressureFL = new double[TABLE_DATA_SIZE];
-		double[] mR_tyrePressureFR = new double[TABLE_DATA_SIZE];
-		double[] mR_brakeRR = new double[TABLE_DATA_SIZE];
-		double[] mR_brakeRL = new double[TABLE_DATA_SIZE];
-		double[] mR_brakeFL = new double[TABLE_DATA_SIZE];
-		double[] mR_brakeFR = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSlipRR = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSlipRL = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSlipFL = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSlipFR = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSpeedRR = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSpeedRL = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSpeedFL = new double[TABLE_DATA_SIZE];
-		double[] mR_wheelSpeedFR = new double[TABLE_DATA_SIZE];
-		double[] mR_ersDeployed = new double[TABLE_DATA_SIZE];
 
 		/// <summary>
 		/// The mC_* arrays mirror the mR_* arrays one to one for the comparison measurement. They
 		/// keep the same length and signal set, so the two laps can be overlaid index by index.
 		/// </summary>
-		double[] mC_sector = new double[TABLE_DATA_SIZE];
-		double[] mC_Lap_t = new double[TABLE_DATA_SIZE];
-		double[] mC_engine = new double[TABLE_DATA_SIZE];
-		double[] mC_veh = new double[TABLE_DATA_SIZE];
-		double[] mC_app = new double[TABLE_DATA_SIZE];
-		double[] mC_gear = new double[TABLE_DATA_SIZE];
-		double[] mC_brk = new double[TABLE_DATA_SIZE];
-		double[] mC_susFL = new double[TABLE_DATA_SIZE];
-		double[] mC_susFR = new double[TABLE_DATA_SIZE];
-		double[] mC_susVelRR = new double[TABLE_DATA_SIZE];
-		double[] mC_susVelRL = new double[TABLE_DATA_SIZE];
-		double[] mC_susVelFL = new double[TABLE_DATA_SIZE];
-		double[] mC_susVelFR = new double[TABLE_DATA_SIZE];
-		double[] mC_rakeAngle = new double[TABLE_DATA_SIZE];
-		double[] mC_gLat = new double[TABLE_DATA_SIZE];
-		double[] mC_gLon = new double[TABLE_DATA_SIZE];
-		double[] mC_gVer = new double[TABLE_DATA_SIZE];
-		double[] mC_yaw = new double[TABLE_DATA_SIZE];
-		double[] mC_pitch = new double[TABLE_DATA_SIZE];
-		double[] mC_roll = new double[TABLE_DATA_SIZE];
-		double[] mC_gGes = new double[TABLE_DATA_SIZE];
-		double[] mC_tempSurfaceRR = new double[TABLE_DATA_SIZE];
-		double[] mC_tempSurfaceRL = new double[TABLE_DATA_SIZE];
-		double[] mC_tempSurfaceFL = new double[TABLE_DATA_SIZE];
-		double[] mC_tempSurfaceFR = new double[TABLE_DATA_SIZE];
-		double[] mC_tempInnerRR = new double[TABLE_DATA_SIZE];
-		double[] mC_tempInnerRL = new double[TABLE_DATA_SIZE];
-		double[] mC_tempInnerFL = new double[TABLE_DATA_SIZE];
-		double[] mC_tempInnerFR = new double[TABLE_DATA_SIZE];
-		double[] mC_tyrePressureRR = new double[TABLE_DATA_SIZE];
-		double[] mC_tyrePressureRL = new double[TABLE_DATA_SIZE];
-		double[] mC_tyrePressureFL = new double[TABLE_DATA_SIZE];
-		double[] mC_tyrePressureFR = new double[TABLE_DATA_SIZE];
-		double[] mC_brakeRR = new double[TABLE_DATA_SIZE];
-		double[] mC_brakeRL = new double[TABLE_DATA_SIZE];
-		double[] mC_brakeFL = new double[TABLE_DATA_SIZE];
-		double[] mC_brakeFR = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSlipRR = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSlipRL = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSlipFL = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSlipFR = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSpeedRR = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSpeedRL = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSpeedFL = new double[TABLE_DATA_SIZE];
-		double[] mC_wheelSpeedFR = new double[TABLE_DATA_SIZE];
-		double[] mC_ersDeployed = new double[TABLE_DATA_SIZE];
 
 		/// <summary>
 		/// The sample counts in use for the reference and comparison arrays start at 0, meaning
@@ -232,81 +112,46 @@ namespace TeamTelemetry_F1_2023
 		/// These arrays have their own fixed capacity of 30000, which is independent of
 		/// TABLE_DATA_SIZE.
 		/// </summary>
-		double[] mRd_susRR = new double[30000];
-		double[] mRd_susFL = new double[30000];
-		double[] mRd_susFR = new double[30000];
 
 
 		/// <summary>
 		/// Indices into telemetryScenarios1, 2 and 3. The default 0 picks the first entry of each
 		/// list.
 		/// </summary>
-		public int telemetryScenariosSelection1 = 0;
-		public int telemetryScenariosSelection2 = 0;
-		public int telemetryScenariosSelection3 = 0;
 
 		/// <summary>
 		/// Bounds of the tyre temperature band treated as optimal, with the minimum below the
 		/// maximum. Readings from 74 to 108 fall inside it.
 		/// </summary>
-		double optTyreTempAreaMin = 74;
-		double optTyreTempAreaMax = 108;
 
 		/// <summary>
 		/// Five slots, all starting at zero.
 		/// </summary>
-		private int[] m_PlatzTopSpeed = { 0, 0, 0, 0, 0 };
 
 		double cursorX_offset = 0;
-		public Color[] colorArray;
 
 		/// <summary>
 		/// The position of each entry is the value stored in telemetryScenariosSelection1.
 		/// Reordering or inserting entries changes which chart an existing index selects. The same
 		/// holds for the two lists below.
 		/// </summary>
-		private List<String> telemetryScenarios1 = new List<string>
-		{
-			"Gear over distance",
-			"ERS over distance",
-			"Power engine / MGU-H over distance",
-			"Power engine / MGU-H / MGU-K over distance",
-			"Speed over time",
-			"Pedal over distance"
-		};
 
-		private List<String> telemetryScenarios2 = new List<string>
-		{
-			"Speed over distance",
-			"Gear over distance",
-			"Tyre Inner temperature over distance",
-			"Pedal over distance"
-		};
 
-		private List<String> telemetryScenarios3 = new List<string>
-		{
-			"Speed over distance",
-			"Gear over distance"
-		};
 
 		/// <summary>
 		/// Starts empty, so a comparison against the previous command cannot match on the first
 		/// run.
 		/// </summary>
-		private String lastSQLCommand = "";
 
-		private List<CareerHistory> selectedCareerItems = new List<CareerHistory>();
 
 		//histogram
 
-		double T2max = 0, T2avgSum = 0, T2min = 0, T2maxH = 0, T2avgSumH = 0, T2minH = 0;
+		double T2max = 0, T2avgSum = 0, T2maxH = 0, T2avgSumH = 0;
 
 		/// <summary>
 		/// An empty string means no career session has been chosen yet.
 		/// </summary>
-		string tempCareerSessionSelection = "";
 
-		public string sessionIdSelected = "";
 
 		//compare rival
 		int distanceRival, distancePersonal;
@@ -314,8 +159,6 @@ namespace TeamTelemetry_F1_2023
 		/// <summary>
 		/// Two-slot lap time buffers for the rival and the personal driver. Both start at zero.
 		/// </summary>
-		double[] RLapTime = { 0, 0 };
-		double[] PLapTime = { 0, 0 };
 
 		bool myTDAActive = false;
 
@@ -352,12 +195,10 @@ namespace TeamTelemetry_F1_2023
 		/// </summary>
 		System.Windows.Point cursor1 = new System.Windows.Point(), cursorXbegin = new System.Windows.Point(), cursorXend = new System.Windows.Point();
 		static System.Windows.Point cursor1X = new System.Windows.Point();
-		bool showGrSetupSetup = false;
 		/// <summary>
 		/// The value -1 is a "no session yet" marker, so the first real session index always counts
 		/// as a change.
 		/// </summary>
-		int datasession_old = -1;
 
 		//Pitstop
 		public const int MAX_LAP_MEAS = 500;
@@ -365,7 +206,6 @@ namespace TeamTelemetry_F1_2023
 		/// The value -1 means no session type has been received yet. It is distinct from every
 		/// valid type index.
 		/// </summary>
-		int typeOfSession = -1;
 		bool showPitStopStrategy = false;
 		/// <summary>
 		/// The per-stint lap time and tyre wear bases come in threes because the planner supports
@@ -373,7 +213,6 @@ namespace TeamTelemetry_F1_2023
 		/// </summary>
 		double lapTimeStint1Base, lapTimeStint2Base, lapTimeStint3Base;
 		double tyreWearStint1Base, tyreWearStint2Base, tyreWearStint3Base;
-		int numStints;
 		/// <summary>
 		/// The averages come at three levels: race only, whole weekend, and the plain value that is
 		/// actually used, which is filled from one of the first two. SS is the super soft compound,
@@ -411,24 +250,19 @@ namespace TeamTelemetry_F1_2023
 		double[] tyreWearTimeDeltaInter = new double[30];
 		double[] tyreWearTimeDeltaWet = new double[30];
 		double[] tyreWearTimeDeltaSS = new double[30];
-		int raceLapLength;
-		double pitstopStrategyFuelLoad, pitstopStrategyFuelFactor;
+		double pitstopStrategyFuelLoad;
 		/// <summary>
 		/// Stint boundaries are lap numbers. For a sound plan, stint1end should come before
 		/// stint2begin, and so on in order up to stint3end within raceLapLength.
 		/// </summary>
-		int stint1begin, stint1Tyre, stint2Tyre, stint3Tyre, stint1TyreType, stint2TyreType, stint3TyreType, stint1end, stint2begin, stint2end, stint3begin, stint3end;
-		double stintPitStopTime, stintFuelCons, stint1TyreWear, stint2TyreWear, stint3TyreWear, fuelConsAvg;
+		double stintFuelCons, stint1TyreWear, stint2TyreWear, stint3TyreWear, fuelConsAvg;
 		/// <summary>
 		/// Eight forecast slots, matching lb_WeatherTimeCurrent plus lb_WeatherTime1..7 and
 		/// iconWeather0..7. Slot 0 is the current condition.
 		/// </summary>
-		int[] weatherType = new int[8];
-		int[] weatherTimeOffset = new int[8];
 		/// <summary>
 		/// Rain values come in five slots, fewer than the eight weather slots.
 		/// </summary>
-		int[] weatherRain = new int[5];
 		int tyreHistorySelectedEra = 0;
 		/// <summary>
 		/// The default index into cmb_SessionLength. It assumes that combo box has at least four
@@ -442,22 +276,10 @@ namespace TeamTelemetry_F1_2023
 		/// conditions and 1..6 are the forecasts at increasing times. Keep this order in step with
 		/// any code that maps the index to a forecast offset.
 		/// </summary>
-		List<String> pitstopScenario = new List<string>
-		{
-			"Rain/Dry?Get Current",
-			"Rain/Dry?Get Forecast 5 min",
-			"Rain/Dry?Get Forecast 10 min",
-			"Rain/Dry?Get Forecast 15 min",
-			"Rain/Dry?Get Forecast 30 min",
-			"Rain/Dry?Get Forecast 45 min",
-			"Rain/Dry?Get Forecast 60 min"
-		};
-		int pitstopScenarioSelection = 0;
 		/// <summary>
 		/// The default polynomial order is 6. A least-squares polynomial fit of order n needs at
 		/// least n+1 data points, so short data sets need a lower order.
 		/// </summary>
-		int order = 6;
 
 		/// <summary>
 		/// These internal fields hold the named elements of the XAML markup. They are set when the

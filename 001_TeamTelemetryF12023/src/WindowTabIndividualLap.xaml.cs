@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows;
-using TeamTelemetry_Classes;
 using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
@@ -17,7 +16,6 @@ namespace TeamTelemetry_F1_2023
     public partial class TabWindow : System.Windows.Window
     {
 
-        public static String infoLapTimeLapString;
 
         /// <summary>
         /// Looks up the recording in the local SQLite database and makes its weekend, session and

@@ -13,7 +13,7 @@ namespace TeamTelemetry_F1_2023
     /// <summary>
     /// Interaction logic for TabWindow.xaml
     /// </summary>
-    public partial class TabWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class TabWindow : Window
 
     {
         /// <summary>

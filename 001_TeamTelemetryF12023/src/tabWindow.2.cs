@@ -20,9 +20,7 @@ using System.Windows.Documents.DocumentStructures;
 
 using Newtonsoft.Json.Linq;
 using System.Security.Policy;
-using MathNet.Numerics;
 using MahApps.Metro;
-using LiveCharts.Charts;
 using System.CodeDom;
 using Microsoft.Win32;
 using System.CodeDom.Compiler;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Media;
-using static TeamTelemetry_F1_2023.SharedCarData;
 
 namespace TeamTelemetry_F1_2023
 {

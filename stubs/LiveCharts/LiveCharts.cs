@@ -1,0 +1,114 @@
+// Stand-in for the LiveCharts core library (not served here): the value and series collections the program fills.
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using LiveCharts.Definitions.Series;
+using LiveCharts.Helpers;
+
+namespace LiveCharts
+{
+    /// <summary>Where a chart puts its legend.</summary>
+    public enum LegendLocation
+    {
+        None,
+        Top,
+        Bottom,
+        Left,
+        Right,
+    }
+
+    /// <summary>Which side of the chart an axis stands on.</summary>
+    public enum AxisPosition
+    {
+        LeftBottom,
+        RightTop,
+    }
+
+    /// <summary>The values of one series, whatever their type.</summary>
+    public interface IChartValues : System.Collections.IList
+    {
+    }
+
+    /// <summary>The values of one series; it really holds them.</summary>
+    public class ChartValues<T> : NoisyCollection<T>, IChartValues
+    {
+        public ChartValues()
+        {
+        }
+
+        public ChartValues(IEnumerable<T> values) : base(values)
+        {
+        }
+    }
+
+    /// <summary>The series of one chart.</summary>
+    public class SeriesCollection : NoisyCollection<ISeriesView>
+    {
+    }
+}
+
+namespace LiveCharts.Helpers
+{
+    /// <summary>A collection that tells its listeners when it changes.</summary>
+    public class NoisyCollection<T> : ObservableCollection<T>
+    {
+        public NoisyCollection()
+        {
+        }
+
+        public NoisyCollection(IEnumerable<T> items) : base(items)
+        {
+        }
+    }
+}
+
+namespace LiveCharts.Definitions.Series
+{
+    /// <summary>One series of a chart: its values.</summary>
+    public interface ISeriesView
+    {
+        IChartValues Values { get; set; }
+    }
+}
+
+namespace LiveCharts.Defaults
+{
+    /// <summary>A point with X and Y.</summary>
+    public class ObservablePoint
+    {
+        public ObservablePoint()
+        {
+        }
+
+        public ObservablePoint(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public double X { get; set; }
+        public double Y { get; set; }
+    }
+
+    /// <summary>A point with X, Y and a weight that sizes its mark.</summary>
+    public class ScatterPoint
+    {
+        public ScatterPoint()
+        {
+        }
+
+        public ScatterPoint(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public ScatterPoint(double x, double y, double weight) : this(x, y)
+        {
+            Weight = weight;
+        }
+
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Weight { get; set; }
+    }
+}
