@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Diagnostics;
+using static TeamTelemetry_F1_2023.MainWindow;
 
 #endregion
 
@@ -260,6 +261,16 @@ namespace TeamTelemetry_F1_2023
          
 
             }
+        }
+
+        /// <summary>
+        /// Closing takes the form over into the settings and hides the window; the settings are
+        /// then written to the general settings file.
+        /// </summary>
+        private void Button_SaveExit(object sender, RoutedEventArgs e)
+        {
+            Close();
+            MainWindow.SaveSettingsToFile(MainWindow.pathSettings, true);
         }
 
         private void Button_LoadSettings(object sender, RoutedEventArgs e)

@@ -21,6 +21,7 @@ using MessageBoxButton = System.Windows.MessageBoxButton;
 using Path = System.IO.Path;
 using TabItem = System.Windows.Controls.TabItem;
 using TextBox = System.Windows.Controls.TextBox;
+using static TeamTelemetry_F1_2023.MainWindow;
 
 namespace TeamTelemetry_F1_2023;
 

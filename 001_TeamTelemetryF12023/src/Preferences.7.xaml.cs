@@ -14,6 +14,7 @@ using RestSharp;
 using RestSharp.Authenticators;
 using System.IO.Compression;
 using System.Windows.Threading;
+using static TeamTelemetry_F1_2023.MainWindow;
 
 namespace TeamTelemetry_F1_2023
 {

@@ -17,6 +17,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using static TeamTelemetry_F1_2023.MainWindow;
 
 namespace TeamTelemetry_F1_2023
 {

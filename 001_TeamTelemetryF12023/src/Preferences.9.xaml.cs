@@ -11,6 +11,7 @@ using Microsoft.Win32;
 using System.Windows.Threading;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
+using static TeamTelemetry_F1_2023.MainWindow;
 
 namespace TeamTelemetry_F1_2023
 {

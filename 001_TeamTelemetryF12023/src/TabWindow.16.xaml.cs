@@ -308,6 +308,7 @@ namespace TeamTelemetry_F1_2023
             tb_Best = new TabItem();
             Panel page = AddPage(tb_Best, tb_Best_PreviewMouseDown);
             lst_BestLapTimings = Place(page, new ListView());
+            lst_BestLapTimings.PreviewMouseLeftButtonDown += ListViewItem_PreviewMouseLeftButtonDown;
             lb_m_session_time_left = AddLabel(page);
             lb_theoBestTime = AddLabel(page);
             lb_carsOnTrack = AddLabel(page);
@@ -320,6 +321,7 @@ namespace TeamTelemetry_F1_2023
             lb_m_session_time_left2 = AddLabel(page);
             lb_carsOnTrack2 = AddLabel(page);
             lstNames_temp = Place(page, new ListView());
+            lstNames_temp.PreviewMouseLeftButtonDown += ListViewItemTiming_PreviewMouseLeftButtonDown;
             // The handler is added on the ListView, so it catches Click events that bubble up from
             // any button inside it, including the column headers. lvGapHeader_Click has to sort
             // these out by source.
@@ -604,6 +606,7 @@ namespace TeamTelemetry_F1_2023
             myChartRivalLapTime = AddChart(info);
             // The rival selection combo is added last in this group, after the labels it updates.
             cmd_RivalSelection = AddCombo(info, cmd_RivalSelection_Loaded_1, Cmd_Rival_SelectionChanged);
+            cmd_RivalSelection.Loaded += Cmd_RivalSelection_Loaded;
 
             Panel lap = AddGroup(page, grLapInfo = new GroupBox());
             lbRival = AddLabel(lap);
@@ -696,6 +699,7 @@ namespace TeamTelemetry_F1_2023
             myRivalComp = Place(rivalComp, new Grid());
 
             Panel setup = AddGroup(page, grSetupCompare = new GroupBox());
+            grSetupCompare.MouseLeave += grSetupCompare_MouseLeave;
             lbRivalSetup = AddLabel(setup);
             lbPersonalSetup = AddLabel(setup);
             lbFrontWingAero = AddLabel(setup);
@@ -1196,6 +1200,8 @@ namespace TeamTelemetry_F1_2023
             // only through their handlers.
             AddRect(pit, button_stint1minus);
             tb_PrepStint1End = AddStintBox(pit, NumberValidationTextBox);
+            tb_PrepStint1End.KeyDown += tb_PrepStint1End_KeyDown;
+            tb_PrepStint1End.LostFocus += tb_PrepStint1End_LostFocus;
             AddRect(pit, button_stint1plus);
             AddRect(pit, button_stint1TyreMinus);
             img_PrepStint1 = AddImage(pit);
@@ -1210,6 +1216,8 @@ namespace TeamTelemetry_F1_2023
             AddRect(pit).MouseLeftButtonDown += button_stint1TimePlus;
             lb_PrepStint1TyreWear = AddLabel(pit);
             tb_PrepStint1TyreWear = AddStintBox(pit, NumberDoubleValidationTextBox);
+            tb_PrepStint1TyreWear.LostFocus += tb_PrepStint1TyreWear_LostFocus;
+            tb_PrepStint1TyreWear.TextChanged += tb_PrepStint1TyreWear_TextChanged;
             ic_StintClose = AddIcon(pit);
             // Stint 1 and stint 3 share button_deleteStint and button_addStint, so those handlers
             // must tell the stints apart by the sender.
@@ -1226,6 +1234,7 @@ namespace TeamTelemetry_F1_2023
             rc_Stint2Plus = AddRect(pit, button_stint2plus);
             lb_PrepStint2TyreWear = AddLabel(pit);
             tb_PrepStint2TyreWear = AddStintBox(pit, NumberDoubleValidationTextBox);
+            tb_PrepStint2TyreWear.TextChanged += tb_PrepStint2TyreWear_TextChanged;
             ic_stint2TyreMinus = AddIcon(pit);
             rc_stint2TyreMinus = AddRect(pit, button_stint2TyreMinus);
             img_PrepStint2 = AddImage(pit);
@@ -1323,6 +1332,7 @@ namespace TeamTelemetry_F1_2023
             cmb_trackRacePrep = AddCombo(pit, cmb_track_Loaded, cmb_track_SelectionChanged);
             cmb_SessionLength = AddCombo(pit, cmb_SessionLength_Loaded, cmb_SessionLength_SelectionChanged);
             cmb_TyreHistory = AddCombo(pit, cmb_FormulaTypes_Loaded, cmb_FormulaTypesSelectionChanged);
+            cmb_TyreHistory.SelectionChanged += cmb_TyreHistorySelectionChanged;
             cmd_PitstopScenario = AddCombo(pit, cmd_PitstopScenario_Loaded, cmd_PitstopScenario_SelectionChanged);
             // The regression order box uses the integer validator, so only whole numbers reach its
             // TextChanged handler.

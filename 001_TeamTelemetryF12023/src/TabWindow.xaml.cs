@@ -78,26 +78,114 @@ namespace TeamTelemetry_F1_2023
 		/// arrays and counter 2 to the mB2_* arrays.
 		/// </summary>
 		long benchmarkCounter1 = 0, benchmarkCounter2 = 0;
+
 		/// <summary>
-		/// Each benchmark series has a fixed 3600 slots, and the B1 and B2 arrays are paired by
-		/// metric so both runs can be plotted on one axis. The counter for a run must stay within
-		/// 0..3600.
+		/// The same 100000 samples as mR_lapDistance, which is read at the same index.
 		/// </summary>
-		/// <summary>
-		/// The H variant keeps a second temperature series next to mB1_GPUTemp. It follows the same
-		/// counter and size as the other B1 arrays.
-		/// </summary>
+		const int TABLE_DATA_SIZE = 100000;
 
 		/// <summary>
 		/// Every mR_* array is sized by TABLE_DATA_SIZE and read at the same index, so sample i of
 		/// each signal describes one point of the loaded lap. Change the size of one and you must
 		/// change all of them, and the mC_* arrays too.
 		/// </summary>
+		double[] mR_sector = new double[TABLE_DATA_SIZE];
+		double[] mR_Lap_t = new double[TABLE_DATA_SIZE];
+		double[] mR_engine = new double[TABLE_DATA_SIZE];
+		double[] mR_veh = new double[TABLE_DATA_SIZE];
+		double[] mR_app = new double[TABLE_DATA_SIZE];
+		double[] mR_gear = new double[TABLE_DATA_SIZE];
+		double[] mR_brk = new double[TABLE_DATA_SIZE];
+		double[] mR_susFL = new double[TABLE_DATA_SIZE];
+		double[] mR_susFR = new double[TABLE_DATA_SIZE];
+		double[] mR_susVelRR = new double[TABLE_DATA_SIZE];
+		double[] mR_susVelRL = new double[TABLE_DATA_SIZE];
+		double[] mR_susVelFL = new double[TABLE_DATA_SIZE];
+		double[] mR_susVelFR = new double[TABLE_DATA_SIZE];
+		double[] mR_rakeAngle = new double[TABLE_DATA_SIZE];
+		double[] mR_gLat = new double[TABLE_DATA_SIZE];
+		double[] mR_gLon = new double[TABLE_DATA_SIZE];
+		double[] mR_gVer = new double[TABLE_DATA_SIZE];
+		double[] mR_yaw = new double[TABLE_DATA_SIZE];
+		double[] mR_pitch = new double[TABLE_DATA_SIZE];
+		double[] mR_roll = new double[TABLE_DATA_SIZE];
+		double[] mR_gGes = new double[TABLE_DATA_SIZE];
+		double[] mR_tempSurfaceRR = new double[TABLE_DATA_SIZE];
+		double[] mR_tempSurfaceRL = new double[TABLE_DATA_SIZE];
+		double[] mR_tempSurfaceFL = new double[TABLE_DATA_SIZE];
+		double[] mR_tempSurfaceFR = new double[TABLE_DATA_SIZE];
+		double[] mR_tempInnerRR = new double[TABLE_DATA_SIZE];
+		double[] mR_tempInnerRL = new double[TABLE_DATA_SIZE];
+		double[] mR_tempInnerFL = new double[TABLE_DATA_SIZE];
+		double[] mR_tempInnerFR = new double[TABLE_DATA_SIZE];
+		double[] mR_tyrePressureRR = new double[TABLE_DATA_SIZE];
+		double[] mR_tyrePressureRL = new double[TABLE_DATA_SIZE];
+		double[] mR_tyrePressureFL = new double[TABLE_DATA_SIZE];
+		double[] mR_tyrePressureFR = new double[TABLE_DATA_SIZE];
+		double[] mR_brakeRR = new double[TABLE_DATA_SIZE];
+		double[] mR_brakeRL = new double[TABLE_DATA_SIZE];
+		double[] mR_brakeFL = new double[TABLE_DATA_SIZE];
+		double[] mR_brakeFR = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSlipRR = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSlipRL = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSlipFL = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSlipFR = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSpeedRR = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSpeedRL = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSpeedFL = new double[TABLE_DATA_SIZE];
+		double[] mR_wheelSpeedFR = new double[TABLE_DATA_SIZE];
+		double[] mR_ersDeployed = new double[TABLE_DATA_SIZE];
 
 		/// <summary>
 		/// The mC_* arrays mirror the mR_* arrays one to one for the comparison measurement. They
 		/// keep the same length and signal set, so the two laps can be overlaid index by index.
 		/// </summary>
+		double[] mC_sector = new double[TABLE_DATA_SIZE];
+		double[] mC_Lap_t = new double[TABLE_DATA_SIZE];
+		double[] mC_engine = new double[TABLE_DATA_SIZE];
+		double[] mC_veh = new double[TABLE_DATA_SIZE];
+		double[] mC_app = new double[TABLE_DATA_SIZE];
+		double[] mC_gear = new double[TABLE_DATA_SIZE];
+		double[] mC_brk = new double[TABLE_DATA_SIZE];
+		double[] mC_susFL = new double[TABLE_DATA_SIZE];
+		double[] mC_susFR = new double[TABLE_DATA_SIZE];
+		double[] mC_susVelRR = new double[TABLE_DATA_SIZE];
+		double[] mC_susVelRL = new double[TABLE_DATA_SIZE];
+		double[] mC_susVelFL = new double[TABLE_DATA_SIZE];
+		double[] mC_susVelFR = new double[TABLE_DATA_SIZE];
+		double[] mC_rakeAngle = new double[TABLE_DATA_SIZE];
+		double[] mC_gLat = new double[TABLE_DATA_SIZE];
+		double[] mC_gLon = new double[TABLE_DATA_SIZE];
+		double[] mC_gVer = new double[TABLE_DATA_SIZE];
+		double[] mC_yaw = new double[TABLE_DATA_SIZE];
+		double[] mC_pitch = new double[TABLE_DATA_SIZE];
+		double[] mC_roll = new double[TABLE_DATA_SIZE];
+		double[] mC_gGes = new double[TABLE_DATA_SIZE];
+		double[] mC_tempSurfaceRR = new double[TABLE_DATA_SIZE];
+		double[] mC_tempSurfaceRL = new double[TABLE_DATA_SIZE];
+		double[] mC_tempSurfaceFL = new double[TABLE_DATA_SIZE];
+		double[] mC_tempSurfaceFR = new double[TABLE_DATA_SIZE];
+		double[] mC_tempInnerRR = new double[TABLE_DATA_SIZE];
+		double[] mC_tempInnerRL = new double[TABLE_DATA_SIZE];
+		double[] mC_tempInnerFL = new double[TABLE_DATA_SIZE];
+		double[] mC_tempInnerFR = new double[TABLE_DATA_SIZE];
+		double[] mC_tyrePressureRR = new double[TABLE_DATA_SIZE];
+		double[] mC_tyrePressureRL = new double[TABLE_DATA_SIZE];
+		double[] mC_tyrePressureFL = new double[TABLE_DATA_SIZE];
+		double[] mC_tyrePressureFR = new double[TABLE_DATA_SIZE];
+		double[] mC_brakeRR = new double[TABLE_DATA_SIZE];
+		double[] mC_brakeRL = new double[TABLE_DATA_SIZE];
+		double[] mC_brakeFL = new double[TABLE_DATA_SIZE];
+		double[] mC_brakeFR = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSlipRR = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSlipRL = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSlipFL = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSlipFR = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSpeedRR = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSpeedRL = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSpeedFL = new double[TABLE_DATA_SIZE];
+		double[] mC_wheelSpeedFR = new double[TABLE_DATA_SIZE];
+		double[] mC_ersDeployed = new double[TABLE_DATA_SIZE];
 
 		/// <summary>
 		/// The sample counts in use for the reference and comparison arrays start at 0, meaning
@@ -109,40 +197,14 @@ namespace TeamTelemetry_F1_2023
 		public static int tda_tracknumber;
 
 		/// <summary>
-		/// These arrays have their own fixed capacity of 30000, which is independent of
-		/// TABLE_DATA_SIZE.
-		/// </summary>
-
-
-		/// <summary>
 		/// Indices into telemetryScenarios1, 2 and 3. The default 0 picks the first entry of each
 		/// list.
 		/// </summary>
-
-		/// <summary>
-		/// Bounds of the tyre temperature band treated as optimal, with the minimum below the
-		/// maximum. Readings from 74 to 108 fall inside it.
-		/// </summary>
-
-		/// <summary>
-		/// Five slots, all starting at zero.
-		/// </summary>
+		public int telemetryScenariosSelection1 = 0;
+		public int telemetryScenariosSelection2 = 0;
+		public int telemetryScenariosSelection3 = 0;
 
 		double cursorX_offset = 0;
-
-		/// <summary>
-		/// The position of each entry is the value stored in telemetryScenariosSelection1.
-		/// Reordering or inserting entries changes which chart an existing index selects. The same
-		/// holds for the two lists below.
-		/// </summary>
-
-
-
-		/// <summary>
-		/// Starts empty, so a comparison against the previous command cannot match on the first
-		/// run.
-		/// </summary>
-
 
 		//histogram
 
@@ -151,14 +213,12 @@ namespace TeamTelemetry_F1_2023
 		/// <summary>
 		/// An empty string means no career session has been chosen yet.
 		/// </summary>
+		string tempCareerSessionSelection = "";
 
+		public string sessionIdSelected = "";
 
 		//compare rival
 		int distanceRival, distancePersonal;
-
-		/// <summary>
-		/// Two-slot lap time buffers for the rival and the personal driver. Both start at zero.
-		/// </summary>
 
 		bool myTDAActive = false;
 
@@ -195,17 +255,9 @@ namespace TeamTelemetry_F1_2023
 		/// </summary>
 		System.Windows.Point cursor1 = new System.Windows.Point(), cursorXbegin = new System.Windows.Point(), cursorXend = new System.Windows.Point();
 		static System.Windows.Point cursor1X = new System.Windows.Point();
-		/// <summary>
-		/// The value -1 is a "no session yet" marker, so the first real session index always counts
-		/// as a change.
-		/// </summary>
 
 		//Pitstop
 		public const int MAX_LAP_MEAS = 500;
-		/// <summary>
-		/// The value -1 means no session type has been received yet. It is distinct from every
-		/// valid type index.
-		/// </summary>
 		bool showPitStopStrategy = false;
 		/// <summary>
 		/// The per-stint lap time and tyre wear bases come in threes because the planner supports
@@ -251,18 +303,7 @@ namespace TeamTelemetry_F1_2023
 		double[] tyreWearTimeDeltaWet = new double[30];
 		double[] tyreWearTimeDeltaSS = new double[30];
 		double pitstopStrategyFuelLoad;
-		/// <summary>
-		/// Stint boundaries are lap numbers. For a sound plan, stint1end should come before
-		/// stint2begin, and so on in order up to stint3end within raceLapLength.
-		/// </summary>
 		double stintFuelCons, stint1TyreWear, stint2TyreWear, stint3TyreWear, fuelConsAvg;
-		/// <summary>
-		/// Eight forecast slots, matching lb_WeatherTimeCurrent plus lb_WeatherTime1..7 and
-		/// iconWeather0..7. Slot 0 is the current condition.
-		/// </summary>
-		/// <summary>
-		/// Rain values come in five slots, fewer than the eight weather slots.
-		/// </summary>
 		int tyreHistorySelectedEra = 0;
 		/// <summary>
 		/// The default index into cmb_SessionLength. It assumes that combo box has at least four
@@ -271,15 +312,6 @@ namespace TeamTelemetry_F1_2023
 		int sessionLengthIdx = 3;
 
 		int racePrepTrackId = 0;
-		/// <summary>
-		/// The position in this list is pitstopScenarioSelection, so index 0 is the current
-		/// conditions and 1..6 are the forecasts at increasing times. Keep this order in step with
-		/// any code that maps the index to a forecast offset.
-		/// </summary>
-		/// <summary>
-		/// The default polynomial order is 6. A least-squares polynomial fit of order n needs at
-		/// least n+1 data points, so short data sets need a lower order.
-		/// </summary>
 
 		/// <summary>
 		/// These internal fields hold the named elements of the XAML markup. They are set when the

@@ -35,118 +35,12 @@ namespace TeamTelemetry_F1_2023
         double[] mB2_GPUTempH = new double[100000];
 
         /// <summary>
-        /// The mR_ arrays are one lap's channel set. The mC_ arrays below repeat the same channels
-        /// for the comparison lap, so one sample index addresses the same point in every array of a
-        /// set. readonly fixes the array reference, not its contents.
-        /// </summary>
-        readonly double[] mR_sector = new double[100000]; // /* current sector (index) */
-        readonly double[] mR_Lap_t = new double[100000]; // /* current lap time in ms */
-        readonly double[] mR_engine = new double[100000]; // /* Engine rpm */
-        readonly double[] mR_veh = new double[100000]; // /* Vehicle speed */
-        readonly double[] mR_app = new double[100000]; // /* Gas pedal position 0 to 1 */
-        readonly double[] mR_gear = new double[100000]; // /* Gear position 0 to 11 (R, N,1,...,9)*/
-        readonly double[] mR_brk = new double[100000]; // /* Brake 0 to 1 */
-        readonly double[] mR_susFL = new double[100000]; // /* Suspension deflection in m FL*/
-        readonly double[] mR_susFR = new double[100000]; // /* Suspension deflection in m FR*/
-        readonly double[] mR_susVelRR = new double[100000]; // /* suspension velocity RR*/
-        readonly double[] mR_susVelRL = new double[100000]; // /* suspension velocity RL*/
-        readonly double[] mR_susVelFL = new double[100000]; // /* suspension velocity FL*/
-        readonly double[] mR_susVelFR = new double[100000]; // /* suspension velocity FR*/
-        readonly double[] mR_rakeAngle = new double[100000]; // /* Rake angle [deg] */
-        readonly double[] mR_gLat = new double[100000]; // /* G-Force lateral */
-        readonly double[] mR_gLon = new double[100000]; // /* G-Force longitudinal */
-        readonly double[] mR_gVer = new double[100000]; // /* G-Force vertical */
-        readonly double[] mR_yaw = new double[100000]; // /* Yaw */
-        readonly double[] mR_pitch = new double[100000]; // /* Pitch */
-        readonly double[] mR_roll  = new double[100000]; // /* Roll */
-        readonly double[] mR_gGes = new double[100000]; // /* G overall ges. */
-        readonly double[] mR_tempSurfaceRR = new double[100000];
-        readonly double[] mR_tempSurfaceRL = new double[100000];
-        readonly double[] mR_tempSurfaceFL = new double[100000];
-        readonly double[] mR_tempSurfaceFR = new double[100000];
-        readonly double[] mR_tempInnerRR = new double[100000];
-        readonly double[] mR_tempInnerRL = new double[100000];
-        readonly double[] mR_tempInnerFL = new double[100000];
-        readonly double[] mR_tempInnerFR = new double[100000];
-        readonly double[] mR_tyrePressureRR = new double[100000];
-        readonly double[] mR_tyrePressureRL = new double[100000];
-        readonly double[] mR_tyrePressureFL = new double[100000];
-        readonly double[] mR_tyrePressureFR = new double[100000];
-        readonly double[] mR_brakeRR = new double[100000];
-        readonly double[] mR_brakeRL = new double[100000];
-        readonly double[] mR_brakeFL = new double[100000];
-        readonly double[] mR_brakeFR = new double[100000];
-        readonly double[] mR_wheelSlipRR = new double[100000];
-        readonly double[] mR_wheelSlipRL = new double[100000];
-        readonly double[] mR_wheelSlipFL = new double[100000];
-        readonly double[] mR_wheelSlipFR = new double[100000];
-        readonly double[] mR_wheelSpeedRR = new double[100000];
-        readonly double[] mR_wheelSpeedRL = new double[100000];
-        readonly double[] mR_wheelSpeedFL = new double[100000];
-        readonly double[] mR_wheelSpeedFR = new double[100000];
-        readonly double[] mR_ersDeployed = new double[100000];
-
-        /// <summary>
-        /// Same layout and capacity as the mR_ set. A channel added to one set needs its
-        /// counterpart in the other.
-        /// </summary>
-        readonly double[] mC_sector = new double[100000]; // /* current sector (index) */
-        readonly double[] mC_Lap_t = new double[100000]; // /* current lap time in ms */
-        readonly double[] mC_engine = new double[100000]; // /* Engine rpm */
-        readonly double[] mC_veh = new double[100000]; // /* Vehicle speed */
-        readonly double[] mC_app = new double[100000]; // /* Gas pedal position 0 to 1 */
-        readonly double[] mC_gear = new double[100000]; // /* Gear position 0 to 11 (R, N,1,...,9)*/
-        readonly double[] mC_brk = new double[100000]; // /* Brake 0 to 1 */
-        readonly double[] mC_susFL = new double[100000]; // /* Suspension deflection in m FL*/
-        readonly double[] mC_susFR = new double[100000]; // /* Suspension deflection in m FR*/
-        readonly double[] mC_susVelRR = new double[100000]; // /* suspension velocity RR*/
-        readonly double[] mC_susVelRL = new double[100000]; // /* suspension velocity RL*/
-        readonly double[] mC_susVelFL = new double[100000]; // /* suspension velocity FL*/
-        readonly double[] mC_susVelFR = new double[100000]; // /* suspension velocity FR*/
-        readonly double[] mC_rakeAngle = new double[100000]; // /* Rake angle [deg] */
-        readonly double[] mC_gLat = new double[100000]; // /* G-Force lateral */
-        readonly double[] mC_gLon = new double[100000]; // /* G-Force longitudinal */
-        readonly double[] mC_gVer = new double[100000]; // /* G-Force vertical */
-        readonly double[] mC_yaw = new double[100000]; // /* Yaw */
-        readonly double[] mC_pitch = new double[100000]; // /* Pitch */
-        readonly double[] mC_roll  = new double[100000]; // /* Roll */
-        readonly double[] mC_gGes = new double[100000]; // /* G overall ges. */
-        readonly double[] mC_tempSurfaceRR = new double[100000];
-        readonly double[] mC_tempSurfaceRL = new double[100000];
-        readonly double[] mC_tempSurfaceFL = new double[100000];
-        readonly double[] mC_tempSurfaceFR = new double[100000];
-        readonly double[] mC_tempInnerRR = new double[100000];
-        readonly double[] mC_tempInnerRL = new double[100000];
-        readonly double[] mC_tempInnerFL = new double[100000];
-        readonly double[] mC_tempInnerFR = new double[100000];
-        readonly double[] mC_tyrePressureRR = new double[100000];
-        readonly double[] mC_tyrePressureRL = new double[100000];
-        readonly double[] mC_tyrePressureFL = new double[100000];
-        readonly double[] mC_tyrePressureFR = new double[100000];
-        readonly double[] mC_brakeRR = new double[100000];
-        readonly double[] mC_brakeRL = new double[100000];
-        readonly double[] mC_brakeFL = new double[100000];
-        readonly double[] mC_brakeFR = new double[100000];
-        readonly double[] mC_wheelSlipRR = new double[100000];
-        readonly double[] mC_wheelSlipRL = new double[100000];
-        readonly double[] mC_wheelSlipFL = new double[100000];
-        readonly double[] mC_wheelSlipFR = new double[100000];
-        readonly double[] mC_wheelSpeedRR = new double[100000];
-        readonly double[] mC_wheelSpeedRL = new double[100000];
-        readonly double[] mC_wheelSpeedFL = new double[100000];
-        readonly double[] mC_wheelSpeedFR = new double[100000];
-        readonly double[] mC_ersDeployed = new double[100000];
-
-        /// <summary>
         /// Only three wheels have an mRd_ array.
         /// </summary>
         readonly double[] mRd_susRR  = new double[100000];
         readonly double[] mRd_susFL = new double[100000];
         readonly double[] mRd_susFR = new double[100000];
 
-        int telemetryScenariosSelection1 = 1;
-        int telemetryScenariosSelection2 = 1;
-        int telemetryScenariosSelection3 = 1;
         /// <summary>
         /// Bounds of the optimal tyre temperature band, 80 to 100, with min below max.
         /// </summary>
@@ -221,15 +115,13 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// Starts as the query for the whole Career table.
         /// </summary>
-        string lastSQLCommand = "SELECT * FROM Career;";
+        string lastSQLCommand = "SELECT * FROM Career ORDER BY Date DESC;";
         List<CareerHistory> selectedCareerItems = new List<CareerHistory>();
         /// <summary>
         /// Starts at 999 so that any real lower time replaces it on the first comparison.
         /// </summary>
         double T2min = 999;
         double T2minH = 999;
-        string tempCareerSessionSelection = "";
-        string sessionIdSelected = "";
         /// <summary>
         /// Room for 10000 laps each.
         /// </summary>

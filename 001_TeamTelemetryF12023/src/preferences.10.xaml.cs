@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using static TeamTelemetry_F1_2023.MainWindow;
 
 namespace TeamTelemetry_F1_2023
 { 

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using MySqlConnector;
+using static TeamTelemetry_F1_2023.MainWindow;
 namespace TeamTelemetry_F1_2023
 {
     public partial class Preferences : Window

@@ -1,5 +1,4 @@
 // Stand-in for the LiveCharts core library (not served here): the value and series collections the program fills.
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using LiveCharts.Definitions.Series;
 using LiveCharts.Helpers;
@@ -10,9 +9,7 @@ namespace LiveCharts
     public enum LegendLocation
     {
         None,
-        Top,
         Bottom,
-        Left,
         Right,
     }
 
@@ -31,13 +28,6 @@ namespace LiveCharts
     /// <summary>The values of one series; it really holds them.</summary>
     public class ChartValues<T> : NoisyCollection<T>, IChartValues
     {
-        public ChartValues()
-        {
-        }
-
-        public ChartValues(IEnumerable<T> values) : base(values)
-        {
-        }
     }
 
     /// <summary>The series of one chart.</summary>
@@ -51,22 +41,16 @@ namespace LiveCharts.Helpers
     /// <summary>A collection that tells its listeners when it changes.</summary>
     public class NoisyCollection<T> : ObservableCollection<T>
     {
-        public NoisyCollection()
-        {
-        }
-
-        public NoisyCollection(IEnumerable<T> items) : base(items)
-        {
-        }
     }
 }
 
 namespace LiveCharts.Definitions.Series
 {
-    /// <summary>One series of a chart: its values.</summary>
+    /// <summary>One series of a chart: its values and the index of the Y axis it is drawn against.</summary>
     public interface ISeriesView
     {
         IChartValues Values { get; set; }
+        int ScalesYAt { get; set; }
     }
 }
 
@@ -75,10 +59,6 @@ namespace LiveCharts.Defaults
     /// <summary>A point with X and Y.</summary>
     public class ObservablePoint
     {
-        public ObservablePoint()
-        {
-        }
-
         public ObservablePoint(double x, double y)
         {
             X = x;
@@ -89,26 +69,16 @@ namespace LiveCharts.Defaults
         public double Y { get; set; }
     }
 
-    /// <summary>A point with X, Y and a weight that sizes its mark.</summary>
+    /// <summary>A point of a scatter series, with X and Y.</summary>
     public class ScatterPoint
     {
-        public ScatterPoint()
-        {
-        }
-
         public ScatterPoint(double x, double y)
         {
             X = x;
             Y = y;
         }
 
-        public ScatterPoint(double x, double y, double weight) : this(x, y)
-        {
-            Weight = weight;
-        }
-
         public double X { get; set; }
         public double Y { get; set; }
-        public double Weight { get; set; }
     }
 }

@@ -17,9 +17,17 @@ namespace MaterialDesignThemes.Wpf
         ChevronLeft,
         ChevronRight,
         Close,
+        HelpCircleOutline,
+        Star,
+        WeatherSunny,
+        WeatherPartlyCloudy,
+        WeatherCloudy,
+        WeatherRainy,
+        WeatherPouring,
+        WeatherLightningRainy,
     }
 
-    /// <summary>An icon chosen by Kind; shown as its name.</summary>
+    /// <summary>An icon chosen by Kind.</summary>
     public class PackIcon : Control
     {
         public static readonly DependencyProperty KindProperty =
@@ -29,19 +37,6 @@ namespace MaterialDesignThemes.Wpf
         {
             get => (PackIconKind)GetValue(KindProperty);
             set => SetValue(KindProperty, value);
-        }
-    }
-
-    /// <summary>A row of stars holding a whole-number rating in Value.</summary>
-    public class RatingBar : Control
-    {
-        public static readonly DependencyProperty ValueProperty =
-            DependencyProperty.Register(nameof(Value), typeof(int), typeof(RatingBar), new PropertyMetadata(0));
-
-        public int Value
-        {
-            get => (int)GetValue(ValueProperty);
-            set => SetValue(ValueProperty, value);
         }
     }
 

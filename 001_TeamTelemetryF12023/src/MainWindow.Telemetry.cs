@@ -1,0 +1,447 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Media;
+
+namespace TeamTelemetry_F1_2023
+{
+    /// <summary>
+    /// The game's telemetry: the UDP receiver, its copies to the copy targets, the decoded game
+    /// data and the game's id-to-name tables.
+    /// </summary>
+    public partial class MainWindow
+    {
+        // ---- game id tables (the game's 2023 UDP format) ----
+        public static Dictionary<int, string> mTrack = IdPairs("0=Melbourne;1=Paul Ricard;2=Shanghai;3=Sakhir (Bahrain);4=Catalunya;5=Monaco;6=Montreal;7=Silverstone;8=Hockenheim;9=Hungaroring;10=Spa;11=Monza;12=Singapore;13=Suzuka;14=Abu Dhabi;15=Texas;16=Brazil;17=Austria;18=Sochi;19=Mexico;20=Baku (Azerbaijan);21=Sakhir Short;22=Silverstone Short;23=Texas Short;24=Suzuka Short;25=Hanoi;26=Zandvoort;27=Imola;28=Portimao;29=Jeddah;30=Miami;31=Las Vegas;32=Losail");
+        public static string[] mTeam = IdTable(256, "0=Mercedes;1=Ferrari;2=Red Bull Racing;3=Williams;4=Aston Martin;5=Alpine;6=Alpha Tauri;7=Haas;8=McLaren;9=Alfa Romeo;85=Mercedes 2020;86=Ferrari 2020;87=Red Bull 2020;88=Williams 2020;89=Racing Point 2020;90=Renault 2020;91=Alpha Tauri 2020;92=Haas 2020;93=McLaren 2020;94=Alfa Romeo 2020;95=Aston Martin DB11 V12;96=Aston Martin Vantage F1 Edition;97=Aston Martin Vantage Safety Car;98=Ferrari F8 Tributo;99=Ferrari Roma;100=McLaren 720S;101=McLaren Artura;102=Mercedes AMG GT Black Series Safety Car;103=Mercedes AMG GTR Pro;104=F1 Custom Team;106=Prema '21;107=Uni-Virtuosi '21;108=Carlin '21;109=Hitech '21;110=Art GP '21;111=MP Motorsport '21;112=Charouz '21;113=Dams '21;114=Campos '21;115=BWT '21;116=Trident '21;117=Mercedes AMG GT Black Series;118=Mercedes '22;119=Ferrari '22;120=Red Bull Racing '22;121=Williams '22;122=Aston Martin '22;123=Alpine '22;124=Alpha Tauri '22;125=Haas '22;126=McLaren '22;127=Alfa Romeo '22;128=Konnersport '22;129=Konnersport;130=Prema '22;131=Virtuosi '22;132=Carlin '22;133=MP Motorsport '22;134=Charouz '22;135=Dams '22;136=Campos '22;137=Van Amersfoort Racing '22;138=Trident '22;139=Hitech '22;140=Art GP '22");
+        public static string[] mF1Car = IdTable(256, "0=W14;1=SF-23;2=RB19;3=FW45;4=AMR23;5=A523;6=AT04;7=VF-23;8=MCL60;9=C43;85=W11;86=SF1000;87=RB16;88=FW43;89=RP20;90=RS20;91=AT01;92=VF-20;93=MCL35;94=C39;118=W13;119=F1-75;120=RB18;121=FW44;122=AMR22;123=A522;124=AT03;125=VF-22;126=MCL36;127=C42");
+        public static Dictionary<int, string> mDriversNameModern = IdPairs("0=Carlos Sainz;1=Daniil Kvyat;2=Daniel Ricciardo;3=Fernando Alonso;4=Felipe Massa;6=Kimi Raikkonen;7=Lewis Hamilton;9=Max Verstappen;10=Nico Hulkenberg;11=Kevin Magnussen;12=Romain Grosjean;13=Sebastian Vettel;14=Sergio Perez;15=Valtteri Bottas;17=Esteban Ocon;19=Lance Stroll;50=George Russell;54=Lando Norris;58=Charles Leclerc;59=Pierre Gasly;62=Alexander Albon;63=Nicholas Latifi;74=Antonio Giovinazzi;75=Robert Kubica;76=Alain Prost;77=Ayrton Senna;79=Nikita Mazepin;80=Guanyu Zhou;81=Mick Schumacher;90=Michael Schumacher;94=Yuki Tsunoda;109=Jenson Button;110=David Coulthard;111=Nico Rosberg;112=Oscar Piastri;113=Liam Lawson;125=Mark Webber;126=Jacques Villeneuve;132=Logan Sargeant;136=Jack Doohan;141=Kamui Kobayashi;142=Pastor Maldonado;143=Mika Hakkinen;144=Nigel Mansell");
+        public static string[] mSession2 = { "Unknown", "P1", "P2", "P3", "ShortP", "Q1", "Q2", "Q3", "ShortQ", "OSQ", "SQ1", "SQ2", "SQ3", "ShortSQ", "OSSQ", "R", "R2", "R3", "TT" };
+        public static string[] mSession3 = { "Unknown", "Practice 1", "Practice 2", "Practice 3", "Short Practice", "Qualifying 1", "Qualifying 2", "Qualifying 3", "Short Qualifying", "One-Shot Qualifying", "Sprint Shootout 1", "Sprint Shootout 2", "Sprint Shootout 3", "Short Sprint Shootout", "One-Shot Sprint Shootout", "Race", "Race 2", "Race 3", "Time Trial" };
+        public static string[] mSession4 = { "-", "FP1", "FP2", "FP3", "Short FP", "Q1", "Q2", "Q3", "Short Q", "OSQ", "SQ1", "SQ2", "SQ3", "Short SQ", "OSSQ", "Race", "Race 2", "Race 3", "Time Trial" };
+        public static string[] mSessionEra = { "F1 Modern", "F1 Classic", "F2", "F1 Generic", "Beta", "Supercars", "Esports", "F2 2021" };
+        public static string[] mFormula = mSessionEra;
+        public static string[] mSessionLength = { "None", "n.a.", "Very Short", "Short", "Medium", "Medium Long", "Long", "Full" };
+        public static string[] mResultStatus = { "Invalid", "Inactive", "Active", "Finished", "DNF", "DSQ", "Not Classified", "Retired" };
+        public static string[] mFuelMix = { "Lean", "Standard", "Rich", "Max" };
+        /// <summary>
+        /// Tyre names by visual compound (mTyre, mTyreLong) and by actual compound (mTyreCompound).
+        /// </summary>
+        public static string[] mTyre = IdTable(23, "7=I;8=W;9=D;10=W;11=SS;12=S;13=M;14=H;15=W;16=S;17=M;18=H;19=SS;20=S;21=M;22=H");
+        public static string[] mTyreLong = IdTable(23, "7=Inter;8=Wet;9=Dry;10=Wet;11=Super Soft;12=Soft;13=Medium;14=Hard;15=Wet;16=Soft;17=Medium;18=Hard;19=Super Soft;20=Soft;21=Medium;22=Hard");
+        public static string[] mTyreCompound = IdTable(23, "7=Inter;8=Wet;9=Dry;10=Wet;11=Super Soft;12=Soft;13=Medium;14=Hard;15=Wet;16=C5;17=C4;18=C3;19=C2;20=C1;21=C0");
+        /// <summary>
+        /// Optimum tyre temperature window (°C) by actual compound: the slicks use the program's
+        /// default 80..100 window; 0 means no window is known.
+        /// </summary>
+        public static int[] mTyreCompoundThresMin = Enumerable.Range(0, 23).Select(i => i == 9 || (i >= 11 && i <= 14) || (i >= 16 && i <= 21) ? 80 : 0).ToArray();
+        public static int[] mTyreCompoundThresMax = mTyreCompoundThresMin.Select(t => t > 0 ? 100 : 0).ToArray();
+        /// <summary>
+        /// Tyre images by compound; null until StartTelemetry sets them up.
+        /// </summary>
+        public static Uri[] mTyreImg;
+        public static Uri[] mFlag = ImageUris("\\Images\\Flags\\", 256);
+        /// <summary>
+        /// Team logos by team id; slot 255 holds the user's own team logo.
+        /// </summary>
+        public static Uri[] mTeamLogo = ImageUris("\\Images\\Logos\\Logo_Team", 256);
+        public static string[] mAIcontrolled = { "Human", "AI" };
+        public static string[] mYourTelemetry = { "[restricted]", "[public]" };
+        public static string[] mOnlineNames = { " [names off]", " [names on]" };
+        public static string[] mStatusReady = { "not ready", "ready", "spectating" };
+
+        // ---- game data ----
+        public static ushort m_packetFormat;
+        public static byte m_gameMajorVersion;
+        public static byte m_gameMinorVersion;
+        public static ulong m_sessionUID;
+        /// <summary>
+        /// The user's own multiplayer session id (typed or generated in Preferences).
+        /// </summary>
+        public static ulong m_sessionUID_private;
+        /// <summary>
+        /// When true, the session id of the analysis comes from the hash of m_sessionUID.
+        /// </summary>
+        public static bool m_sessionTypeT;
+        public static byte m_playerCarIndex;
+        public static byte m_trackId;
+        public static byte m_sessionType;
+        public static byte m_sessionLength;
+        public static int m_sessionTimeLeft;
+        public static sbyte m_trackTemperature;
+        public static byte m_era;
+        public static byte m_forecastAccuracy;
+        public static WeatherForecastSample[] m_weatherForecastSample = new WeatherForecastSample[57];
+        public static long m_seasonLinkIdentifier;
+        public static long m_weekendLinkIdentifier;
+        public static long m_sessionLinkIdentifier;
+        public static int m_numCars;
+        /// <summary>
+        /// Number of cars holding a race position in the last lap data.
+        /// </summary>
+        public static int m_num_cars_calc;
+        /// <summary>
+        /// By car index: the driver id that keys the per-driver tables (m_teamID, m_driverNation,
+        /// m_racenumber, driverName...). Online humans, who all carry the game's id 255, get 256 + car index.
+        /// </summary>
+        public static int[] m_driverIdAbr = new int[22];
+        public static int[] m_DriverId = new int[22];
+        public static int[] m_teamID = new int[300];
+        public static int[] m_driverNation = new int[300];
+        public static int[] m_racenumber = new int[300];
+        /// <summary>
+        /// By driver id: 1 = renamed from a file, 2 = name found in the team database.
+        /// </summary>
+        public static int[] m_driverRen = new int[300];
+        /// <summary>
+        /// By race position (1..22): the car index (m_Platz) and its driver id (m_Platz_ID, 299 = empty).
+        /// </summary>
+        public static int[] m_Platz = new int[24];
+        public static int[] m_Platz_ID = Enumerable.Repeat(299, 24).ToArray();
+        public static int[] m_position = new int[22];
+        public static byte[] m_tyreVisualCompound = new byte[22];
+        /// <summary>
+        /// Top speed by car index: measured from the telemetry, and from the game's speed traps.
+        /// </summary>
+        public static float[] m_car_topSpeed = new float[22];
+        public static float[] m_car_topSpeedF1 = new float[22];
+        public static PacketTyreSetsData[] m_car_data12 = Enumerable.Range(0, 22).Select(i => new PacketTyreSetsData()).ToArray();
+        /// <summary>
+        /// Driver ids holding the session's best lap and best sectors (299 = none yet).
+        /// </summary>
+        public static int m_bestLap_DriverID = 299;
+        public static int m_bestS1_DriverID = 299;
+        public static int m_bestS2_DriverID = 299;
+        public static int m_bestS3_DriverID = 299;
+        /// <summary>
+        /// Best lap of each car as samples: time into the lap (s) and lap distance (m), and their count.
+        /// </summary>
+        public static float[,] m_s_lapBestTime = new float[22, LapSamples];
+        public static float[,] m_s_BestLapDistance = new float[22, LapSamples];
+        public static int[] m_s_zaehlerBestLapTime = new int[22];
+        /// <summary>
+        /// Player car's front right suspension velocity by lap number and sample, and the most samples of a lap.
+        /// </summary>
+        public static float[,] m_s_suspension3Velocity = new float[100, LapSamples];
+        public static int m_s_TeleCntMax;
+        /// <summary>
+        /// Point counts of the loaded track map (whole lap, pit lane, sectors 1 and 2).
+        /// </summary>
+        public static int m1_gesamt1;
+        public static int m1_gesamtBox;
+        public static int m1_s1;
+        public static int m1_s2;
+
+        // ---- setup values of a loaded measurement ----
+        public static int measfrontWing, measrearWing, measonThrottle, measoffThrottle, measEngineBraking;
+        public static float measfrontCamber, measrearCamber, measfrontToe, measrearToe;
+        public static int measfrontSuspension, measrearSuspension, measfrontAntiRollBar, measrearAntiRollBar;
+        public static int measfrontSuspensionHeight, measrearSuspensionHeight, measbrakePressure, measbrakeBias, measfuelLoad;
+        public static float measfrontRightTyrePressure, measfrontLeftTyrePressure, measrearRightTyrePressure, measrearLeftTyrePressure;
+
+        // ---- multiplayer lobby, rows 1..22 ----
+        public static int[] carNumberLobby = new int[23];
+        public static int[] driverAILobby = new int[23];
+        public static string[] driverNameLobby = Enumerable.Repeat("", 23).ToArray();
+        public static int[] driverNationLobby = new int[23];
+        public static int[] driverTelemetryLobby = new int[23];
+        public static int[] driverOnlineNamesLobby = new int[23];
+        public static int[] driverReadyStatus = new int[23];
+        public static int[] teamLobby = new int[23];
+        public static string[] multiFilter = { "" };
+        public static SolidColorBrush myTeamBrush;
+
+        // ---- receiver and copy targets ----
+        public static int udp_listening_port_final = 20777;
+        public static string ipAddress = "127.0.0.1";
+        public static bool udp_copy_active1;
+        public static bool udp_copy_active2;
+        public static bool udp_copy_active2Fanalab;
+        public static string udp_copy_address1 = "127.0.0.1";
+        public static string udp_copy_address2 = "127.0.0.1";
+        public static string udp_copy_address2Fanalab = "127.0.0.1";
+        public static int udp_copy_port1 = 20778;
+        public static int udp_copy_port2 = 20779;
+        public static int udp_copy_port2Fanalab = 20780;
+        public static IPAddress SendIPAdress1;
+        public static IPAddress SendIPAdress2;
+        public static IPEndPoint ip1;
+        public static IPEndPoint ip2;
+        public static long counterUDP;
+        public static long counterUDP_StatPerSecond;
+        public static long counterUDPTabRival;
+        public static long counterUDPTabStrategy;
+        public static int counterFrameIdError;
+
+        private const int LapSamples = 10000;
+        private static UdpClient udpReceiver;
+        private static uint lastFrameIdentifier;
+        private static byte[] carLapNumber = new byte[22];
+        private static uint[] carBestLapMs = new uint[22];
+        private static float[,] lapSampleTime = new float[22, LapSamples];
+        private static float[,] lapSampleDistance = new float[22, LapSamples];
+        private static int[] lapSampleCount = new int[22];
+        private static uint[,] carBestTimesMs = new uint[4, 22];
+        private static int suspensionLap, suspensionCount;
+        private static volatile bool uiUpdatePending;
+
+        private static Dictionary<int, string> IdPairs(string pairs)
+        {
+            return pairs.Split(';').Select(p => p.Split('=')).ToDictionary(p => int.Parse(p[0]), p => p[1]);
+        }
+
+        private static string[] IdTable(int size, string pairs)
+        {
+            var table = Enumerable.Repeat("", size).ToArray();
+            foreach (var pair in IdPairs(pairs))
+                table[pair.Key] = pair.Value;
+            return table;
+        }
+
+        private static Uri[] ImageUris(string prefix, int count)
+        {
+            return Enumerable.Range(0, count).Select(i => new Uri(prefix + i + ".png", UriKind.Relative)).ToArray();
+        }
+
+        /// <summary>
+        /// Starts receiving the game's telemetry on udp_listening_port_final; called once when the
+        /// main window opens.
+        /// </summary>
+        public void StartTelemetry()
+        {
+            mTyreImg = ImageUris("\\Images\\Tyres\\", 23);
+            try
+            {
+                ipAddress = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork)?.ToString() ?? ipAddress;
+                udpReceiver = new UdpClient(udp_listening_port_final);
+            }
+            catch (SocketException ex)
+            {
+                debugLog(DateTime.Now + ": UDP port " + udp_listening_port_final + " can't be opened: " + ex.Message);
+                return;
+            }
+            new Thread(ReceiveTelemetry) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Receives each packet, sends its copies, decodes it into the game data and, once a
+        /// second, refreshes the open analysis tab.
+        /// </summary>
+        private void ReceiveTelemetry()
+        {
+            var remote = new IPEndPoint(IPAddress.Any, 0);
+            using var sender = new UdpClient();
+            long second = Environment.TickCount64, counterSecond = 0;
+            while (true)
+            {
+                byte[] data = udpReceiver.Receive(ref remote);
+                counterUDP++;
+                TelemetryPackets.Forward(sender, data, (udp_copy_active1, udp_copy_address1, udp_copy_port1), (udp_copy_active2, udp_copy_address2, udp_copy_port2), (udp_copy_active2Fanalab, udp_copy_address2Fanalab, udp_copy_port2Fanalab));
+                PacketHeader packet = TelemetryPackets.Decode(data);
+                if (packet != null)
+                    ApplyPacket(packet);
+                if (Environment.TickCount64 - second >= 1000)
+                {
+                    counterUDP_StatPerSecond = counterUDP - counterSecond;
+                    counterSecond = counterUDP;
+                    second = Environment.TickCount64;
+                    if (!uiUpdatePending)
+                    {
+                        uiUpdatePending = true;
+                        Dispatcher.InvokeAsync(RefreshTab);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Redraws the analysis tab on show whose refresh only a click would start otherwise.
+        /// </summary>
+        private static void RefreshTab()
+        {
+            try
+            {
+                if (windowTab.IsVisible)
+                {
+                    if (displayTabCycle == 0)
+                        windowTab.UpdateTabTyre();
+                    else if (displayTabCycle == 5)
+                        windowTab.UpdateTabRival(m_playerCarIndex);
+                    else if (displayTabCycle == 8)
+                        windowTab.UpdateTab();
+                }
+            }
+            finally
+            {
+                uiUpdatePending = false;
+            }
+        }
+
+        /// <summary>
+        /// Sets the game data from one decoded packet; a new session UID first clears the
+        /// values that belong to one session (top speeds, best laps and sectors).
+        /// </summary>
+        private static void ApplyPacket(PacketHeader p)
+        {
+            m_packetFormat = p.m_packetFormat;
+            m_gameMajorVersion = p.m_gameMajorVersion;
+            m_gameMinorVersion = p.m_gameMinorVersion;
+            if (p.m_sessionUID != m_sessionUID)
+            {
+                m_sessionUID = p.m_sessionUID;
+                lastFrameIdentifier = 0;
+                Array.Clear(m_car_topSpeed);
+                Array.Clear(m_car_topSpeedF1);
+                Array.Clear(carBestTimesMs);
+                Array.Clear(carBestLapMs);
+                Array.Clear(carLapNumber);
+                Array.Clear(m_s_zaehlerBestLapTime);
+                m_bestLap_DriverID = m_bestS1_DriverID = m_bestS2_DriverID = m_bestS3_DriverID = 299;
+            }
+            if (p.m_frameIdentifier < lastFrameIdentifier)
+                counterFrameIdError++;
+            lastFrameIdentifier = p.m_frameIdentifier;
+            if (p.m_playerCarIndex < 22)
+                m_playerCarIndex = p.m_playerCarIndex;
+
+            switch (p)
+            {
+                case PacketSessionData s:
+                    m_trackTemperature = s.m_trackTemperature;
+                    m_sessionType = s.m_sessionType;
+                    if (s.m_trackId >= 0)
+                        m_trackId = (byte)s.m_trackId;
+                    m_era = s.m_formula;
+                    m_sessionTimeLeft = s.m_sessionTimeLeft;
+                    s.m_weatherForecastSamples.CopyTo(m_weatherForecastSample, 0);
+                    m_forecastAccuracy = s.m_forecastAccuracy;
+                    m_seasonLinkIdentifier = s.m_seasonLinkIdentifier;
+                    m_weekendLinkIdentifier = s.m_weekendLinkIdentifier;
+                    m_sessionLinkIdentifier = s.m_sessionLinkIdentifier;
+                    m_sessionLength = s.m_sessionLength;
+                    break;
+                case PacketLapData l:
+                    int cars = 0;
+                    for (int i = 0; i < 22; i++)
+                    {
+                        LapData d = l.m_lapData[i];
+                        m_position[i] = d.m_carPosition;
+                        if (d.m_carPosition > 0 && d.m_carPosition <= 22)
+                        {
+                            m_Platz[d.m_carPosition] = i;
+                            m_Platz_ID[d.m_carPosition] = m_driverIdAbr[i];
+                            cars++;
+                        }
+                        RecordLapSample(i, d);
+                    }
+                    for (int pos = cars + 1; pos < 24; pos++)
+                        m_Platz_ID[pos] = 299;
+                    m_num_cars_calc = cars;
+                    break;
+                case PacketParticipantsData pa:
+                    m_numCars = pa.m_numActiveCars;
+                    for (int i = 0; i < m_numCars && i < 22; i++)
+                    {
+                        ParticipantData d = pa.m_participants[i];
+                        int id = d.m_driverId < 255 ? d.m_driverId : 256 + i;
+                        m_DriverId[i] = m_driverIdAbr[i] = id;
+                        m_teamID[id] = d.m_teamId;
+                        m_driverNation[id] = d.m_nationality;
+                        m_racenumber[id] = d.m_raceNumber;
+                    }
+                    break;
+                case PacketCarTelemetryData t:
+                    for (int i = 0; i < 22; i++)
+                        m_car_topSpeed[i] = Math.Max(m_car_topSpeed[i], t.m_speed[i]);
+                    break;
+                case PacketSpeedTrap trap when trap.m_vehicleIdx < 22:
+                    m_car_topSpeedF1[trap.m_vehicleIdx] = Math.Max(m_car_topSpeedF1[trap.m_vehicleIdx], trap.m_speed);
+                    break;
+                case PacketCarStatusData c:
+                    c.m_visualTyreCompound.CopyTo(m_tyreVisualCompound, 0);
+                    break;
+                case PacketLobbyInfoData lobby:
+                    for (int i = 0; i < 22; i++)
+                    {
+                        LobbyInfoData d = lobby.m_lobbyPlayers[i];
+                        driverAILobby[i + 1] = d.m_aiControlled;
+                        teamLobby[i + 1] = d.m_teamId;
+                        driverNationLobby[i + 1] = d.m_nationality;
+                        driverNameLobby[i + 1] = d.m_name;
+                        carNumberLobby[i + 1] = d.m_carNumber;
+                        driverReadyStatus[i + 1] = d.m_readyStatus;
+                    }
+                    break;
+                case PacketSessionHistoryData h when h.m_carIdx < 22:
+                    carBestTimesMs[0, h.m_carIdx] = h.m_bestLapTimeInMS;
+                    for (int k = 0; k < 3; k++)
+                        carBestTimesMs[k + 1, h.m_carIdx] = h.m_bestSectorTimeInMS[k];
+                    m_bestLap_DriverID = BestDriver(0);
+                    m_bestS1_DriverID = BestDriver(1);
+                    m_bestS2_DriverID = BestDriver(2);
+                    m_bestS3_DriverID = BestDriver(3);
+                    break;
+                case PacketTyreSetsData ts when ts.m_carIdx < 22:
+                    m_car_data12[ts.m_carIdx] = ts;
+                    break;
+                case PacketMotionExData m:
+                    int lap = carLapNumber[m_playerCarIndex];
+                    if (lap != suspensionLap)
+                    {
+                        suspensionLap = lap;
+                        suspensionCount = 0;
+                    }
+                    if (lap < 100 && suspensionCount < LapSamples)
+                    {
+                        m_s_suspension3Velocity[lap, suspensionCount++] = m.m_suspensionVelocity[3];
+                        m_s_TeleCntMax = Math.Max(m_s_TeleCntMax, suspensionCount);
+                    }
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Adds the car's sample to its current lap; when a new lap starts and the lap just ended
+        /// is the car's best so far, its samples become the car's best lap.
+        /// </summary>
+        private static void RecordLapSample(int car, LapData d)
+        {
+            if (d.m_currentLapNum != carLapNumber[car])
+            {
+                if (carLapNumber[car] > 0 && d.m_lastLapTimeInMS > 0 && (carBestLapMs[car] == 0 || d.m_lastLapTimeInMS < carBestLapMs[car]))
+                {
+                    carBestLapMs[car] = d.m_lastLapTimeInMS;
+                    for (int k = 0; k < lapSampleCount[car]; k++)
+                    {
+                        m_s_lapBestTime[car, k] = lapSampleTime[car, k];
+                        m_s_BestLapDistance[car, k] = lapSampleDistance[car, k];
+                    }
+                    m_s_zaehlerBestLapTime[car] = lapSampleCount[car];
+                }
+                carLapNumber[car] = d.m_currentLapNum;
+                lapSampleCount[car] = 0;
+            }
+            if (lapSampleCount[car] < LapSamples && d.m_lapDistance >= 0)
+            {
+                lapSampleTime[car, lapSampleCount[car]] = d.m_currentLapTimeInMS / 1000f;
+                lapSampleDistance[car, lapSampleCount[car]] = d.m_lapDistance;
+                lapSampleCount[car]++;
+            }
+        }
+
+        /// <summary>
+        /// Driver id of the car with the lowest time in row k of carBestTimesMs (0 = lap, 1..3 = sectors).
+        /// </summary>
+        private static int BestDriver(int k)
+        {
+            int best = -1;
+            for (int car = 0; car < 22; car++)
+                if (carBestTimesMs[k, car] > 0 && (best < 0 || carBestTimesMs[k, car] < carBestTimesMs[k, best]))
+                    best = car;
+            return best < 0 ? 299 : m_driverIdAbr[best];
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows;
+
+namespace TeamTelemetry_F1_2023
+{
+    /// <summary>
+    /// In-game widget 1: an always-on-top window that Preferences shows, hides, places and sizes.
+    /// </summary>
+    public partial class Race1 : Window
+    {
+        public Race1()
+        {
+            InitializeComponent();
+        }
+    }
+}
