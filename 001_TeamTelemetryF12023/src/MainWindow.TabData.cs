@@ -451,24 +451,27 @@ namespace TeamTelemetry_F1_2023
             var best = ("", "", "", "", "", "", 0);
             if (!pDatabase)
                 return best;
-            string sessions = mode == 1 ? "SessionType >= 5 AND SessionType <= 14" : mode == 2 ? "SessionType >= 15 AND SessionType <= 17" : "SessionType = 18";
+            // Session types: 5..14 qualifying and sprint shootout, 15..17 race, 18 time trial.
+            int first = mode == 1 ? 5 : mode == 2 ? 15 : 18;
+            int last = mode == 1 ? 14 : mode == 2 ? 17 : 18;
             double lapTime = double.MaxValue;
             Datenbank_Laden();
             using (SQLiteCommand cmd = sqlite_conn.CreateCommand())
             {
-                cmd.CommandText = "SELECT * FROM Database WHERE Track = @track AND (" + sessions + ");";
+                cmd.CommandText = "SELECT * FROM Database WHERE Track = @track;";
                 cmd.Parameters.AddWithValue("@track", trackInformation[track, 6]);
                 using (SQLiteDataReader reader = cmd.ExecuteReader())
                 {
                     while (reader.Read())
                     {
-                        // Column 11 is the file flag; only rows with 0 count, as for the uploaded best laps.
+                        // As for the uploaded best laps, only rows with 0 in column 11 count.
                         double lap = reader.GetDouble(6);
-                        if (lap < lapTime && int.Parse(reader.GetString(11)) == 0)
+                        int session = reader.GetInt16(5);
+                        if (session >= first && session <= last && lap < lapTime && int.Parse(reader.GetString(11)) == 0)
                         {
                             lapTime = lap;
                             best = (timeFormat(lap), convertDatum(reader.GetString(1)), reader.GetString(15), timeFormatS2(reader.GetDouble(7)),
-                                    timeFormatS2(reader.GetDouble(8)), timeFormatS2(reader.GetDouble(9)), reader.GetInt16(5));
+                                    timeFormatS2(reader.GetDouble(8)), timeFormatS2(reader.GetDouble(9)), session);
                         }
                     }
                 }
