@@ -74,6 +74,17 @@ namespace TeamTelemetry_F1_2023
 
         static MainWindow()
         {
+            // Names start as the game's own drivers, the state Options' multiplayer reset returns to.
+            foreach (KeyValuePair<int, string> itemKvp in driverAbrModern)
+            {
+                driverAbr[itemKvp.Key] = itemKvp.Value;
+            }
+
+            foreach (KeyValuePair<int, string> itemKvp in mDriversNameModern)
+            {
+                driverName[itemKvp.Key] = itemKvp.Value;
+            }
+
             // Widgets first: the other windows move and restyle them while they load.
             windowRace0 = new Race0();
             windowRace1 = new Race1();

@@ -197,7 +197,7 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// p* members that are run-time states or live in the ini file, so not in .ttSettings.
         /// </summary>
-        static readonly string[] notSettings = { "pStats", "pVehicleStatus", "pBestLapTimings", "pStreamWindow", "pDebugWindow", "pRaceTableTiming", "pImportPrevVersion", "pOffline", "pDebugInfo", "pStreamLabs" };
+        static readonly string[] notSettings = { "pStats", "pVehicleStatus", "pBestLapTimings", "pStreamWindow", "pDebugWindow", "pRaceTableTiming", "pImportPrevVersion", "pOffline", "pDebugInfo", "pStreamLabs", "pTab" };
 
         /// <summary>
         /// Every p* setting field (p followed by a capital) of a type that a line can hold.

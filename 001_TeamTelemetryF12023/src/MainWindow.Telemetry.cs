@@ -43,11 +43,11 @@ namespace TeamTelemetry_F1_2023
         /// Tyre images by compound; null until StartTelemetry sets them up.
         /// </summary>
         public static Uri[] mTyreImg;
-        public static Uri[] mFlag = ImageUris("\\Images\\Flags\\", 256);
+        public static Uri[] mFlag = ImageUris(256);
         /// <summary>
         /// Team logos by team id; slot 255 holds the user's own team logo.
         /// </summary>
-        public static Uri[] mTeamLogo = ImageUris("\\Images\\Logos\\Logo_Team", 256);
+        public static Uri[] mTeamLogo = ImageUris(256);
         public static string[] mAIcontrolled = { "Human", "AI" };
         public static string[] mYourTelemetry = { "[restricted]", "[public]" };
         public static string[] mOnlineNames = { " [names off]", " [names on]" };
@@ -201,9 +201,13 @@ namespace TeamTelemetry_F1_2023
             return table;
         }
 
-        private static Uri[] ImageUris(string prefix, int count)
+        /// <summary>
+        /// The flag, team-logo and tyre art is not shipped: every id shows the blank placeholder at
+        /// the team-logo path the code names.
+        /// </summary>
+        private static Uri[] ImageUris(int count)
         {
-            return Enumerable.Range(0, count).Select(i => new Uri(prefix + i + ".png", UriKind.Relative)).ToArray();
+            return Enumerable.Repeat(new Uri("\\Images\\Logos\\Logo_Team33.png", UriKind.Relative), count).ToArray();
         }
 
         /// <summary>
@@ -212,7 +216,7 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public void StartTelemetry()
         {
-            mTyreImg = ImageUris("\\Images\\Tyres\\", 23);
+            mTyreImg = ImageUris(23);
             try
             {
                 ipAddress = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork)?.ToString() ?? ipAddress;

@@ -249,21 +249,21 @@ namespace TeamTelemetry_F1_2023
                             {
                                 while (reader.Read())
                                 {
-                                    Console.WriteLine("Driver ID: " + reader[4]?.ToString());
+                                    Console.WriteLine("Driver ID: " + reader[5]?.ToString());
 
                                     // Slots 1 to 22 are scanned and slot 0 is skipped. Every slot
-                                    // whose ID matches the row's driver ID (column 4) takes column
-                                    // 5 as the abbreviation and column 6 as the full name.
+                                    // whose ID matches the row's driver ID (column 5) takes column
+                                    // 6 as the abbreviation and column 7 as the full name.
                                     for (int i = 1; i < 23; i++)
                                     {
-                                        if (Convert.ToInt16(reader[4]) == MainWindow.m_Platz_ID[i])
+                                        if (Convert.ToInt16(reader[5]) == MainWindow.m_Platz_ID[i])
                                         {
-                                            MainWindow.driverAbr[MainWindow.m_Platz_ID[i]] = reader[5].ToString();
-                                            MainWindow.driverName[MainWindow.m_Platz_ID[i]] = reader[6].ToString();
+                                            MainWindow.driverAbr[MainWindow.m_Platz_ID[i]] = reader[6].ToString();
+                                            MainWindow.driverName[MainWindow.m_Platz_ID[i]] = reader[7].ToString();
                                             // The slot is marked 2 as loaded from the database,
                                             // unlike the 1 set by a manual rename.
                                             MainWindow.m_driverRen[MainWindow.m_Platz_ID[i]] = 2;
-                                            Console.WriteLine(reader[5].ToString() + " | " + reader[6].ToString());
+                                            Console.WriteLine(reader[6].ToString() + " | " + reader[7].ToString());
                                         }
                                     }
                                 }
