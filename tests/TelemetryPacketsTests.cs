@@ -25,7 +25,7 @@ public class TelemetryPacketsTests
         b[30] = 33; b[35] = 15; b[36] = 26; b[37] = 2;
         BitConverter.GetBytes((ushort)1800).CopyTo(b, 38);
         new byte[] { 15, 10, 3, 30, 0, 20, 0, 40 }.CopyTo(b, 164);
-        b[604] = 1;
+        b[604] = 1; b[605] = 90;
         BitConverter.GetBytes(7u).CopyTo(b, 606);
         BitConverter.GetBytes(8u).CopyTo(b, 610);
         BitConverter.GetBytes(9u).CopyTo(b, 614);
@@ -34,7 +34,7 @@ public class TelemetryPacketsTests
         Assert.Equal((33, 15, 26, 2, 1800), (s.m_trackTemperature, s.m_sessionType, s.m_trackId, s.m_formula, s.m_sessionTimeLeft));
         var w = s.m_weatherForecastSamples[1];
         Assert.Equal((15, 10, 3, 30, 20, 40), (w.m_sessionType, w.m_timeOffset, w.m_weather, w.m_trackTemperature, w.m_airTemperature, w.m_rainPercentage));
-        Assert.Equal((1, 7u, 8u, 9u, 7), (s.m_forecastAccuracy, s.m_seasonLinkIdentifier, s.m_weekendLinkIdentifier, s.m_sessionLinkIdentifier, s.m_sessionLength));
+        Assert.Equal((1, 90, 7u, 8u, 9u, 7), (s.m_forecastAccuracy, s.m_aiDifficulty, s.m_seasonLinkIdentifier, s.m_weekendLinkIdentifier, s.m_sessionLinkIdentifier, s.m_sessionLength));
     }
 
     [Fact]
@@ -47,11 +47,15 @@ public class TelemetryPacketsTests
         BitConverter.GetBytes(90000u).CopyTo(b, 79);
         BitConverter.GetBytes(1500u).CopyTo(b, 83);
         BitConverter.GetBytes(123.5f).CopyTo(b, 97);
+        BitConverter.GetBytes(4567.5f).CopyTo(b, 101);
         b[109] = 4; b[110] = 3;
+        b[112] = 1;
+        new byte[] { 5, 2, 3, 1, 1 }.CopyTo(b, 115);
         var l = Assert.IsType<PacketLapData>(TelemetryPackets.Decode(b));
         Assert.Equal((2023, 1, 18, 2, 123456789UL, 77u, 3), (l.m_packetFormat, l.m_gameMajorVersion, l.m_gameMinorVersion, l.m_packetId, l.m_sessionUID, l.m_frameIdentifier, l.m_playerCarIndex));
         var d = l.m_lapData[1];
-        Assert.Equal((90000u, 1500u, 123.5f, 4, 3), (d.m_lastLapTimeInMS, d.m_currentLapTimeInMS, d.m_lapDistance, d.m_carPosition, d.m_currentLapNum));
+        Assert.Equal((90000u, 1500u, 123.5f, 4567.5f, 4, 3, 1), (d.m_lastLapTimeInMS, d.m_currentLapTimeInMS, d.m_lapDistance, d.m_totalDistance, d.m_carPosition, d.m_currentLapNum, d.m_numPitStops));
+        Assert.Equal((5, 2, 3, 1, 1), (d.m_penalties, d.m_totalWarnings, d.m_cornerCuttingWarnings, d.m_numUnservedDriveThroughPens, d.m_numUnservedStopGoPens));
     }
 
     [Fact]
@@ -78,6 +82,24 @@ public class TelemetryPacketsTests
     }
 
     [Fact]
+    public void CarSetupsPacket()
+    {
+        var b = Packet(5);
+        new byte[] { 10, 9, 70, 55 }.CopyTo(b, 78);
+        BitConverter.GetBytes(-3.5f).CopyTo(b, 82);
+        BitConverter.GetBytes(0.2f).CopyTo(b, 94);
+        new byte[] { 1, 2, 3, 4, 5, 6, 90, 56 }.CopyTo(b, 98);
+        BitConverter.GetBytes(21.5f).CopyTo(b, 106);
+        BitConverter.GetBytes(23.5f).CopyTo(b, 118);
+        b[122] = 6;
+        BitConverter.GetBytes(30.5f).CopyTo(b, 123);
+        var d = Assert.IsType<PacketCarSetupData>(TelemetryPackets.Decode(b)).m_carSetups[1];
+        Assert.Equal((10, 9, 70, 55, -3.5f, 0.2f), (d.m_frontWing, d.m_rearWing, d.m_onThrottle, d.m_offThrottle, d.m_frontCamber, d.m_rearToe));
+        Assert.Equal((1, 2, 3, 4, 5, 6, 90, 56), (d.m_frontSuspension, d.m_rearSuspension, d.m_frontAntiRollBar, d.m_rearAntiRollBar, d.m_frontSuspensionHeight, d.m_rearSuspensionHeight, d.m_brakePressure, d.m_brakeBias));
+        Assert.Equal((21.5f, 23.5f, 6, 30.5f), (d.m_rearLeftTyrePressure, d.m_frontRightTyrePressure, d.m_ballast, d.m_fuelLoad));
+    }
+
+    [Fact]
     public void CarTelemetryPacket()
     {
         var b = Packet(6);
@@ -89,8 +111,21 @@ public class TelemetryPacketsTests
     public void CarStatusPacket()
     {
         var b = Packet(7);
+        BitConverter.GetBytes(12.5f).CopyTo(b, 89);
         b[110] = 16;
-        Assert.Equal(16, Assert.IsType<PacketCarStatusData>(TelemetryPackets.Decode(b)).m_visualTyreCompound[1]);
+        BitConverter.GetBytes(2000000f).CopyTo(b, 121);
+        var c = Assert.IsType<PacketCarStatusData>(TelemetryPackets.Decode(b));
+        Assert.Equal((12.5f, 16, 2000000f), (c.m_fuelInTank[1], c.m_visualTyreCompound[1], c.m_ersStoreEnergy[1]));
+    }
+
+    [Fact]
+    public void CarDamagePacket()
+    {
+        var b = Packet(10);
+        BitConverter.GetBytes(35.5f).CopyTo(b, 125);
+        new byte[] { 20, 30, 40 }.CopyTo(b, 137);
+        var d = Assert.IsType<PacketCarDamageData>(TelemetryPackets.Decode(b));
+        Assert.Equal((35.5f, 20, 30, 40), (d.m_tyresWear[2, 3], d.m_frontLeftWingDamage[2], d.m_frontRightWingDamage[2], d.m_rearWingDamage[2]));
     }
 
     [Fact]
@@ -115,8 +150,9 @@ public class TelemetryPacketsTests
         BitConverter.GetBytes((ushort)5000).CopyTo(b, 57);
         b[59] = 1;
         BitConverter.GetBytes((ushort)25000).CopyTo(b, 60);
+        b[63] = 1;
         var h = Assert.IsType<PacketSessionHistoryData>(TelemetryPackets.Decode(b));
-        Assert.Equal((4, 88000u), (h.m_carIdx, h.m_bestLapTimeInMS));
+        Assert.Equal((4, 2, 88000u, 65000u, 1), (h.m_carIdx, h.m_numLaps, h.m_bestLapTimeInMS, h.m_lapTimesInMS[1, 2], h.m_lapValidBitFlags[1]));
         Assert.Equal(new uint[] { 28000, 65000, 25000 }, h.m_bestSectorTimeInMS);
     }
 

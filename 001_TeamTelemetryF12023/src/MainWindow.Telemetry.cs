@@ -186,6 +186,8 @@ namespace TeamTelemetry_F1_2023
         private static int[] lapSampleCount = new int[22];
         private static uint[,] carBestTimesMs = new uint[4, 22];
         private static int suspensionLap, suspensionCount;
+        private static float lastTotalDistance;
+        private static string rivalNames = "";
         private static volatile bool uiUpdatePending;
 
         private static Dictionary<int, string> IdPairs(string pairs)
@@ -303,6 +305,7 @@ namespace TeamTelemetry_F1_2023
                 Array.Clear(carBestLapMs);
                 Array.Clear(carLapNumber);
                 Array.Clear(m_s_zaehlerBestLapTime);
+                Array.Clear(data_lap);
                 m_bestLap_DriverID = m_bestS1_DriverID = m_bestS2_DriverID = m_bestS3_DriverID = 299;
             }
             if (p.m_frameIdentifier < lastFrameIdentifier)
@@ -326,6 +329,7 @@ namespace TeamTelemetry_F1_2023
                     m_weekendLinkIdentifier = s.m_weekendLinkIdentifier;
                     m_sessionLinkIdentifier = s.m_sessionLinkIdentifier;
                     m_sessionLength = s.m_sessionLength;
+                    m_aiDifficulty = s.m_aiDifficulty;
                     break;
                 case PacketLapData l:
                     int cars = 0;
@@ -340,7 +344,24 @@ namespace TeamTelemetry_F1_2023
                             cars++;
                         }
                         RecordLapSample(i, d);
+                        data_stops[i] = d.m_numPitStops;
+                        // Values kept by driver id are taken only from the active cars.
+                        if (i < m_numCars)
+                        {
+                            int id = m_driverIdAbr[i];
+                            data_timePena[id] = d.m_penalties;
+                            data_numWarnings[id] = d.m_totalWarnings;
+                            data_numCornerWarnings[id] = d.m_cornerCuttingWarnings;
+                            data_numUnserverdDTPens[id] = d.m_numUnservedDriveThroughPens;
+                            data_numUnserverdSGPens[id] = d.m_numUnservedStopGoPens;
+                        }
                     }
+                    // The player's distance driven grows by each step forward of the car's total
+                    // distance; a flashback or a new session does not count.
+                    float total = l.m_lapData[m_playerCarIndex].m_totalDistance;
+                    if (total > lastTotalDistance && total - lastTotalDistance < 100)
+                        TT_DistanceDriven += total - lastTotalDistance;
+                    lastTotalDistance = total;
                     for (int pos = cars + 1; pos < 24; pos++)
                         m_Platz_ID[pos] = 299;
                     m_num_cars_calc = cars;
@@ -356,6 +377,48 @@ namespace TeamTelemetry_F1_2023
                         m_driverNation[id] = d.m_nationality;
                         m_racenumber[id] = d.m_raceNumber;
                     }
+                    getNamesReady = true;
+                    // The rival choice offers the cars in car order, each under the name kept
+                    // for its driver (the game's name where none is kept).
+                    var names = Enumerable.Range(0, Math.Min(m_numCars, 22)).Select(i => driverName[m_driverIdAbr[i]] != "" ? driverName[m_driverIdAbr[i]] : pa.m_participants[i].m_name).ToArray();
+                    if (string.Join("\n", names) != rivalNames)
+                    {
+                        rivalNames = string.Join("\n", names);
+                        System.Windows.Application.Current?.Dispatcher.InvokeAsync(() =>
+                        {
+                            RivalNameItems.Clear();
+                            for (int i = 0; i < names.Length; i++)
+                                RivalNameItems.Add(new Driver { Idx = i, Name = names[i] });
+                        });
+                    }
+                    break;
+                case PacketCarSetupData su:
+                    for (int i = 0; i < 22; i++)
+                    {
+                        CarSetupData d = su.m_carSetups[i];
+                        frontWing[i] = d.m_frontWing;
+                        rearWing[i] = d.m_rearWing;
+                        onThrottle[i] = d.m_onThrottle;
+                        offThrottle[i] = d.m_offThrottle;
+                        frontCamber[i] = d.m_frontCamber;
+                        rearCamber[i] = d.m_rearCamber;
+                        frontToe[i] = d.m_frontToe;
+                        rearToe[i] = d.m_rearToe;
+                        frontSuspension[i] = d.m_frontSuspension;
+                        rearSuspension[i] = d.m_rearSuspension;
+                        frontAntiRollBar[i] = d.m_frontAntiRollBar;
+                        rearAntiRollBar[i] = d.m_rearAntiRollBar;
+                        frontSuspensionHeight[i] = d.m_frontSuspensionHeight;
+                        rearSuspensionHeight[i] = d.m_rearSuspensionHeight;
+                        brakePressure[i] = d.m_brakePressure;
+                        brakeBias[i] = d.m_brakeBias;
+                        rearLeftTyrePressure[i] = d.m_rearLeftTyrePressure;
+                        rearRightTyrePressure[i] = d.m_rearRightTyrePressure;
+                        frontLeftTyrePressure[i] = d.m_frontLeftTyrePressure;
+                        frontRightTyrePressure[i] = d.m_frontRightTyrePressure;
+                        ballast[i] = d.m_ballast;
+                        fuelLoad[i] = d.m_fuelLoad;
+                    }
                     break;
                 case PacketCarTelemetryData t:
                     for (int i = 0; i < 22; i++)
@@ -366,6 +429,22 @@ namespace TeamTelemetry_F1_2023
                     break;
                 case PacketCarStatusData c:
                     c.m_visualTyreCompound.CopyTo(m_tyreVisualCompound, 0);
+                    for (int i = 0; i < 22; i++)
+                    {
+                        data_fuelAct[i] = c.m_fuelInTank[i];
+                        if (i < m_numCars)
+                            data_energy[m_driverIdAbr[i]] = c.m_ersStoreEnergy[i];
+                    }
+                    break;
+                case PacketCarDamageData dm:
+                    for (int i = 0; i < m_numCars && i < 22; i++)
+                    {
+                        int id = m_driverIdAbr[i];
+                        data_tyreWearWorstLife[id] = Enumerable.Range(0, 4).Max(k => dm.m_tyresWear[i, k]);
+                        data_frontWingDamageL[id] = dm.m_frontLeftWingDamage[i];
+                        data_frontWingDamageR[id] = dm.m_frontRightWingDamage[i];
+                        data_rearWingDamage[id] = dm.m_rearWingDamage[i];
+                    }
                     break;
                 case PacketLobbyInfoData lobby:
                     for (int i = 0; i < 22; i++)
@@ -380,13 +459,34 @@ namespace TeamTelemetry_F1_2023
                     }
                     break;
                 case PacketSessionHistoryData h when h.m_carIdx < 22:
-                    carBestTimesMs[0, h.m_carIdx] = h.m_bestLapTimeInMS;
+                    int car = h.m_carIdx, laps = 0;
+                    carBestTimesMs[0, car] = h.m_bestLapTimeInMS;
                     for (int k = 0; k < 3; k++)
-                        carBestTimesMs[k + 1, h.m_carIdx] = h.m_bestSectorTimeInMS[k];
-                    m_bestLap_DriverID = BestDriver(0);
-                    m_bestS1_DriverID = BestDriver(1);
-                    m_bestS2_DriverID = BestDriver(2);
-                    m_bestS3_DriverID = BestDriver(3);
+                        carBestTimesMs[k + 1, car] = h.m_bestSectorTimeInMS[k];
+                    m_bestLap_DriverID = BestDriver(0, out temp_FastestLapTime);
+                    m_bestS1_DriverID = BestDriver(1, out temp_verybestS1R);
+                    m_bestS2_DriverID = BestDriver(2, out temp_verybestS2R);
+                    m_bestS3_DriverID = BestDriver(3, out temp_verybestS3R);
+                    temp_bestLap[car] = h.m_bestLapTimeInMS / 1000.0;
+                    temp_bestS1R[car] = h.m_bestSectorTimeInMS[0] / 1000.0;
+                    temp_bestS2R[car] = h.m_bestSectorTimeInMS[1] / 1000.0;
+                    temp_bestS3R[car] = h.m_bestSectorTimeInMS[2] / 1000.0;
+                    // The completed laps, numbered from 1; the running lap has no time yet.
+                    for (; laps < h.m_numLaps && h.m_lapTimesInMS[laps, 0] > 0; laps++)
+                    {
+                        data_lapTime[car, laps + 1] = h.m_lapTimesInMS[laps, 0] / 1000.0;
+                        data_s1[car, laps + 1] = h.m_lapTimesInMS[laps, 1] / 1000.0;
+                        data_s2[car, laps + 1] = h.m_lapTimesInMS[laps, 2] / 1000.0;
+                        data_s3[car, laps + 1] = h.m_lapTimesInMS[laps, 3] / 1000.0;
+                        data_invalid[car, laps + 1] = (h.m_lapValidBitFlags[laps] & 1) == 0 ? 1 : 0;
+                    }
+                    if (laps > data_lap[car])
+                    {
+                        triggerNewLapTimePersonal |= car == m_playerCarIndex;
+                        triggerNewLapTimeRival |= car == rivalPlayerIndex;
+                    }
+                    data_lap[car] = laps;
+                    temp_lastLap[car] = laps > 0 ? data_lapTime[car, laps] : 0;
                     break;
                 case PacketTyreSetsData ts when ts.m_carIdx < 22:
                     m_car_data12[ts.m_carIdx] = ts;
@@ -437,14 +537,16 @@ namespace TeamTelemetry_F1_2023
         }
 
         /// <summary>
-        /// Driver id of the car with the lowest time in row k of carBestTimesMs (0 = lap, 1..3 = sectors).
+        /// Driver id of the car with the lowest time in row k of carBestTimesMs (0 = lap, 1..3 = sectors),
+        /// and that time in seconds (0 = none yet).
         /// </summary>
-        private static int BestDriver(int k)
+        private static int BestDriver(int k, out double seconds)
         {
             int best = -1;
             for (int car = 0; car < 22; car++)
                 if (carBestTimesMs[k, car] > 0 && (best < 0 || carBestTimesMs[k, car] < carBestTimesMs[k, best]))
                     best = car;
+            seconds = best < 0 ? 0 : carBestTimesMs[k, best] / 1000.0;
             return best < 0 ? 299 : m_driverIdAbr[best];
         }
     }

@@ -42,6 +42,7 @@ namespace TeamTelemetry_F1_2023
         public ushort m_sessionTimeLeft;
         public WeatherForecastSample[] m_weatherForecastSamples = new WeatherForecastSample[56];
         public byte m_forecastAccuracy;
+        public byte m_aiDifficulty;
         public uint m_seasonLinkIdentifier;
         public uint m_weekendLinkIdentifier;
         public uint m_sessionLinkIdentifier;
@@ -53,8 +54,15 @@ namespace TeamTelemetry_F1_2023
         public uint m_lastLapTimeInMS;
         public uint m_currentLapTimeInMS;
         public float m_lapDistance;
+        public float m_totalDistance;
         public byte m_carPosition;
         public byte m_currentLapNum;
+        public byte m_numPitStops;
+        public byte m_penalties;
+        public byte m_totalWarnings;
+        public byte m_cornerCuttingWarnings;
+        public byte m_numUnservedDriveThroughPens;
+        public byte m_numUnservedStopGoPens;
     }
 
     /// <summary>
@@ -93,6 +101,24 @@ namespace TeamTelemetry_F1_2023
         public ParticipantData[] m_participants = new ParticipantData[22];
     }
 
+    public struct CarSetupData
+    {
+        public byte m_frontWing, m_rearWing, m_onThrottle, m_offThrottle;
+        public float m_frontCamber, m_rearCamber, m_frontToe, m_rearToe;
+        public byte m_frontSuspension, m_rearSuspension, m_frontAntiRollBar, m_rearAntiRollBar, m_frontSuspensionHeight, m_rearSuspensionHeight, m_brakePressure, m_brakeBias;
+        public float m_rearLeftTyrePressure, m_rearRightTyrePressure, m_frontLeftTyrePressure, m_frontRightTyrePressure;
+        public byte m_ballast;
+        public float m_fuelLoad;
+    }
+
+    /// <summary>
+    /// Packet 5.
+    /// </summary>
+    public class PacketCarSetupData : PacketHeader
+    {
+        public CarSetupData[] m_carSetups = new CarSetupData[22];
+    }
+
     /// <summary>
     /// Packet 6, the speed of each car.
     /// </summary>
@@ -102,11 +128,13 @@ namespace TeamTelemetry_F1_2023
     }
 
     /// <summary>
-    /// Packet 7, the visual tyre compound of each car.
+    /// Packet 7, the fuel in tank (kg), visual tyre compound and ERS store energy (J) of each car.
     /// </summary>
     public class PacketCarStatusData : PacketHeader
     {
+        public float[] m_fuelInTank = new float[22];
         public byte[] m_visualTyreCompound = new byte[22];
+        public float[] m_ersStoreEnergy = new float[22];
     }
 
     public struct LobbyInfoData
@@ -129,11 +157,26 @@ namespace TeamTelemetry_F1_2023
     }
 
     /// <summary>
-    /// Packet 11: the best lap and sector times of one car, in milliseconds (0 = none yet).
+    /// Packet 10, the tyre wear (%, RL, RR, FL, FR) and wing damage (%) of each car.
+    /// </summary>
+    public class PacketCarDamageData : PacketHeader
+    {
+        public float[,] m_tyresWear = new float[22, 4];
+        public byte[] m_frontLeftWingDamage = new byte[22];
+        public byte[] m_frontRightWingDamage = new byte[22];
+        public byte[] m_rearWingDamage = new byte[22];
+    }
+
+    /// <summary>
+    /// Packet 11: the laps of one car so far (the last may be running, time 0) as lap, sector 1,
+    /// 2 and 3 times and valid flags, and its best lap and sector times, in milliseconds (0 = none yet).
     /// </summary>
     public class PacketSessionHistoryData : PacketHeader
     {
         public byte m_carIdx;
+        public byte m_numLaps;
+        public uint[,] m_lapTimesInMS = new uint[100, 4];
+        public byte[] m_lapValidBitFlags = new byte[100];
         public uint m_bestLapTimeInMS;
         public uint[] m_bestSectorTimeInMS = new uint[3];
     }
@@ -211,7 +254,7 @@ namespace TeamTelemetry_F1_2023
                             s.m_weatherForecastSamples[i] = w;
                         }
                         s.m_forecastAccuracy = r.ReadByte();
-                        r.ReadByte();
+                        s.m_aiDifficulty = r.ReadByte();
                         s.m_seasonLinkIdentifier = r.ReadUInt32();
                         s.m_weekendLinkIdentifier = r.ReadUInt32();
                         s.m_sessionLinkIdentifier = r.ReadUInt32();
@@ -227,9 +270,18 @@ namespace TeamTelemetry_F1_2023
                             l.m_lapData[i].m_currentLapTimeInMS = r.ReadUInt32();
                             r.BaseStream.Position += 10;
                             l.m_lapData[i].m_lapDistance = r.ReadSingle();
-                            r.BaseStream.Position += 8;
+                            l.m_lapData[i].m_totalDistance = r.ReadSingle();
+                            r.BaseStream.Position += 4;
                             l.m_lapData[i].m_carPosition = r.ReadByte();
                             l.m_lapData[i].m_currentLapNum = r.ReadByte();
+                            r.ReadByte();
+                            l.m_lapData[i].m_numPitStops = r.ReadByte();
+                            r.BaseStream.Position += 2;
+                            l.m_lapData[i].m_penalties = r.ReadByte();
+                            l.m_lapData[i].m_totalWarnings = r.ReadByte();
+                            l.m_lapData[i].m_cornerCuttingWarnings = r.ReadByte();
+                            l.m_lapData[i].m_numUnservedDriveThroughPens = r.ReadByte();
+                            l.m_lapData[i].m_numUnservedStopGoPens = r.ReadByte();
                         }
                         p = l;
                         break;
@@ -247,6 +299,23 @@ namespace TeamTelemetry_F1_2023
                         }
                         p = pa;
                         break;
+                    case 5:
+                        var cs = new PacketCarSetupData();
+                        for (int i = 0; i < 22; i++)
+                        {
+                            r.BaseStream.Position = 29 + i * 49;
+                            cs.m_carSetups[i] = new CarSetupData
+                            {
+                                m_frontWing = r.ReadByte(), m_rearWing = r.ReadByte(), m_onThrottle = r.ReadByte(), m_offThrottle = r.ReadByte(),
+                                m_frontCamber = r.ReadSingle(), m_rearCamber = r.ReadSingle(), m_frontToe = r.ReadSingle(), m_rearToe = r.ReadSingle(),
+                                m_frontSuspension = r.ReadByte(), m_rearSuspension = r.ReadByte(), m_frontAntiRollBar = r.ReadByte(), m_rearAntiRollBar = r.ReadByte(),
+                                m_frontSuspensionHeight = r.ReadByte(), m_rearSuspensionHeight = r.ReadByte(), m_brakePressure = r.ReadByte(), m_brakeBias = r.ReadByte(),
+                                m_rearLeftTyrePressure = r.ReadSingle(), m_rearRightTyrePressure = r.ReadSingle(), m_frontLeftTyrePressure = r.ReadSingle(), m_frontRightTyrePressure = r.ReadSingle(),
+                                m_ballast = r.ReadByte(), m_fuelLoad = r.ReadSingle()
+                            };
+                        }
+                        p = cs;
+                        break;
                     case 6:
                         var t = new PacketCarTelemetryData();
                         for (int i = 0; i < 22; i++)
@@ -256,7 +325,11 @@ namespace TeamTelemetry_F1_2023
                     case 7:
                         var c = new PacketCarStatusData();
                         for (int i = 0; i < 22; i++)
+                        {
+                            c.m_fuelInTank[i] = BitConverter.ToSingle(data, 29 + i * 55 + 5);
                             c.m_visualTyreCompound[i] = data[29 + i * 55 + 26];
+                            c.m_ersStoreEnergy[i] = BitConverter.ToSingle(data, 29 + i * 55 + 37);
+                        }
                         p = c;
                         break;
                     case 9:
@@ -268,18 +341,37 @@ namespace TeamTelemetry_F1_2023
                         }
                         p = lo;
                         break;
+                    case 10:
+                        var dm = new PacketCarDamageData();
+                        for (int i = 0; i < 22; i++)
+                        {
+                            int o = 29 + i * 42;
+                            for (int k = 0; k < 4; k++)
+                                dm.m_tyresWear[i, k] = BitConverter.ToSingle(data, o + 4 * k);
+                            dm.m_frontLeftWingDamage[i] = data[o + 24];
+                            dm.m_frontRightWingDamage[i] = data[o + 25];
+                            dm.m_rearWingDamage[i] = data[o + 26];
+                        }
+                        p = dm;
+                        break;
                     case 11:
-                        var h = new PacketSessionHistoryData { m_carIdx = data[29] };
-                        // Best lap number at 32, best sector 1..3 lap numbers at 33..35 (1-based,
-                        // 0 = none); each lap record at 36 + 14 * (lap - 1).
+                        var h = new PacketSessionHistoryData { m_carIdx = data[29], m_numLaps = Math.Min(data[30], (byte)100) };
+                        // Each lap record at 36 + 14 * (lap - 1): lap time, each sector as ms and
+                        // minutes, valid flags.
+                        for (int lap = 0; lap < 100; lap++)
+                        {
+                            int o = 36 + 14 * lap;
+                            h.m_lapTimesInMS[lap, 0] = BitConverter.ToUInt32(data, o);
+                            for (int k = 0; k < 3; k++)
+                                h.m_lapTimesInMS[lap, k + 1] = BitConverter.ToUInt16(data, o + 4 + 3 * k) + data[o + 6 + 3 * k] * 60000u;
+                            h.m_lapValidBitFlags[lap] = data[o + 13];
+                        }
+                        // Best lap number at 32, best sector 1..3 lap numbers at 33..35 (1-based, 0 = none).
                         if (data[32] > 0 && data[32] <= 100)
-                            h.m_bestLapTimeInMS = BitConverter.ToUInt32(data, 36 + 14 * (data[32] - 1));
+                            h.m_bestLapTimeInMS = h.m_lapTimesInMS[data[32] - 1, 0];
                         for (int k = 0; k < 3; k++)
                             if (data[33 + k] > 0 && data[33 + k] <= 100)
-                            {
-                                int o = 36 + 14 * (data[33 + k] - 1) + 4 + 3 * k;
-                                h.m_bestSectorTimeInMS[k] = BitConverter.ToUInt16(data, o) + data[o + 2] * 60000u;
-                            }
+                                h.m_bestSectorTimeInMS[k] = h.m_lapTimesInMS[data[33 + k] - 1, k + 1];
                         p = h;
                         break;
                     case 12:
