@@ -17,6 +17,7 @@ using System.Security.Principal;
 using System.Windows;
 using System.Windows.Annotations.Storage;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
@@ -80,7 +81,18 @@ namespace TeamTelemetry_F1_2023
 
         private static PackIcon AddIcon(Panel parent) => Place(parent, new PackIcon());
 
-        private static CartesianChart AddChart(Panel parent) => Place(parent, new CartesianChart());
+        /// <summary>
+        /// series names the window's SeriesCollection property the chart shows. It is bound rather
+        /// than read, because the constructor creates those collections after InitializeComponent,
+        /// and the binding resolves against DataContext = this.
+        /// </summary>
+        private static CartesianChart AddChart(Panel parent, string series = null)
+        {
+            CartesianChart chart = Place(parent, new CartesianChart());
+            if (series != null)
+                chart.SetBinding(CartesianChart.SeriesProperty, new Binding { Path = new PropertyPath(typeof(TabWindow).GetProperty(series)) });
+            return chart;
+        }
 
         private static Image AddImage(Panel parent) => Place(parent, new Image());
 
@@ -260,7 +272,7 @@ namespace TeamTelemetry_F1_2023
             iconWeather28 = AddIcon(weather);
 
             Panel rain = AddGroup(page, gb_RainPrediction = new GroupBox());
-            myRainPreditionInfo1 = AddChart(rain);
+            myRainPreditionInfo1 = AddChart(rain, nameof(SeriesCollectionRainPredictionInfo));
             // The order in AxisY matters: LiveCharts series choose an axis by its index in this
             // collection, so RightYAxis is index 0 and LeftYAxis is index 1.
             RightYAxis = new Axis();
@@ -345,8 +357,8 @@ namespace TeamTelemetry_F1_2023
             lb_deltaSC = AddLabel(page);
 
             Panel status = AddGroup(page, gr_VehicleStatus = new GroupBox());
-            myChartEnginePower = AddChart(status);
-            myChartEngineTemp = AddChart(status);
+            myChartEnginePower = AddChart(status, nameof(SeriesCollectionEnginePower));
+            myChartEngineTemp = AddChart(status, nameof(SeriesCollectionEngineTemp));
             // The front wing damage shapes are Polygons, not Rectangles like the other damage
             // indicators.
             rec_FLW_Damage = Place(status, new Polygon());
@@ -540,9 +552,9 @@ namespace TeamTelemetry_F1_2023
             lb_DriverPublic = AddLabel(driver);
 
             Panel wearTemp = AddGroup(page, gr_TyreWearTemp = new GroupBox());
-            myChartTyreTemp = AddChart(wearTemp);
-            myChartTyreWear = AddChart(wearTemp);
-            myChartFuel = AddChart(wearTemp);
+            myChartTyreTemp = AddChart(wearTemp, nameof(SeriesCollectionTyreTemp));
+            myChartTyreWear = AddChart(wearTemp, nameof(SeriesCollectionTyreWear));
+            myChartFuel = AddChart(wearTemp, nameof(SeriesCollectionFuel));
         }
 
         private void BuildRivalTab()
@@ -603,7 +615,9 @@ namespace TeamTelemetry_F1_2023
             lb_RivalFRAvg = AddLabel(info);
             lb_RivalRLAvg = AddLabel(info);
             lb_RivalRRAvg = AddLabel(info);
-            myChartRivalLapTime = AddChart(info);
+            myChartRivalLapTime = AddChart(info, nameof(SeriesCollectionRivalLapTimes));
+            myChartRivalLapTime.AxisX.Add(new Axis());
+            myChartRivalLapTime.AxisY.Add(new Axis());
             // The rival selection combo is added last in this group, after the labels it updates.
             cmd_RivalSelection = AddCombo(info, cmd_RivalSelection_Loaded_1, Cmd_Rival_SelectionChanged);
             cmd_RivalSelection.Loaded += Cmd_RivalSelection_Loaded;
@@ -686,7 +700,7 @@ namespace TeamTelemetry_F1_2023
             lbPersonalLapsDrivenVal = AddLabel(misc);
 
             Panel compare = AddGroup(page, grLapCompare = new GroupBox());
-            chart_RivalComparison = AddChart(compare);
+            chart_RivalComparison = AddChart(compare, nameof(SeriesCollectionRivalComparison));
             cmd_RivalLapSelection = AddCombo(compare, Cmd_RivalLapSelection_Loaded, cmd_RivalLapSelection_SelectionChanged);
             btn_RivalLapCompRefresh = AddButton(compare, btn_RivalLapCompRefresh_Click);
             btn_RivalLoadMeasurement = AddButton(compare, btn_RivalLoadMeasurement_Click);
@@ -951,7 +965,8 @@ namespace TeamTelemetry_F1_2023
             lbDiagr1_Max = AddLabel(detail);
             lbDiagr1_100 = AddLabel(detail);
             lbDiagr1_80 = AddLabel(detail);
-            myTelemetry1 = AddChart(detail);
+            myTelemetry1 = AddChart(detail, nameof(SeriesCollectionTelemetry1));
+            myTelemetry1.AxisY.Add(new Axis { Sections = { new AxisSection() } });
             // myTelemetry1 and myTelemetry3 are both wired through WireTelemetryChart, so they
             // share the press, drag and release handlers.
             WireTelemetryChart(myTelemetry1, myTelemetry1_MouseEnter, myTelemetry1_MouseLeave);
@@ -964,20 +979,23 @@ namespace TeamTelemetry_F1_2023
             my2PolylineRival = Place(my2CanvasRaceTrackPosition, new Polyline());
             lb_tyreTempBest = AddLabel(detail);
             myTelemetryEPMGear = AddChart(detail);
+            myTelemetryEPMGear.AxisX.Add(new Axis());
+            myTelemetryEPMGear.AxisY.Add(new Axis());
             lb_hist_lo_Rebound_FL = AddLabel(detail);
             lb_hist_lo_Bump_FL = AddLabel(detail);
-            myHistogrammFL = AddChart(detail);
+            myHistogrammFL = AddChart(detail, nameof(SeriesCollectionHistogramFL));
             lb_hist_lo_Rebound_FR = AddLabel(detail);
             lb_hist_lo_Bump_FR = AddLabel(detail);
-            myHistogrammFR = AddChart(detail);
+            myHistogrammFR = AddChart(detail, nameof(SeriesCollectionHistogramFR));
             lb_hist_lo_Rebound_RL = AddLabel(detail);
             lb_hist_lo_Bump_RL = AddLabel(detail);
-            myHistogrammRL = AddChart(detail);
+            myHistogrammRL = AddChart(detail, nameof(SeriesCollectionHistogramRL));
             lb_hist_lo_Rebound_RR = AddLabel(detail);
             lb_hist_lo_Bump_RR = AddLabel(detail);
-            myHistogrammRR = AddChart(detail);
+            myHistogrammRR = AddChart(detail, nameof(SeriesCollectionHistogramRR));
             cmd_TelemetryScenario3 = AddCombo(detail, Cmd_TelemetryScenario3, Cmd_TelemetryScenario3_SelectionChanged);
-            myTelemetry3 = AddChart(detail);
+            myTelemetry3 = AddChart(detail, nameof(SeriesCollectionTelemetry3));
+            myTelemetry3.AxisY.Add(new Axis());
             WireTelemetryChart(myTelemetry3, myTelemetry3_MouseEnter, myTelemetry3_MouseLeave);
             myTDA = Place(detail, new Canvas());
         }
@@ -1028,7 +1046,7 @@ namespace TeamTelemetry_F1_2023
             LstCareerHistory.ContextMenu = historyMenu;
 
             Panel chart = AddGroup(page, grEngineWear = new GroupBox());
-            chart_CareerHistory = AddChart(chart);
+            chart_CareerHistory = AddChart(chart, nameof(SeriesCollectionCareerHistory));
             cmb_CareerSessionId = AddCombo(chart, cmb_CareerSeasonID_Loaded, cmb_CareerSessionId_SelectionChanged);
             btnUpdate = AddButton(chart, ButtonRefresh_Click);
         }
@@ -1119,8 +1137,8 @@ namespace TeamTelemetry_F1_2023
             tb_racePrep.MouseDown += tb_racePrep_MouseDown;
 
             Panel weather = AddGroup(page, gr_WeatherInfo = new GroupBox());
-            myRacePrepWeatherInfo1 = AddChart(weather);
-            myRacePrepWeatherInfo2 = AddChart(weather);
+            myRacePrepWeatherInfo1 = AddChart(weather, nameof(SeriesCollectionRacePrepWeatherInfo1));
+            myRacePrepWeatherInfo2 = AddChart(weather, nameof(SeriesCollectionRacePrepWeatherInfo2));
             iconRaceWeather0 = AddIcon(weather);
             iconRaceWeather1 = AddIcon(weather);
             iconRaceWeather2 = AddIcon(weather);
@@ -1132,8 +1150,8 @@ namespace TeamTelemetry_F1_2023
             iconRaceWeather8 = AddIcon(weather);
 
             Panel weather2 = AddGroup(page, gb_Weather2Info = new GroupBox());
-            myRace2PrepWeatherInfo1 = AddChart(weather2);
-            myRace2PrepWeatherInfo2 = AddChart(weather2);
+            myRace2PrepWeatherInfo1 = AddChart(weather2, nameof(SeriesCollectionRace2PrepWeatherInfo1));
+            myRace2PrepWeatherInfo2 = AddChart(weather2, nameof(SeriesCollectionRace2PrepWeatherInfo2));
             iconRace2Weather0 = AddIcon(weather2);
             iconRace2Weather1 = AddIcon(weather2);
             iconRace2Weather2 = AddIcon(weather2);
@@ -1187,9 +1205,14 @@ namespace TeamTelemetry_F1_2023
             BtnPitstopStrategy = AddButton(prep, BtnPitstopStrategy_Click);
 
             Panel pit = AddGroup(page, GbxPitstop = new GroupBox());
-            PitstopStrategyInfo = AddChart(pit);
-            PitstopStrategyTyreWearInfo = AddChart(pit);
+            PitstopStrategyInfo = AddChart(pit, nameof(SeriesCollectionPitstopStrategyInfo));
+            PitstopStrategyInfo.AxisX.Add(new Axis { Sections = { new AxisSection(), new AxisSection() } });
+            PitstopStrategyInfo.AxisY = new AxesCollection { new Axis { Sections = { new AxisSection() } }, new Axis() };
+            PitstopStrategyTyreWearInfo = AddChart(pit, nameof(SeriesCollectionPitstopStrategyTyreWearInfo));
+            PitstopStrategyTyreWearInfo.AxisY.Add(new Axis());
             pitstopScenarioPlot = AddChart(pit);
+            pitstopScenarioPlot.AxisX.Add(new Axis());
+            pitstopScenarioPlot.AxisY.Add(new Axis());
             LbPitStrategyInfo1 = AddLabel(pit);
             LbRaceTimeComplete = AddLabel(pit);
             tb_dummy = Place(pit, new TextBox());
@@ -1362,7 +1385,8 @@ namespace TeamTelemetry_F1_2023
             lb_b2GPUavg = AddLabel(page);
             lb_b2GPUmin = AddLabel(page);
             lb_b2GPU95 = AddLabel(page);
-            chart_GPUUsage = AddChart(page);
+            chart_GPUUsage = AddChart(page, nameof(SeriesCollectionGPUUsage));
+            chart_GPUUsage.AxisY.Add(new Axis());
 
             lb_b1PowerMax = AddLabel(page);
             lb_b1PowerAvg = AddLabel(page);
@@ -1370,7 +1394,8 @@ namespace TeamTelemetry_F1_2023
             lb_b2PowerMax = AddLabel(page);
             lb_b2PowerAvg = AddLabel(page);
             lb_b2PowerMin = AddLabel(page);
-            chart_GPUPower = AddChart(page);
+            chart_GPUPower = AddChart(page, nameof(SeriesCollectionGPUPower));
+            chart_GPUPower.AxisY.Add(new Axis());
 
             lb_b1CPUMax = AddLabel(page);
             lb_b1CPUAvg = AddLabel(page);
@@ -1378,7 +1403,8 @@ namespace TeamTelemetry_F1_2023
             lb_b2CPUMax = AddLabel(page);
             lb_b2CPUAvg = AddLabel(page);
             lb_b2CPUMin = AddLabel(page);
-            chart_CPUUsage = AddChart(page);
+            chart_CPUUsage = AddChart(page, nameof(SeriesCollectionCPUUsage));
+            chart_CPUUsage.AxisY.Add(new Axis());
 
             lb_b1FPSMax = AddLabel(page);
             lb_b1FPSAvg = AddLabel(page);
@@ -1386,7 +1412,8 @@ namespace TeamTelemetry_F1_2023
             lb_b2FPSMax = AddLabel(page);
             lb_b2FPSAvg = AddLabel(page);
             lb_b2FPSMin = AddLabel(page);
-            chart_FPS = AddChart(page);
+            chart_FPS = AddChart(page, nameof(SeriesCollectionFPS));
+            chart_FPS.AxisY.Add(new Axis());
 
             lb_b1TempMax = AddLabel(page);
             lb_b1TempAvg = AddLabel(page);
@@ -1400,7 +1427,8 @@ namespace TeamTelemetry_F1_2023
             lb_b2TempHMax = AddLabel(page);
             lb_b2TempHAvg = AddLabel(page);
             lb_b2TempHMin = AddLabel(page);
-            chart_TempFan = AddChart(page);
+            chart_TempFan = AddChart(page, nameof(SeriesCollectionTempFan));
+            chart_TempFan.AxisY.Add(new Axis());
         }
     }
 }

@@ -173,9 +173,6 @@ namespace TeamTelemetry_F1_2023
             // Must run first: every named control used below (charts, labels, list views) is null
             // until the XAML has been loaded.
             this.InitializeComponent();
-            // Bindings in the XAML resolve against this window's own properties, such as the
-            // SeriesCollection and formatter members assigned below.
-            this.DataContext = this;
 
             // The collection is seeded with one sample row and then emptied, so the table starts
             // with no rows. Later code adds real entries to this same instance.
@@ -1464,7 +1461,10 @@ namespace TeamTelemetry_F1_2023
             if (SeriesCollectionTempFan[1].Values.Count > 0) SeriesCollectionTempFan[1].Values.Clear();
             if (SeriesCollectionTempFan[2].Values.Count > 0) SeriesCollectionTempFan[2].Values.Clear();
             if (SeriesCollectionTempFan[3].Values.Count > 0) SeriesCollectionTempFan[3].Values.Clear();
-            
+
+            // The charts' Series bindings resolve against this window's own properties, the
+            // SeriesCollection members assigned above.
+            this.DataContext = this;
         }
     }
 
