@@ -192,14 +192,14 @@ public class TelemetryPacketsTests
     }
 
     [Fact]
-    public void ForwardSendsToActiveTargetsOnly()
+    public void ForwardSendsToActiveTargetsOnlyPastAFailingOne()
     {
         using var target = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
         using var sender = new UdpClient();
         int port = ((IPEndPoint)target.Client.LocalEndPoint).Port;
         target.Client.ReceiveTimeout = 2000;
         var data = Packet(12);
-        Assert.Equal(1, TelemetryPackets.Forward(sender, data, (true, "127.0.0.1", port), (false, "127.0.0.1", port), (true, "no address", port), (true, "127.0.0.1", 70000)));
+        Assert.Equal(1, TelemetryPackets.Forward(sender, data, (true, "::1", port), (true, "127.0.0.1", port), (false, "127.0.0.1", port), (true, "no address", port), (true, "127.0.0.1", 70000)));
         var from = new IPEndPoint(IPAddress.Any, 0);
         Assert.Equal(data, target.Receive(ref from));
     }

@@ -107,7 +107,7 @@ namespace TeamTelemetry_F1_2023
         {
             InitializeComponent();
 
-            // The splash screen was the application's main window; closing this one ends the program.
+            // The splash screen was the application's main window; this one takes its place.
             Application.Current.MainWindow = this;
 
             TT_AppStarted++;
@@ -120,9 +120,15 @@ namespace TeamTelemetry_F1_2023
             StartTelemetry();
         }
 
+        /// <summary>
+        /// Closing the main window ends the program. The other windows are only ever hidden and
+        /// their Closing handlers take over a shown form, so the process ends here instead of
+        /// closing them one by one.
+        /// </summary>
         private void Window_Closing(object sender, CancelEventArgs e)
         {
             WriteIniFile();
+            Environment.Exit(0);
         }
 
         private void Window_PreviewKeyDown(object sender, KeyEventArgs e)

@@ -245,10 +245,18 @@ namespace TeamTelemetry_F1_2023
             {
                 byte[] data = udpReceiver.Receive(ref remote);
                 counterUDP++;
-                TelemetryPackets.Forward(sender, data, (udp_copy_active1, udp_copy_address1, udp_copy_port1), (udp_copy_active2, udp_copy_address2, udp_copy_port2), (udp_copy_active2Fanalab, udp_copy_address2Fanalab, udp_copy_port2Fanalab));
-                PacketHeader packet = TelemetryPackets.Decode(data);
-                if (packet != null)
-                    ApplyPacket(packet);
+                try
+                {
+                    TelemetryPackets.Forward(sender, data, (udp_copy_active1, udp_copy_address1, udp_copy_port1), (udp_copy_active2, udp_copy_address2, udp_copy_port2), (udp_copy_active2Fanalab, udp_copy_address2Fanalab, udp_copy_port2Fanalab));
+                    PacketHeader packet = TelemetryPackets.Decode(data);
+                    if (packet != null)
+                        ApplyPacket(packet);
+                }
+                catch (Exception ex)
+                {
+                    // A packet that fails is skipped; the receiver goes on with the next one.
+                    Dispatcher.InvokeAsync(() => debugLog(DateTime.Now + ": UDP packet skipped: " + ex.Message));
+                }
                 if (Environment.TickCount64 - second >= 1000)
                 {
                     counterUDP_StatPerSecond = counterUDP - counterSecond;

@@ -29,6 +29,10 @@ namespace TeamTelemetry_F1_2023
 
     public partial class Preferences : Window
     {
+        public Preferences()
+        {
+            InitializeComponent();
+        }
 
         /// <summary>
         /// Copies the form into the shared p* settings and applies them to the widget windows. The

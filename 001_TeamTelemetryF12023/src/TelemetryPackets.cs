@@ -422,8 +422,15 @@ namespace TeamTelemetry_F1_2023
             {
                 if (target.active && IPAddress.TryParse(target.address, out IPAddress address) && target.port >= IPEndPoint.MinPort && target.port <= IPEndPoint.MaxPort)
                 {
-                    client.Send(data, data.Length, new IPEndPoint(address, target.port));
-                    sent++;
+                    try
+                    {
+                        client.Send(data, data.Length, new IPEndPoint(address, target.port));
+                        sent++;
+                    }
+                    catch (SocketException)
+                    {
+                        // A target that cannot be reached gets no copy; the others still do.
+                    }
                 }
             }
             return sent;
