@@ -104,6 +104,11 @@ namespace TeamTelemetry_F1_2023
 
         public static string[,] langOptionsTabWindowCareer = LangTable(50, new Dictionary<int, string>
         {
+            [4] = "Season ID:",
+            [5] = "Weekend ID:",
+            [6] = "Session ID:",
+            [7] = "AI Difficulty:",
+            [8] = "Distance Driven:",
             [9] = "Pole Positions:",
             [10] = "Average Qualifying Position:",
             [11] = "Q3 Achieved:",

@@ -455,7 +455,8 @@ namespace TeamTelemetry_F1_2023
             int first = mode == 1 ? 5 : mode == 2 ? 15 : 18;
             int last = mode == 1 ? 14 : mode == 2 ? 17 : 18;
             double lapTime = double.MaxValue;
-            Datenbank_Laden();
+            if (sqlite_conn.State != System.Data.ConnectionState.Open)
+                Datenbank_Laden();
             using (SQLiteCommand cmd = sqlite_conn.CreateCommand())
             {
                 cmd.CommandText = "SELECT * FROM Database WHERE Track = @track;";

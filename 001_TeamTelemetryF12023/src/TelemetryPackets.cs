@@ -152,7 +152,6 @@ namespace TeamTelemetry_F1_2023
     /// </summary>
     public class PacketLobbyInfoData : PacketHeader
     {
-        public byte m_numPlayers;
         public LobbyInfoData[] m_lobbyPlayers = new LobbyInfoData[22];
     }
 
@@ -333,7 +332,7 @@ namespace TeamTelemetry_F1_2023
                         p = c;
                         break;
                     case 9:
-                        var lo = new PacketLobbyInfoData { m_numPlayers = data[29] };
+                        var lo = new PacketLobbyInfoData();
                         for (int i = 0; i < 22; i++)
                         {
                             int o = 30 + i * 54;
