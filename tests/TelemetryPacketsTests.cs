@@ -114,8 +114,9 @@ public class TelemetryPacketsTests
         BitConverter.GetBytes(12.5f).CopyTo(b, 89);
         b[110] = 16;
         BitConverter.GetBytes(2000000f).CopyTo(b, 121);
+        BitConverter.GetBytes(500000f).CopyTo(b, 134);
         var c = Assert.IsType<PacketCarStatusData>(TelemetryPackets.Decode(b));
-        Assert.Equal((12.5f, 16, 2000000f), (c.m_fuelInTank[1], c.m_visualTyreCompound[1], c.m_ersStoreEnergy[1]));
+        Assert.Equal((12.5f, 16, 2000000f, 500000f), (c.m_fuelInTank[1], c.m_visualTyreCompound[1], c.m_ersStoreEnergy[1], c.m_ersDeployedThisLap[1]));
     }
 
     [Fact]

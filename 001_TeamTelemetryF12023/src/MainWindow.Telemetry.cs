@@ -428,9 +428,15 @@ namespace TeamTelemetry_F1_2023
                         fuelLoad[i] = d.m_fuelLoad;
                     }
                     break;
+                // The per-lap values (data_topSpeed, data_tyres, data_fuel, data_ersDeployed,
+                // data_tyresWear) are kept current in the slot of the car's running lap, so each
+                // completed lap keeps its values from the moment it completed.
                 case PacketCarTelemetryData t:
                     for (int i = 0; i < 22; i++)
+                    {
                         m_car_topSpeed[i] = Math.Max(m_car_topSpeed[i], t.m_speed[i]);
+                        data_topSpeed[i, carLapNumber[i]] = Math.Max(data_topSpeed[i, carLapNumber[i]], t.m_speed[i]);
+                    }
                     break;
                 case PacketSpeedTrap trap when trap.m_vehicleIdx < 22:
                     m_car_topSpeedF1[trap.m_vehicleIdx] = Math.Max(m_car_topSpeedF1[trap.m_vehicleIdx], trap.m_speed);
@@ -440,6 +446,9 @@ namespace TeamTelemetry_F1_2023
                     for (int i = 0; i < 22; i++)
                     {
                         data_fuelAct[i] = c.m_fuelInTank[i];
+                        data_fuel[i, carLapNumber[i]] = c.m_fuelInTank[i];
+                        data_tyres[i, carLapNumber[i]] = c.m_visualTyreCompound[i];
+                        data_ersDeployed[i, carLapNumber[i]] = c.m_ersDeployedThisLap[i];
                         if (i < m_numCars)
                             data_energy[m_driverIdAbr[i]] = c.m_ersStoreEnergy[i];
                     }
@@ -449,6 +458,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         int id = m_driverIdAbr[i];
                         data_tyreWearWorstLife[id] = Enumerable.Range(0, 4).Max(k => dm.m_tyresWear[i, k]);
+                        data_tyresWear[i, carLapNumber[i]] = data_tyreWearWorstLife[id];
                         data_frontWingDamageL[id] = dm.m_frontLeftWingDamage[i];
                         data_frontWingDamageR[id] = dm.m_frontRightWingDamage[i];
                         data_rearWingDamage[id] = dm.m_rearWingDamage[i];
@@ -535,6 +545,7 @@ namespace TeamTelemetry_F1_2023
                 }
                 carLapNumber[car] = d.m_currentLapNum;
                 lapSampleCount[car] = 0;
+                data_topSpeed[car, d.m_currentLapNum] = 0;
             }
             if (lapSampleCount[car] < LapSamples && d.m_lapDistance >= 0)
             {

@@ -128,13 +128,15 @@ namespace TeamTelemetry_F1_2023
     }
 
     /// <summary>
-    /// Packet 7, the fuel in tank (kg), visual tyre compound and ERS store energy (J) of each car.
+    /// Packet 7, the fuel in tank (kg), visual tyre compound, ERS store energy and ERS deployed
+    /// this lap (J) of each car.
     /// </summary>
     public class PacketCarStatusData : PacketHeader
     {
         public float[] m_fuelInTank = new float[22];
         public byte[] m_visualTyreCompound = new byte[22];
         public float[] m_ersStoreEnergy = new float[22];
+        public float[] m_ersDeployedThisLap = new float[22];
     }
 
     public struct LobbyInfoData
@@ -328,6 +330,7 @@ namespace TeamTelemetry_F1_2023
                             c.m_fuelInTank[i] = BitConverter.ToSingle(data, 29 + i * 55 + 5);
                             c.m_visualTyreCompound[i] = data[29 + i * 55 + 26];
                             c.m_ersStoreEnergy[i] = BitConverter.ToSingle(data, 29 + i * 55 + 37);
+                            c.m_ersDeployedThisLap[i] = BitConverter.ToSingle(data, 29 + i * 55 + 50);
                         }
                         p = c;
                         break;
