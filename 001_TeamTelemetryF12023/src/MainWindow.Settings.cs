@@ -39,7 +39,10 @@ namespace TeamTelemetry_F1_2023
         // Counters kept in the ini file.
         public static int TT_AppStarted = 0;
         public static int TT_Crashes = 0;
-        public static double TT_DistanceDriven = 0;
+        /// <summary>
+        /// Whole metres driven by the player (the receiver adds them).
+        /// </summary>
+        public static long TT_DistanceDriven = 0;
         public static int TT_SurveyDone = 0;
         public static int TT_TrackDescriptionImport = 0;
         /// <summary>
@@ -182,13 +185,14 @@ namespace TeamTelemetry_F1_2023
 
         /// <summary>
         /// Members kept in the ini file, by name: counters, the switches read before the settings
-        /// file, the team services account and host (D) and the UDP port and copy targets (T).
+        /// file, the team services account and host and the best friend chosen in Options (D) and
+        /// the UDP port and copy targets (T).
         /// </summary>
         static readonly string[] iniNames =
         {
             "TT_AppStarted", "TT_Crashes", "TT_DistanceDriven", "TT_SurveyDone", "TT_TrackDescriptionImport", "TThomepage",
             "pOffline", "pDebugInfo", "pStreamLabs", "pathMeasString", "pathDatabaseFile",
-            "TThost", "port", "username", "mysql_password", "database", "ttId", "ttKey", "ttPW",
+            "TThost", "port", "username", "mysql_password", "database", "ttId", "ttKey", "ttPW", "ttBestFriend",
             "udp_listening_port_final", "udp_copy_active1", "udp_copy_address1", "udp_copy_port1",
             "udp_copy_active2", "udp_copy_address2", "udp_copy_port2",
             "udp_copy_active2Fanalab", "udp_copy_address2Fanalab", "udp_copy_port2Fanalab"

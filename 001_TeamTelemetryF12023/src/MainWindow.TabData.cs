@@ -117,7 +117,11 @@ namespace TeamTelemetry_F1_2023
         /// mDriversNameModern.
         /// </summary>
         public static Dictionary<int, string> driverAbrModern => mDriversNameModern.ToDictionary(d => d.Key, d => d.Value.Split(' ').Last().Substring(0, 3).ToUpper());
-        public static int global_driverID;
+        /// <summary>
+        /// The player's driver id, set from the participants packet; until then 255, which no car
+        /// gets (see m_driverIdAbr).
+        /// </summary>
+        public static int global_driverID = 255;
         public static int counterDouplicates;
         public static string douplicatesString = "";
 

@@ -20,7 +20,8 @@ namespace TeamTelemetry_F1_2023
         public static string[] mF1Car = IdTable(256, "0=W14;1=SF-23;2=RB19;3=FW45;4=AMR23;5=A523;6=AT04;7=VF-23;8=MCL60;9=C43;85=W11;86=SF1000;87=RB16;88=FW43;89=RP20;90=RS20;91=AT01;92=VF-20;93=MCL35;94=C39;118=W13;119=F1-75;120=RB18;121=FW44;122=AMR22;123=A522;124=AT03;125=VF-22;126=MCL36;127=C42");
         public static Dictionary<int, string> mDriversNameModern = IdPairs("0=Carlos Sainz;1=Daniil Kvyat;2=Daniel Ricciardo;3=Fernando Alonso;4=Felipe Massa;6=Kimi Raikkonen;7=Lewis Hamilton;9=Max Verstappen;10=Nico Hulkenberg;11=Kevin Magnussen;12=Romain Grosjean;13=Sebastian Vettel;14=Sergio Perez;15=Valtteri Bottas;17=Esteban Ocon;19=Lance Stroll;50=George Russell;54=Lando Norris;58=Charles Leclerc;59=Pierre Gasly;62=Alexander Albon;63=Nicholas Latifi;74=Antonio Giovinazzi;75=Robert Kubica;76=Alain Prost;77=Ayrton Senna;79=Nikita Mazepin;80=Guanyu Zhou;81=Mick Schumacher;90=Michael Schumacher;94=Yuki Tsunoda;109=Jenson Button;110=David Coulthard;111=Nico Rosberg;112=Oscar Piastri;113=Liam Lawson;125=Mark Webber;126=Jacques Villeneuve;132=Logan Sargeant;136=Jack Doohan;141=Kamui Kobayashi;142=Pastor Maldonado;143=Mika Hakkinen;144=Nigel Mansell");
         public static string[] mSession2 = { "Unknown", "P1", "P2", "P3", "ShortP", "Q1", "Q2", "Q3", "ShortQ", "OSQ", "SQ1", "SQ2", "SQ3", "ShortSQ", "OSSQ", "R", "R2", "R3", "TT" };
-        public static string[] mSession3 = { "Unknown", "Practice 1", "Practice 2", "Practice 3", "Short Practice", "Qualifying 1", "Qualifying 2", "Qualifying 3", "Short Qualifying", "One-Shot Qualifying", "Sprint Shootout 1", "Sprint Shootout 2", "Sprint Shootout 3", "Short Sprint Shootout", "One-Shot Sprint Shootout", "Race", "Race 2", "Race 3", "Time Trial" };
+        // Also the session names stored with laps in the team database (Laptimes.session), which the hall of fame looks up.
+        public static string[] mSession3 = { "Unknown", "Practice 1", "Practice 2", "Practice 3", "Short Practice", "Q1", "Q2", "Q3", "Short Q", "QSQ", "Sprint Shootout 1", "Sprint Shootout 2", "Sprint Shootout 3", "Short Sprint Shootout", "One-Shot Sprint Shootout", "Race", "R2", "R3", "Time Trial" };
         public static string[] mSession4 = { "-", "FP1", "FP2", "FP3", "Short FP", "Q1", "Q2", "Q3", "Short Q", "OSQ", "SQ1", "SQ2", "SQ3", "Short SQ", "OSSQ", "Race", "Race 2", "Race 3", "Time Trial" };
         public static string[] mSessionEra = { "F1 Modern", "F1 Classic", "F2", "F1 Generic", "Beta", "Supercars", "Esports", "F2 2021" };
         public static string[] mFormula = mSessionEra;
@@ -364,11 +365,11 @@ namespace TeamTelemetry_F1_2023
                             data_numUnserverdSGPens[id] = d.m_numUnservedStopGoPens;
                         }
                     }
-                    // The player's distance driven grows by each step forward of the car's total
-                    // distance; a flashback or a new session does not count.
+                    // The player's distance driven grows by the whole metres of each step forward
+                    // of the car's total distance; a flashback or a new session does not count.
                     float total = l.m_lapData[m_playerCarIndex].m_totalDistance;
                     if (total > lastTotalDistance && total - lastTotalDistance < 100)
-                        TT_DistanceDriven += total - lastTotalDistance;
+                        TT_DistanceDriven += (long)total - (long)lastTotalDistance;
                     lastTotalDistance = total;
                     for (int pos = cars + 1; pos < 24; pos++)
                         m_Platz_ID[pos] = 299;
@@ -385,6 +386,7 @@ namespace TeamTelemetry_F1_2023
                         m_driverNation[id] = d.m_nationality;
                         m_racenumber[id] = d.m_raceNumber;
                     }
+                    global_driverID = m_driverIdAbr[m_playerCarIndex];
                     getNamesReady = true;
                     // The rival choice offers the cars in car order, each under the name kept
                     // for its driver (the game's name where none is kept).

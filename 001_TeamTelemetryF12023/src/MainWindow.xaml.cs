@@ -608,7 +608,7 @@ namespace TeamTelemetry_F1_2023
                 {
                     if (totalLapTimeArray[i] < weatherTimeOffset[1] * 60)
                     {
-                        weatherChange = (weatherRain[1] - weatherRain[0]) / (weatherTimeOffset[1] * 60);
+                        weatherChange = (double)(weatherRain[1] - weatherRain[0]) / (weatherTimeOffset[1] * 60);
                         weatherValue = weatherRain[0] + weatherChange * totalLapTimeArray[i];
 
                         weatherProjectionArray[i] = weatherValue;
@@ -617,7 +617,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else if (totalLapTimeArray[i] < weatherTimeOffset[2] * 60)
                     {
-                        weatherChange = (weatherRain[2] - weatherRain[1]) / ((weatherTimeOffset[2] - weatherTimeOffset[1]) * 60);
+                        weatherChange = (double)(weatherRain[2] - weatherRain[1]) / ((weatherTimeOffset[2] - weatherTimeOffset[1]) * 60);
                         // Elapsed time in this segment is counted from the last lap that fell in
                         // the previous segment, not from the forecast point itself.
                         weatherValue = weatherRain[1] + weatherChange * (totalLapTimeArray[i] - weatherSeg0b);
@@ -628,7 +628,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else if (totalLapTimeArray[i] < weatherTimeOffset[3] * 60)
                     {
-                        weatherChange = (weatherRain[3] - weatherRain[2]) / ((weatherTimeOffset[3] - weatherTimeOffset[2]) * 60);
+                        weatherChange = (double)(weatherRain[3] - weatherRain[2]) / ((weatherTimeOffset[3] - weatherTimeOffset[2]) * 60);
                         weatherValue = weatherRain[2] + weatherChange * (totalLapTimeArray[i] - weatherSeg1b);
 
                         weatherProjectionArray[i] = weatherValue;
@@ -637,7 +637,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else if (totalLapTimeArray[i] < weatherTimeOffset[4] * 60)
                     {
-                        weatherChange = (weatherRain[4] - weatherRain[3]) / ((weatherTimeOffset[4] - weatherTimeOffset[3]) * 60);
+                        weatherChange = (double)(weatherRain[4] - weatherRain[3]) / ((weatherTimeOffset[4] - weatherTimeOffset[3]) * 60);
                         weatherValue = weatherRain[3] + weatherChange * (totalLapTimeArray[i] - weatherSeg2b);
 
                         weatherProjectionArray[i] = weatherValue;
@@ -646,7 +646,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else if (totalLapTimeArray[i] < weatherTimeOffset[5] * 60)
                     {
-                        weatherChange = (weatherRain[5] - weatherRain[4]) / ((weatherTimeOffset[5] - weatherTimeOffset[4]) * 60);
+                        weatherChange = (double)(weatherRain[5] - weatherRain[4]) / ((weatherTimeOffset[5] - weatherTimeOffset[4]) * 60);
                         weatherValue = weatherRain[4] + weatherChange * (totalLapTimeArray[i] - weatherSeg3b);
 
                         weatherProjectionArray[i] = weatherValue;
@@ -655,7 +655,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else if (totalLapTimeArray[i] < weatherTimeOffset[6] * 60)
                     {
-                        weatherChange = (weatherRain[6] - weatherRain[5]) / ((weatherTimeOffset[6] - weatherTimeOffset[5]) * 60);
+                        weatherChange = (double)(weatherRain[6] - weatherRain[5]) / ((weatherTimeOffset[6] - weatherTimeOffset[5]) * 60);
                         weatherValue = weatherRain[5] + weatherChange * (totalLapTimeArray[i] - weatherSeg4b);
 
                         weatherProjectionArray[i] = weatherValue;
@@ -664,7 +664,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else if (totalLapTimeArray[i] < weatherTimeOffset[7] * 60)
                     {
-                        weatherChange = (weatherRain[7] - weatherRain[6]) / ((weatherTimeOffset[7] - weatherTimeOffset[6]) * 60);
+                        weatherChange = (double)(weatherRain[7] - weatherRain[6]) / ((weatherTimeOffset[7] - weatherTimeOffset[6]) * 60);
                         weatherValue = weatherRain[6] + weatherChange * (totalLapTimeArray[i] - weatherSeg5b);
 
                         weatherProjectionArray[i] = weatherValue;
@@ -673,7 +673,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else if (totalLapTimeArray[i] < weatherTimeOffset[8] * 60)
                     {
-                        weatherChange = (weatherRain[8] - weatherRain[7]) / ((weatherTimeOffset[8] - weatherTimeOffset[7]) * 60);
+                        weatherChange = (double)(weatherRain[8] - weatherRain[7]) / ((weatherTimeOffset[8] - weatherTimeOffset[7]) * 60);
                         weatherValue = weatherRain[7] + weatherChange * (totalLapTimeArray[i] - weatherSeg6b);
 
                         weatherProjectionArray[i] = weatherValue;

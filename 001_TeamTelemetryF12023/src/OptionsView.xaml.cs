@@ -278,7 +278,7 @@ namespace TeamTelemetry_F1_2023
             long tempVal = 0;
             try
             {
-                if (long.TryParse(tb_pGameInY.Text, out tempVal))
+                if (long.TryParse(tb_sessionID.Text, out tempVal))
                     MainWindow.m_sessionUID_private = Convert.ToUInt64(tb_sessionID.Text);
             }
             catch
@@ -589,9 +589,9 @@ namespace TeamTelemetry_F1_2023
                 MainWindow.pathDatabaseFile = Path.Combine(MainWindow.pathDatabase, dateiname);
                 tb_databaseLocation.Content = MainWindow.langOptionsDatabase[3, MainWindow.pLanguage] + " " +
                                               MainWindow.pathDatabaseFile;
-                MainWindow.pathMeasString = MainWindow.langOptionsDatabase[6, MainWindow.pLanguage] + " " +
-                                            MainWindow.pathDatabaseFile + "_Meas";
-                tb_measurementLocation.Content = MainWindow.pathMeasString;
+                MainWindow.pathMeasString = MainWindow.pathDatabaseFile + "_Meas";
+                tb_measurementLocation.Content = MainWindow.langOptionsDatabase[6, MainWindow.pLanguage] + " " +
+                                                 MainWindow.pathMeasString;
             }
 
             MainWindow.windowPreferences.lb_database.Items.Add(DateTime.Now +

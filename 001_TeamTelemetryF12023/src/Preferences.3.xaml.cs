@@ -380,7 +380,7 @@ public partial class Preferences : Window
     private void Button_Cancel(object sender, RoutedEventArgs e)
     {
         // Reloads the defaults file from telemetryDirectory in place of the current preferences,
-        // then reapplies the font that file names.
+        // then reapplies the font and logo that file names and refreshes the form and the widgets.
         MainWindow.LoadSettingsFromFile(Path.Combine(MainWindow.telemetryDirectory, @"Default_TT2024.ttSettings"),
             true);
         var fontPath = MainWindow.pSideTableFontPath;
@@ -419,6 +419,8 @@ public partial class Preferences : Window
             MainWindow.family = new FontFamily("Arial Rounded MT Bold");
             MainWindow.pSideTableFontSize = CurrentFontSize;
         }
+        MainWindow.mTeamLogo[255] = MainWindow.pTeamLogoUri;
+        UpdateSettings();
 
         // The window is only hidden, not closed, so the same instance can be shown again.
         Visibility = Visibility.Hidden;

@@ -388,7 +388,7 @@ namespace TeamTelemetry_F1_2023
                         {
                             while (reader.Read())
                             {
-                                if (reader[0].ToString() == "Database: " + MainWindow.pOnlineDatabaseDatabase)
+                                if (reader[0].ToString() == MainWindow.pOnlineDatabaseDatabase)
                                 {
                                     lb_database.Items.Add(reader[0].ToString() + " is existing.");
                                 }

@@ -403,7 +403,7 @@ namespace TeamTelemetry_F1_2023
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            MainWindow.pOnlineSessionName = tb_sessionID.Text;
+            MainWindow.pOnlineSessionName = txtSessionIdName.Text;
         }
 
         private void Cmb_TabRivalNextButton_SelectionChanged(object sender, SelectionChangedEventArgs e)

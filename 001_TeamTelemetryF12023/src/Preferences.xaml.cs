@@ -151,60 +151,9 @@ namespace TeamTelemetry_F1_2023
             catch { cmd_W4_layout.SelectedIndex = 0; }
 
 
-            string value;
-            value = pSideTableFontPath;
-
             double tempFontSize = pSideTableFontSize;
 
-            // Font
-            if (value != "Arial Rounded MT Bold")
-            {
-                try
-                {
-                    lb_FontDirectory.Content = value;
-
-                    PrivateFontCollection pfc = new PrivateFontCollection();
-                    // A missing or unreadable file throws here. The catch then shows a message and
-                    // sets the path to "Default".
-                    pfc.AddFontFile(value);
-
-                    string openFontName = pfc.Families[0].Name;
-
-                    // Remove custom font suffixes.
-                    int pos = openFontName.IndexOf("-");
-                    // pos > 0 leaves a name that starts with '-' unchanged. "MyFont-Bold" becomes
-                    // "MyFont".
-                    if (pos > 0)
-                        openFontName = openFontName.Remove(pos, openFontName.Length - pos);
-
-                    // The file path, then '#', then the family name selects that family inside the
-                    // font file.
-                    family = new FontFamily(String.Format("file:///{0}#{1}", value, openFontName));
-
-                    family.FamilyNames.Values.ToList();
-
-                    lb_FontDirectory.FontFamily = family;
-                    lb_FontDirectory.Content = pSideTableFontPath;
-                    pSideTableFontPath = value;
-
-                    windowRace1.FontFamily = family;
-                    windowRace2.FontFamily = family;
-                }
-                catch
-                {
-                    MessageBox.Show(String.Format("Can't open font: {0}!", value));
-                    pSideTableFontPath = "Default";
-                }
-
-
-            }
-            else
-            {
-                lb_FontDirectory.FontFamily = family;
-                lb_FontDirectory.Content = pSideTableFontPath;
-                lb_FontDirectory.FontSize = pSideTableFontSize;
-
-            }
+            ApplyFontAndLogo();
 
 
             // Font
@@ -224,20 +173,6 @@ namespace TeamTelemetry_F1_2023
             pTeamCarName = tb_pDriversCarName.Text;
             pTeamName = tb_pDriversTeamName.Text;
 
-            //#desc -> settings path & extract teamlogo
-            try
-            {
-                img_teamLogo.Source = new BitmapImage(pTeamLogoUri);
-                // Slot 255 carries pTeamLogoUri, and Window_Loaded loads the logo image from it.
-                mTeamLogo[255] = pTeamLogoUri;
-            }
-            catch
-            {
-                Console.WriteLine("Load Settings: Can't recognize uri path for team-logo.");
-                pTeamLogoUri = new System.Uri("\\Images\\Logos\\Logo_Team33.png", System.UriKind.Relative);
-                mTeamLogo[255] = pTeamLogoUri;
-
-            }
 
 
             UpdateFonts(tempFontSize);
@@ -320,6 +255,82 @@ namespace TeamTelemetry_F1_2023
             udp_copy_port2Fanalab = Convert.ToInt32(tb_copyUDPPort2Fanalab.Text);
             udp_copy_port2Fanalab = Convert.ToInt32(tb_copyUDPPort2Fanalab.Text);
 
+        }
+
+        /// <summary>
+        /// Applies the stored side-table font (MainWindow.family, widgets 1 and 2) and team logo
+        /// (mTeamLogo[255]) and shows them in the form. TakeOverSettings runs it, and the start
+        /// once the settings file is read.
+        /// </summary>
+        public void ApplyFontAndLogo()
+        {
+            string value;
+            value = pSideTableFontPath;
+
+            // Font
+            if (value != "Arial Rounded MT Bold")
+            {
+                try
+                {
+                    lb_FontDirectory.Content = value;
+
+                    PrivateFontCollection pfc = new PrivateFontCollection();
+                    // A missing or unreadable file throws here. The catch then shows a message and
+                    // sets the path to "Default".
+                    pfc.AddFontFile(value);
+
+                    string openFontName = pfc.Families[0].Name;
+
+                    // Remove custom font suffixes.
+                    int pos = openFontName.IndexOf("-");
+                    // pos > 0 leaves a name that starts with '-' unchanged. "MyFont-Bold" becomes
+                    // "MyFont".
+                    if (pos > 0)
+                        openFontName = openFontName.Remove(pos, openFontName.Length - pos);
+
+                    // The file path, then '#', then the family name selects that family inside the
+                    // font file.
+                    family = new FontFamily(String.Format("file:///{0}#{1}", value, openFontName));
+
+                    family.FamilyNames.Values.ToList();
+
+                    lb_FontDirectory.FontFamily = family;
+                    lb_FontDirectory.Content = pSideTableFontPath;
+                    pSideTableFontPath = value;
+
+                    windowRace1.FontFamily = family;
+                    windowRace2.FontFamily = family;
+                }
+                catch
+                {
+                    MessageBox.Show(String.Format("Can't open font: {0}!", value));
+                    pSideTableFontPath = "Default";
+                }
+
+
+            }
+            else
+            {
+                lb_FontDirectory.FontFamily = family;
+                lb_FontDirectory.Content = pSideTableFontPath;
+                lb_FontDirectory.FontSize = pSideTableFontSize;
+
+            }
+
+            //#desc -> settings path & extract teamlogo
+            try
+            {
+                img_teamLogo.Source = new BitmapImage(pTeamLogoUri);
+                // Slot 255 carries pTeamLogoUri, and Window_Loaded loads the logo image from it.
+                mTeamLogo[255] = pTeamLogoUri;
+            }
+            catch
+            {
+                Console.WriteLine("Load Settings: Can't recognize uri path for team-logo.");
+                pTeamLogoUri = new System.Uri("\\Images\\Logos\\Logo_Team33.png", System.UriKind.Relative);
+                mTeamLogo[255] = pTeamLogoUri;
+
+            }
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -414,6 +414,7 @@ namespace TeamTelemetry_F1_2023
                 // Same file name as the one created by the import step.
                 MainWindow.pathSettings = Path.Combine(MainWindow.telemetryDirectory, "Default_TT2024.ttSettings");
                 MainWindow.LoadSettingsFromFile(MainWindow.pathSettings, true);
+                MainWindow.windowPreferences.ApplyFontAndLogo();
 
                 if (MainWindow.pDatabase)
                 {

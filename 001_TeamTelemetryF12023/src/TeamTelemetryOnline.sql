@@ -28,6 +28,8 @@ friendStatus INT NOT NULL,
 PRIMARY KEY (id)) ENGINE=InnoDB;
 
 -- The tables below are the ones that the program itself creates when missing.
+-- Laptimes.session holds the session names of mSession3 ('Q1', 'Race', 'Time Trial', ...), which
+-- the hall of fame looks laps up by.
 CREATE TABLE IF NOT EXISTS `Laptimes`
 (id BIGINT NOT NULL AUTO_INCREMENT,
 date VARCHAR(50),
@@ -55,6 +57,7 @@ driverAbrv VARCHAR(10),
 driverName VARCHAR(50),
 PRIMARY KEY (id)) ENGINE=InnoDB;
 
+-- distanceDriven: the whole metres of TT_DistanceDriven.
 CREATE TABLE IF NOT EXISTS `Survey2021`
 (id BIGINT NOT NULL AUTO_INCREMENT,
 dateEntered DATETIME NOT NULL,
@@ -121,6 +124,7 @@ driverNationalty varchar(20),
 driverStatus varchar(20),
 PRIMARY KEY (id)) ENGINE=InnoDB;
 
+-- trackId holds the track's name (mTrack), such as 'Baku (Azerbaijan)'.
 CREATE TABLE IF NOT EXISTS `SessionInfo`
 (id BIGINT NOT NULL AUTO_INCREMENT,
 sessionId BIGINT unsigned,
@@ -131,7 +135,7 @@ airTemp VARCHAR(15),
 sessionType VARCHAR(15),
 currentLap INT,
 totalLaps INT,
-trackId VARCHAR(15),
+trackId VARCHAR(50),
 sessionTimeLeft VARCHAR(10),
 weatherForeCast VARCHAR(50),
 trackLength VARCHAR(10),
