@@ -89,13 +89,13 @@ namespace TeamTelemetry_F1_2023
             return mR_newArray;
         }
         /// <summary>
-        /// Loads the list and statistics with the given command. The command must contain "ORDER",
-        /// because IndexOf returns -1 otherwise and Substring then throws. The race-only filter is
+        /// Loads the list and statistics with the given command, which ends in an ORDER BY clause.
+        /// An empty command (no season or item chosen yet) loads nothing. The race-only filter is
         /// inserted before the ORDER BY clause.
         /// </summary>
         public void CareerDatabaseLoad(string commandText)
         {
-            if (MainWindow.pDatabase == true)
+            if (MainWindow.pDatabase == true && commandText != "")
             {
                 CareerDatabaseDataGridLoad(commandText);
 

@@ -712,7 +712,7 @@ namespace TeamTelemetry_F1_2023
             // or Convert.ToInt16 throws.
             int totalRaceLaps = Convert.ToInt16(trackInformation[racePrepTrackId, 0]);
             sessionLengthIdx = cmb_SessionLength.SelectedIndex;
-            int cmb_raceLength = int.Parse(tb_PrepRaceLength.Text);
+            int cmb_raceLength = int.TryParse(tb_PrepRaceLength.Text, out int typedLength) ? typedLength : raceLapLength;
             // Indexes 1 to 3 set fixed lengths. Indexes 4 to 6 truncate a share of the full race,
             // for example 0.35 × 57 = 19.95, which becomes 19. Index 7 uses the full distance.
             // Index 0 and any other index keep the typed value.

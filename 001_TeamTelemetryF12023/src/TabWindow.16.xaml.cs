@@ -208,7 +208,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildStrategyTab()
         {
-            tb_strategy = new TabItem();
+            tb_strategy = new TabItem { Header = "Strategy" };
             Panel page = AddPage(tb_strategy, tab_Strategy_PreviewMouseDown);
 
             Panel weather = AddGroup(page, gb_WeatherInfo = new GroupBox());
@@ -304,7 +304,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildTrackTab()
         {
-            tb_Track = new TabItem();
+            tb_Track = new TabItem { Header = "Track" };
             Panel page = AddPage(tb_Track, tb_Track_PreviewMouseDown);
             myCanvasRaceTrack = Place(page, new Canvas());
             // Each polyline is placed inside its canvas, so its points are in that canvas's
@@ -317,7 +317,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildBestTab()
         {
-            tb_Best = new TabItem();
+            tb_Best = new TabItem { Header = "Best laps" };
             Panel page = AddPage(tb_Best, tb_Best_PreviewMouseDown);
             lst_BestLapTimings = Place(page, new ListView());
             lst_BestLapTimings.PreviewMouseLeftButtonDown += ListViewItem_PreviewMouseLeftButtonDown;
@@ -328,7 +328,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildTimingTab()
         {
-            tb_Timing = new TabItem();
+            tb_Timing = new TabItem { Header = "Timing" };
             Panel page = AddPage(tb_Timing, tb_Timing_PreviewMouseDown);
             lb_m_session_time_left2 = AddLabel(page);
             lb_carsOnTrack2 = AddLabel(page);
@@ -342,7 +342,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildVehicleTab()
         {
-            tb_vehicle = new TabItem();
+            tb_vehicle = new TabItem { Header = "Vehicle" };
             Panel page = AddPage(tb_vehicle, tb_status_PreviewMouseDown);
             rec_ERS = AddRect(page);
             lb_ERS = AddLabel(page);
@@ -559,7 +559,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildRivalTab()
         {
-            tb_Rival = new TabItem();
+            tb_Rival = new TabItem { Header = "Rival" };
             Panel page = AddPage(tb_Rival, tb_Rival_PreviewMouseDown);
 
             Panel info = AddGroup(page, grRivalInfo = new GroupBox());
@@ -787,7 +787,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildSetupTab()
         {
-            tb_setup = new TabItem();
+            tb_setup = new TabItem { Header = "Setup" };
             Panel page = AddPage(tb_setup, tb_tabSetup_PreviewMouseDown);
 
             Panel info = AddGroup(page, grSetupInfo = new GroupBox());
@@ -886,7 +886,7 @@ namespace TeamTelemetry_F1_2023
             lb_setupMeasC_FuelLoad = AddLabel(info);
             lb_setup_FuelLoad = AddLabel(info);
             lb_SetupNameDesc = AddLabel(info);
-            lb_SetupNumber = AddLabel(info);
+            lb_SetupNumber = Place(info, new Label { Content = "" });
             tb_setupComment = Place(info, new TextBox());
             tb_setupComment.Loaded += tb_setupComment_Loaded;
             tb_setupComment.TextChanged += tb_setupComment_TextChanged_1;
@@ -1002,7 +1002,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildCareerTab()
         {
-            tb_career = new TabItem();
+            tb_career = new TabItem { Header = "Career" };
             Panel page = AddPage(tb_career, tb_career_PreviewMouseDown);
 
             Panel session = AddGroup(page, grSessionInfo = new GroupBox());
@@ -1053,17 +1053,19 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildStatisticTab()
         {
-            tab_Statistic = new TabItem();
+            tab_Statistic = new TabItem { Header = "Statistic" };
             Panel page = AddPage(tab_Statistic, tab_Statistic_PreviewMouseDown);
 
             Panel rank = AddGroup(page, grTopSpeedRank = new GroupBox());
             lst_raceStatsTab = Place(rank, new ListView());
-            // The only column has a header object with its own Click handler. Replacing the header
+            // The speed column has a header object with its own Click handler. Replacing the header
             // with a plain string would remove that handler.
-            GridViewColumnHeader header = new GridViewColumnHeader();
+            GridViewColumnHeader header = new GridViewColumnHeader { Content = "Top Speed" };
             header.Click += lvUsersColumnHeader_Click;
             GridView statsView = new GridView();
-            statsView.Columns.Add(new GridViewColumn { Header = header });
+            statsView.Columns.Add(new GridViewColumn { Header = "Pos", DisplayMemberBinding = new Binding("DriverPos") });
+            statsView.Columns.Add(new GridViewColumn { Header = "Driver", DisplayMemberBinding = new Binding("DriverName") });
+            statsView.Columns.Add(new GridViewColumn { Header = header, DisplayMemberBinding = new Binding("topSpeed") });
             lst_raceStatsTab.View = statsView;
 
             Panel settings = AddGroup(page, grSessionSettings = new GroupBox());
@@ -1130,7 +1132,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildRacePrepTab()
         {
-            tb_racePrep = new TabItem();
+            tb_racePrep = new TabItem { Header = "RacePrep" };
             Panel page = AddPage(tb_racePrep, tb_racePrep_PreviewMouseDown);
             // This tab also handles MouseDown. PreviewMouseDown tunnels before MouseDown, so the
             // AddPage handler runs first.
@@ -1364,7 +1366,7 @@ namespace TeamTelemetry_F1_2023
 
         private void BuildBenchmarkTab()
         {
-            tb_benchmark = new TabItem();
+            tb_benchmark = new TabItem { Header = "Benchmark" };
             // null: this tab has no PreviewMouseDown handler.
             Panel page = AddPage(tb_benchmark, null);
             lb_benchmarkFile1 = AddLabel(page);
