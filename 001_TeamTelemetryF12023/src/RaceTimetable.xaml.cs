@@ -81,7 +81,7 @@ namespace TeamTelemetry_F1_2023
             {
                 // Headers here are plain strings, so their text identifies the column. The
                 // comparisons below depend on the exact strings "Last Lap", "Gap" and "Interval".
-                headerClicked = gvch.Content.ToString();
+                headerClicked = gvch.Content?.ToString();
             }
 
             // Column 7 is the Delta column, which starts at width 0. It is toggled in both this

@@ -338,6 +338,36 @@ namespace TeamTelemetry_F1_2023
             // any button inside it, including the column headers. lvGapHeader_Click has to sort
             // these out by source.
             lstNames_temp.AddHandler(Button.ClickEvent, new RoutedEventHandler(lvGapHeader_Click));
+            // The race timing table's columns, in its order: the header handlers toggle column 7
+            // (Delta, hidden at first) and rename column 8 (Gap) in both tables.
+            GridView timingView = new GridView();
+            foreach (string column in new[] { "Pos:DriverPos", "Driver:DriverName:ColorDriverName", "S1:DriverS1:ColorS1", "S2:DriverS2:ColorS2", "S3:DriverS3:ColorS3",
+                "Best Lap:DriverBestLap:ColorBestLap", "Last Lap:DriverLastLap:ColorLastLap", "Delta:DriverLastLapDelta:ColorLastLapDelta", "Gap:DriverDiff",
+                "Warnings:DriverWarnings", "Penalty:DriverPenalty", "Pit:DriverPit", "Tyres:", "Grid:DriverGridPos" })
+            {
+                string[] part = column.Split(':');
+                FrameworkElementFactory cell = new FrameworkElementFactory(part[1] == "" ? typeof(StackPanel) : typeof(TextBlock));
+                if (part[1] != "")
+                    cell.SetBinding(TextBlock.TextProperty, new Binding(part[1]));
+                if (part.Length > 2)
+                    cell.SetBinding(TextBlock.ForegroundProperty, new Binding(part[2]));
+                if (part[1] == "")
+                {
+                    // The tyre column shows the eight stint images with their history as tool tips.
+                    cell.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+                    for (int stint = 1; stint <= 8; stint++)
+                    {
+                        FrameworkElementFactory tyre = new FrameworkElementFactory(typeof(Image));
+                        tyre.SetValue(WidthProperty, 20.0);
+                        tyre.SetBinding(Image.SourceProperty, new Binding("DriverTyres" + stint));
+                        tyre.SetBinding(ToolTipProperty, new Binding("DriverTyresHist" + stint));
+                        cell.AppendChild(tyre);
+                    }
+                }
+                timingView.Columns.Add(new GridViewColumn { Header = part[0], CellTemplate = new DataTemplate { VisualTree = cell } });
+            }
+            timingView.Columns[7].Width = 0;
+            lstNames_temp.View = timingView;
         }
 
         private void BuildVehicleTab()

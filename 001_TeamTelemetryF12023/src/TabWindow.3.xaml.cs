@@ -237,7 +237,7 @@ namespace TeamTelemetry_F1_2023
                 source = VisualTreeHelper.GetParent(source);
             }
             if (source is GridViewColumnHeader header)
-                headerClicked = header.Content.ToString();
+                headerClicked = header.Content?.ToString();
             // Header text decides the action, so renaming the column headers in XAML breaks these
             // toggles.
             if (headerClicked == "Last Lap")
