@@ -169,10 +169,13 @@ namespace TeamTelemetry_F1_2023
             windowRaceTrack.Show();
         }
 
+        /// <summary>
+        /// Opens the statistics for the player's car, as a click on its timing table row does.
+        /// </summary>
         private void Button_Stats(object sender, RoutedEventArgs e)
         {
-            pStats = true;
-            windowStats.Show();
+            drvIndex = m_playerCarIndex;
+            UpdateStats(drvIndex, 1);
         }
 
         private void Button_VehicleStatus(object sender, RoutedEventArgs e)

@@ -240,8 +240,9 @@ namespace TeamTelemetry_F1_2023
             }
             else // race or qualifying
             {
+                // Position 0 (no lap data yet) wraps like position 1.
                 backDriver = m_position[drvIndex];
-                if (backDriver == 1)
+                if (backDriver <= 1)
                 {
                     backDriver = m_num_cars_calc;
                 }
