@@ -41,10 +41,10 @@ namespace TeamTelemetry_F1_2023
 
         private static void LoadTrack(string path)
         {
-            StreamReader sr = new StreamReader(path);
             char[] endings = { ' ', ',', '.', ':', '\t' };
             try
             {
+                StreamReader sr = new StreamReader(path);
                 int line_counter = 0;
                 String line;
 
@@ -77,11 +77,11 @@ namespace TeamTelemetry_F1_2023
 
         private static void LoadBox(string path)
         {
-            // Falls back to the system default encoding unless a byte order mark is found.
-            StreamReader sr = new StreamReader(path, System.Text.Encoding.Default, true);
             char[] endings = { ' ', ',', '.', ':', '\t' };
             try
             {
+                // Falls back to the system default encoding unless a byte order mark is found.
+                StreamReader sr = new StreamReader(path, System.Text.Encoding.Default, true);
                 int line_counter = 0;
                 String line;
 
@@ -122,9 +122,9 @@ namespace TeamTelemetry_F1_2023
                 MainWindow.f_raster = MainWindow.track_raster[tNumber];
                 MainWindow.m_trackId = (byte)tNumber;
 
-                // Paths are relative to the current working directory.
-                LoadTrack("Tracks\\Track_" + tNumber + ".csv");
-                LoadBox("Tracks\\Box_" + tNumber + ".csv");
+                // The track files lie beside the program, where MainWindow.LoadTrack reads them.
+                LoadTrack(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Track_" + tNumber + ".csv"));
+                LoadBox(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Box_" + tNumber + ".csv"));
             }
         }
 
