@@ -449,9 +449,9 @@ namespace TeamTelemetry_F1_2023
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // The window hides itself as soon as it loads, so calling Show() alone leaves it
-            // invisible until Visibility is set again.
-            Visibility = Visibility.Hidden;
+            // The window hides itself as soon as it loads, unless the main window's button opened
+            // it (pStreamWindow): Loaded comes after that Show().
+            Visibility = MainWindow.pStreamWindow ? Visibility.Visible : Visibility.Hidden;
         }
 
         
