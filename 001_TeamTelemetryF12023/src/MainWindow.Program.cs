@@ -94,6 +94,8 @@ namespace TeamTelemetry_F1_2023
             windowRace5 = new Race5();
             windowRaceSpeedo_V1 = new RaceSpeedo_V1();
             windowRaceTrack = new RaceTrack();
+            foreach (Window widget in new Window[] { windowRace0, windowRace1, windowRace2, windowRace3, windowRace4, windowRace5, windowRaceSpeedo_V1, windowRaceTrack })
+                widget.Closing += HideOnClosing;
             windowTab = new TabWindow();
             windowDatabase = new Database();
             windowHallOfFame = new HallOfFame();
@@ -129,6 +131,16 @@ namespace TeamTelemetry_F1_2023
         {
             WriteIniFile();
             Environment.Exit(0);
+        }
+
+        /// <summary>
+        /// Closing handler of the windows that are shown again (widgets, dialogs): X or Alt+F4
+        /// only hides them, as the side windows' own Closing handlers do.
+        /// </summary>
+        public static void HideOnClosing(object sender, CancelEventArgs e)
+        {
+            e.Cancel = true;
+            ((Window)sender).Visibility = Visibility.Hidden;
         }
 
         private void Window_PreviewKeyDown(object sender, KeyEventArgs e)

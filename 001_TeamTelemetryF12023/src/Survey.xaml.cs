@@ -30,6 +30,7 @@ namespace TeamTelemetry_F1_2023
         public Survey()
         {
             InitializeComponent();
+            Closing += MainWindow.HideOnClosing;
         }
 
         private void btn_cancelSurvey_Click(object sender, RoutedEventArgs e)

@@ -28,6 +28,7 @@ namespace TeamTelemetry_F1_2023
         public Survey_2021_12()
         {
             InitializeComponent();
+            Closing += MainWindow.HideOnClosing;
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ namespace TeamTelemetry_F1_2023
         public FinishSeasonDialog()
         {
             InitializeComponent();
+            Closing += MainWindow.HideOnClosing;
         }
 
         private void btnDialogOk_Click(object sender, RoutedEventArgs e)
