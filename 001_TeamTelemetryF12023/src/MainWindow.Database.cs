@@ -72,15 +72,25 @@ namespace TeamTelemetry_F1_2023
 
         /// <summary>
         /// Opens the local database file pathDatabaseFile (created when missing) as sqlite_conn,
-        /// after closing the one open before. Does nothing while the database option is off.
+        /// after closing the one open before. Does nothing while the database option is off. A
+        /// failure (no file chosen yet) switches the option off and is listed, as in Datenbank_Test.
         /// </summary>
         public static void Datenbank_Laden()
         {
             if (!pDatabase) return;
 
-            sqlite_conn.Close();
-            sqlite_conn = new SQLiteConnection("Data Source =" + pathDatabaseFile + ";Version=3;New=True;Compress=True;");
-            sqlite_conn.Open();
+            try
+            {
+                sqlite_conn.Close();
+                sqlite_conn = new SQLiteConnection("Data Source =" + pathDatabaseFile + ";Version=3;New=True;Compress=True;");
+                sqlite_conn.Open();
+            }
+            catch (Exception ex)
+            {
+                windowPreferences.lb_database.Items.Add(DateTime.Now.ToString() + " Failed: " + ex.Message);
+                SimpleDebugText(DateTime.Now.ToString() + ": Local database not opened: " + ex.Message);
+                pDatabase = false;
+            }
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace TeamTelemetry_F1_2023
             filename = Path.Combine(MainWindow.telemetryDirectory, "Tt2024_Update_Setup.exe");
             string filenameold = Path.Combine(MainWindow.telemetryDirectory, "Tt2021_Update_Setup.exe");
 
-            url = listTtVersions[cmb_teamTelemetryVersion.SelectedIndex];
+            if (cmb_teamTelemetryVersion.SelectedIndex >= 0) url = listTtVersions[cmb_teamTelemetryVersion.SelectedIndex];
 
             try
             {

@@ -128,6 +128,8 @@ namespace TeamTelemetry_F1_2023
                     MainWindow.SimpleDebugText(DateTime.Now.ToString() + ": The directory was created successfully at " + MainWindow.telemetryDirectory);
 
                 }
+                // Options' "New Database" makes this folder the current directory.
+                Directory.CreateDirectory(MainWindow.pathDatabase);
 
                 // The debug file exists only after a run, so its absence marks the very first
                 // start.
@@ -424,7 +426,7 @@ namespace TeamTelemetry_F1_2023
                         // window.
                         MainWindow.Datenbank_Laden();
                         MainWindow.Datenbank_Test();
-                        if (!MainWindow.patched) MainWindow.windowPreferences.lb_database.Items.Clear();
+                        if (!MainWindow.patched && MainWindow.pDatabase) MainWindow.windowPreferences.lb_database.Items.Clear();
                     }
                     catch (Exception ex)
                     {
