@@ -14,15 +14,15 @@ namespace TeamTelemetry_F1_2023
     /// </summary>
     public partial class MainWindow
     {
-        // ---- game id tables (the game's 2023 UDP format) ----
+        // ---- game id tables (the game's 2024 UDP format) ----
         public static Dictionary<int, string> mTrack = IdPairs("0=Melbourne;1=Paul Ricard;2=Shanghai;3=Sakhir (Bahrain);4=Catalunya;5=Monaco;6=Montreal;7=Silverstone;8=Hockenheim;9=Hungaroring;10=Spa;11=Monza;12=Singapore;13=Suzuka;14=Abu Dhabi;15=Texas;16=Brazil;17=Austria;18=Sochi;19=Mexico;20=Baku (Azerbaijan);21=Sakhir Short;22=Silverstone Short;23=Texas Short;24=Suzuka Short;25=Hanoi;26=Zandvoort;27=Imola;28=Portimao;29=Jeddah;30=Miami;31=Las Vegas;32=Losail");
-        public static string[] mTeam = IdTable(256, "0=Mercedes;1=Ferrari;2=Red Bull Racing;3=Williams;4=Aston Martin;5=Alpine;6=Alpha Tauri;7=Haas;8=McLaren;9=Alfa Romeo;85=Mercedes 2020;86=Ferrari 2020;87=Red Bull 2020;88=Williams 2020;89=Racing Point 2020;90=Renault 2020;91=Alpha Tauri 2020;92=Haas 2020;93=McLaren 2020;94=Alfa Romeo 2020;95=Aston Martin DB11 V12;96=Aston Martin Vantage F1 Edition;97=Aston Martin Vantage Safety Car;98=Ferrari F8 Tributo;99=Ferrari Roma;100=McLaren 720S;101=McLaren Artura;102=Mercedes AMG GT Black Series Safety Car;103=Mercedes AMG GTR Pro;104=F1 Custom Team;106=Prema '21;107=Uni-Virtuosi '21;108=Carlin '21;109=Hitech '21;110=Art GP '21;111=MP Motorsport '21;112=Charouz '21;113=Dams '21;114=Campos '21;115=BWT '21;116=Trident '21;117=Mercedes AMG GT Black Series;118=Mercedes '22;119=Ferrari '22;120=Red Bull Racing '22;121=Williams '22;122=Aston Martin '22;123=Alpine '22;124=Alpha Tauri '22;125=Haas '22;126=McLaren '22;127=Alfa Romeo '22;128=Konnersport '22;129=Konnersport;130=Prema '22;131=Virtuosi '22;132=Carlin '22;133=MP Motorsport '22;134=Charouz '22;135=Dams '22;136=Campos '22;137=Van Amersfoort Racing '22;138=Trident '22;139=Hitech '22;140=Art GP '22");
-        public static string[] mF1Car = IdTable(256, "0=W14;1=SF-23;2=RB19;3=FW45;4=AMR23;5=A523;6=AT04;7=VF-23;8=MCL60;9=C43;85=W11;86=SF1000;87=RB16;88=FW43;89=RP20;90=RS20;91=AT01;92=VF-20;93=MCL35;94=C39;118=W13;119=F1-75;120=RB18;121=FW44;122=AMR22;123=A522;124=AT03;125=VF-22;126=MCL36;127=C42");
+        public static string[] mTeam = IdTable(256, "0=Mercedes;1=Ferrari;2=Red Bull Racing;3=Williams;4=Aston Martin;5=Alpine;6=RB;7=Haas;8=McLaren;9=Sauber;41=F1 Generic;104=F1 Custom Team;143=Art GP '23;144=Campos '23;145=Carlin '23;146=PHM '23;147=Dams '23;148=Hitech '23;149=MP Motorsport '23;150=Prema '23;151=Trident '23;152=Van Amersfoort Racing '23;153=Virtuosi '23");
+        public static string[] mF1Car = IdTable(256, "0=W15;1=SF-24;2=RB20;3=FW46;4=AMR24;5=A524;6=VCARB 01;7=VF-24;8=MCL38;9=C44");
         public static Dictionary<int, string> mDriversNameModern = IdPairs("0=Carlos Sainz;1=Daniil Kvyat;2=Daniel Ricciardo;3=Fernando Alonso;4=Felipe Massa;6=Kimi Raikkonen;7=Lewis Hamilton;9=Max Verstappen;10=Nico Hulkenberg;11=Kevin Magnussen;12=Romain Grosjean;13=Sebastian Vettel;14=Sergio Perez;15=Valtteri Bottas;17=Esteban Ocon;19=Lance Stroll;50=George Russell;54=Lando Norris;58=Charles Leclerc;59=Pierre Gasly;62=Alexander Albon;63=Nicholas Latifi;74=Antonio Giovinazzi;75=Robert Kubica;76=Alain Prost;77=Ayrton Senna;79=Nikita Mazepin;80=Guanyu Zhou;81=Mick Schumacher;90=Michael Schumacher;94=Yuki Tsunoda;109=Jenson Button;110=David Coulthard;111=Nico Rosberg;112=Oscar Piastri;113=Liam Lawson;125=Mark Webber;126=Jacques Villeneuve;132=Logan Sargeant;136=Jack Doohan;141=Kamui Kobayashi;142=Pastor Maldonado;143=Mika Hakkinen;144=Nigel Mansell");
         public static string[] mSession2 = { "Unknown", "P1", "P2", "P3", "ShortP", "Q1", "Q2", "Q3", "ShortQ", "OSQ", "SQ1", "SQ2", "SQ3", "ShortSQ", "OSSQ", "R", "R2", "R3", "TT" };
         public static string[] mSession3 = { "Unknown", "Practice 1", "Practice 2", "Practice 3", "Short Practice", "Qualifying 1", "Qualifying 2", "Qualifying 3", "Short Qualifying", "One-Shot Qualifying", "Sprint Shootout 1", "Sprint Shootout 2", "Sprint Shootout 3", "Short Sprint Shootout", "One-Shot Sprint Shootout", "Race", "Race 2", "Race 3", "Time Trial" };
         public static string[] mSession4 = { "-", "FP1", "FP2", "FP3", "Short FP", "Q1", "Q2", "Q3", "Short Q", "OSQ", "SQ1", "SQ2", "SQ3", "Short SQ", "OSSQ", "Race", "Race 2", "Race 3", "Time Trial" };
-        public static string[] mSessionEra = { "F1 Modern", "F1 Classic", "F2", "F1 Generic", "Beta", "Supercars", "Esports", "F2 2021" };
+        public static string[] mSessionEra = { "F1 Modern", "F1 Classic", "F2", "F1 Generic", "Beta", "n.a.", "Esports", "n.a.", "F1 World", "F1 Elimination" };
         public static string[] mFormula = mSessionEra;
         public static string[] mSessionLength = { "None", "n.a.", "Very Short", "Short", "Medium", "Medium Long", "Long", "Full" };
         public static string[] mResultStatus = { "Invalid", "Inactive", "Active", "Finished", "DNF", "DSQ", "Not Classified", "Retired" };
@@ -54,6 +54,30 @@ namespace TeamTelemetry_F1_2023
         public static string[] mStatusReady = { "not ready", "ready", "spectating" };
 
         // ---- game data ----
+        /// <summary>
+        /// The latest packet of each kind as decoded (null until the first one comes), for the
+        /// views that show a game value as it is; session history by car index.
+        /// </summary>
+        public static PacketMotionData m_lastMotion;
+        public static PacketSessionData m_lastSession;
+        public static PacketLapData m_lastLapData;
+        public static PacketParticipantsData m_lastParticipants;
+        public static PacketCarSetupData m_lastCarSetups;
+        public static PacketCarTelemetryData m_lastCarTelemetry;
+        public static PacketCarStatusData m_lastCarStatus;
+        public static PacketFinalClassificationData m_lastFinalClassification;
+        public static PacketLobbyInfoData m_lastLobby;
+        public static PacketCarDamageData m_lastCarDamage;
+        public static PacketMotionExData m_lastMotionEx;
+        public static PacketSessionHistoryData[] m_lastSessionHistory = new PacketSessionHistoryData[22];
+        /// <summary>
+        /// Header of the last packet, and the length of its datagram (bytes).
+        /// </summary>
+        public static byte m_packetId;
+        public static byte m_packetVersion;
+        public static float m_sessionTime;
+        public static uint m_frameIdentifier;
+        public static int udp_package_length;
         public static ushort m_packetFormat;
         public static byte m_gameMajorVersion;
         public static byte m_gameMinorVersion;
@@ -74,7 +98,7 @@ namespace TeamTelemetry_F1_2023
         public static sbyte m_trackTemperature;
         public static byte m_era;
         public static byte m_forecastAccuracy;
-        public static WeatherForecastSample[] m_weatherForecastSample = new WeatherForecastSample[57];
+        public static WeatherForecastSample[] m_weatherForecastSample = new WeatherForecastSample[64];
         public static long m_seasonLinkIdentifier;
         public static long m_weekendLinkIdentifier;
         public static long m_sessionLinkIdentifier;
@@ -117,7 +141,8 @@ namespace TeamTelemetry_F1_2023
         public static int m_bestS2_DriverID = 299;
         public static int m_bestS3_DriverID = 299;
         /// <summary>
-        /// Best lap of each car as samples: time into the lap (s) and lap distance (m), and their count.
+        /// Best lap of each car, one sample a metre: time into the lap (s) at lap distance k (m) in
+        /// slot k, that distance, and the count of slots (the rival comparison indexes them by metre).
         /// </summary>
         public static float[,] m_s_lapBestTime = new float[22, LapSamples];
         public static float[,] m_s_BestLapDistance = new float[22, LapSamples];
@@ -182,8 +207,11 @@ namespace TeamTelemetry_F1_2023
         private static byte[] carLapNumber = new byte[22];
         private static uint[] carBestLapMs = new uint[22];
         private static float[,] lapSampleTime = new float[22, LapSamples];
-        private static float[,] lapSampleDistance = new float[22, LapSamples];
         private static int[] lapSampleCount = new int[22];
+        private static float[] lapLastTime = new float[22], lapLastDistance = new float[22];
+        private static int[] kpiLap = new int[22], kpiSamples = new int[22], kpiFullLoad = new int[22], kpiCoasting = new int[22];
+        private static double[] kpiSteerTravel = new double[22];
+        private static float[] kpiLastSteer = new float[22];
         private static uint[,] carBestTimesMs = new uint[4, 22];
         private static int suspensionLap, suspensionCount;
         private static float lastTotalDistance;
@@ -250,7 +278,10 @@ namespace TeamTelemetry_F1_2023
                     TelemetryPackets.Forward(sender, data, (udp_copy_active1, udp_copy_address1, udp_copy_port1), (udp_copy_active2, udp_copy_address2, udp_copy_port2), (udp_copy_active2Fanalab, udp_copy_address2Fanalab, udp_copy_port2Fanalab));
                     PacketHeader packet = TelemetryPackets.Decode(data);
                     if (packet != null)
+                    {
+                        udp_package_length = data.Length;
                         ApplyPacket(packet);
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -303,6 +334,10 @@ namespace TeamTelemetry_F1_2023
             m_packetFormat = p.m_packetFormat;
             m_gameMajorVersion = p.m_gameMajorVersion;
             m_gameMinorVersion = p.m_gameMinorVersion;
+            m_packetId = p.m_packetId;
+            m_packetVersion = p.m_packetVersion;
+            m_sessionTime = p.m_sessionTime;
+            m_frameIdentifier = p.m_frameIdentifier;
             if (p.m_sessionUID != m_sessionUID)
             {
                 m_sessionUID = p.m_sessionUID;
@@ -312,8 +347,10 @@ namespace TeamTelemetry_F1_2023
                 Array.Clear(carBestTimesMs);
                 Array.Clear(carBestLapMs);
                 Array.Clear(carLapNumber);
+                Array.Clear(kpiLap);
                 Array.Clear(m_s_zaehlerBestLapTime);
                 Array.Clear(data_lap);
+                Array.Clear(m_lastSessionHistory);
                 m_bestLap_DriverID = m_bestS1_DriverID = m_bestS2_DriverID = m_bestS3_DriverID = 299;
             }
             if (p.m_frameIdentifier < lastFrameIdentifier)
@@ -325,6 +362,7 @@ namespace TeamTelemetry_F1_2023
             switch (p)
             {
                 case PacketSessionData s:
+                    m_lastSession = s;
                     m_trackTemperature = s.m_trackTemperature;
                     m_sessionType = s.m_sessionType;
                     if (s.m_trackId >= 0)
@@ -338,8 +376,15 @@ namespace TeamTelemetry_F1_2023
                     m_sessionLinkIdentifier = s.m_sessionLinkIdentifier;
                     m_sessionLength = s.m_sessionLength;
                     m_aiDifficulty = s.m_aiDifficulty;
+                    weatherAvailable = s.m_numWeatherForecastSamples > 0;
+                    // A sprint weekend holds a sprint shootout (session types 10..14) and a second race (16).
+                    sprintRace = s.m_weekendStructure.Take(s.m_numSessionsInWeekend).Any(t => t >= 10 && t <= 14 || t == 16);
+                    break;
+                case PacketMotionData mo:
+                    m_lastMotion = mo;
                     break;
                 case PacketLapData l:
+                    m_lastLapData = l;
                     int cars = 0;
                     for (int i = 0; i < 22; i++)
                     {
@@ -375,6 +420,7 @@ namespace TeamTelemetry_F1_2023
                     m_num_cars_calc = cars;
                     break;
                 case PacketParticipantsData pa:
+                    m_lastParticipants = pa;
                     m_numCars = pa.m_numActiveCars;
                     for (int i = 0; i < m_numCars && i < 22; i++)
                     {
@@ -384,6 +430,8 @@ namespace TeamTelemetry_F1_2023
                         m_teamID[id] = d.m_teamId;
                         m_driverNation[id] = d.m_nationality;
                         m_racenumber[id] = d.m_raceNumber;
+                        driverTelemetry[id] = d.m_yourTelemetry;
+                        driverOnlineNames[id] = d.m_showOnlineNames;
                     }
                     getNamesReady = true;
                     // The rival choice offers the cars in car order, each under the name kept
@@ -401,6 +449,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     break;
                 case PacketCarSetupData su:
+                    m_lastCarSetups = su;
                     for (int i = 0; i < 22; i++)
                     {
                         CarSetupData d = su.m_carSetups[i];
@@ -420,6 +469,7 @@ namespace TeamTelemetry_F1_2023
                         rearSuspensionHeight[i] = d.m_rearSuspensionHeight;
                         brakePressure[i] = d.m_brakePressure;
                         brakeBias[i] = d.m_brakeBias;
+                        engineBraking[i] = d.m_engineBraking;
                         rearLeftTyrePressure[i] = d.m_rearLeftTyrePressure;
                         rearRightTyrePressure[i] = d.m_rearRightTyrePressure;
                         frontLeftTyrePressure[i] = d.m_frontLeftTyrePressure;
@@ -432,39 +482,62 @@ namespace TeamTelemetry_F1_2023
                 // data_tyresWear) are kept current in the slot of the car's running lap, so each
                 // completed lap keeps its values from the moment it completed.
                 case PacketCarTelemetryData t:
+                    m_lastCarTelemetry = t;
                     for (int i = 0; i < 22; i++)
                     {
-                        m_car_topSpeed[i] = Math.Max(m_car_topSpeed[i], t.m_speed[i]);
-                        data_topSpeed[i, carLapNumber[i]] = Math.Max(data_topSpeed[i, carLapNumber[i]], t.m_speed[i]);
+                        CarTelemetryData d = t.m_carTelemetryData[i];
+                        m_car_topSpeed[i] = Math.Max(m_car_topSpeed[i], d.m_speed);
+                        data_topSpeed[i, carLapNumber[i]] = Math.Max(data_topSpeed[i, carLapNumber[i]], d.m_speed);
+                        RecordDrivingKpi(i, d);
                     }
                     break;
-                case PacketSpeedTrap trap when trap.m_vehicleIdx < 22:
+                case PacketEventData trap when trap.m_eventStringCode == "SPTP" && trap.m_vehicleIdx < 22:
                     m_car_topSpeedF1[trap.m_vehicleIdx] = Math.Max(m_car_topSpeedF1[trap.m_vehicleIdx], trap.m_speed);
                     break;
                 case PacketCarStatusData c:
-                    c.m_visualTyreCompound.CopyTo(m_tyreVisualCompound, 0);
+                    m_lastCarStatus = c;
                     for (int i = 0; i < 22; i++)
                     {
-                        data_fuelAct[i] = c.m_fuelInTank[i];
-                        data_fuel[i, carLapNumber[i]] = c.m_fuelInTank[i];
-                        data_tyres[i, carLapNumber[i]] = c.m_visualTyreCompound[i];
-                        data_ersDeployed[i, carLapNumber[i]] = c.m_ersDeployedThisLap[i];
+                        CarStatusData d = c.m_carStatusData[i];
+                        m_tyreVisualCompound[i] = d.m_visualTyreCompound;
+                        data_fuelAct[i] = d.m_fuelInTank;
+                        data_fuel[i, carLapNumber[i]] = d.m_fuelInTank;
+                        data_tyres[i, carLapNumber[i]] = d.m_visualTyreCompound;
+                        data_ersDeployed[i, carLapNumber[i]] = d.m_ersDeployedThisLap;
                         if (i < m_numCars)
-                            data_energy[m_driverIdAbr[i]] = c.m_ersStoreEnergy[i];
+                            data_energy[m_driverIdAbr[i]] = d.m_ersStoreEnergy;
                     }
                     break;
                 case PacketCarDamageData dm:
+                    m_lastCarDamage = dm;
                     for (int i = 0; i < m_numCars && i < 22; i++)
                     {
                         int id = m_driverIdAbr[i];
-                        data_tyreWearWorstLife[id] = Enumerable.Range(0, 4).Max(k => dm.m_tyresWear[i, k]);
+                        CarDamageData d = dm.m_carDamageData[i];
+                        data_tyreWearWorstLife[id] = d.m_tyresWear.Max();
                         data_tyresWear[i, carLapNumber[i]] = data_tyreWearWorstLife[id];
-                        data_frontWingDamageL[id] = dm.m_frontLeftWingDamage[i];
-                        data_frontWingDamageR[id] = dm.m_frontRightWingDamage[i];
-                        data_rearWingDamage[id] = dm.m_rearWingDamage[i];
+                        data_frontWingDamageL[id] = d.m_frontLeftWingDamage;
+                        data_frontWingDamageR[id] = d.m_frontRightWingDamage;
+                        data_rearWingDamage[id] = d.m_rearWingDamage;
+                    }
+                    break;
+                case PacketFinalClassificationData fc:
+                    m_lastFinalClassification = fc;
+                    // The result by finishing position 1..numCars: name (the one kept for the
+                    // driver, else the game's), abbreviation and the position itself.
+                    finishNumDrivers = Math.Min(fc.m_numCars, (byte)22);
+                    for (int i = 0; i < finishNumDrivers; i++)
+                    {
+                        int pos = fc.m_classificationData[i].m_position, id = m_driverIdAbr[i];
+                        if (pos < 1 || pos > 22)
+                            continue;
+                        finalDriverPos[pos] = pos;
+                        finalDriverName[pos] = driverName[id] != "" ? driverName[id] : m_lastParticipants?.m_participants[i].m_name ?? "";
+                        finalDriverNameAbrv[pos] = driverAbr[id];
                     }
                     break;
                 case PacketLobbyInfoData lobby:
+                    m_lastLobby = lobby;
                     for (int i = 0; i < 22; i++)
                     {
                         LobbyInfoData d = lobby.m_lobbyPlayers[i];
@@ -474,10 +547,13 @@ namespace TeamTelemetry_F1_2023
                         driverNameLobby[i + 1] = d.m_name;
                         carNumberLobby[i + 1] = d.m_carNumber;
                         driverReadyStatus[i + 1] = d.m_readyStatus;
+                        driverTelemetryLobby[i + 1] = d.m_yourTelemetry;
+                        driverOnlineNamesLobby[i + 1] = d.m_showOnlineNames;
                     }
                     break;
                 case PacketSessionHistoryData h when h.m_carIdx < 22:
                     int car = h.m_carIdx, laps = 0;
+                    m_lastSessionHistory[car] = h;
                     carBestTimesMs[0, car] = h.m_bestLapTimeInMS;
                     for (int k = 0; k < 3; k++)
                         carBestTimesMs[k + 1, car] = h.m_bestSectorTimeInMS[k];
@@ -510,6 +586,7 @@ namespace TeamTelemetry_F1_2023
                     m_car_data12[ts.m_carIdx] = ts;
                     break;
                 case PacketMotionExData m:
+                    m_lastMotionEx = m;
                     int lap = carLapNumber[m_playerCarIndex];
                     if (lap != suspensionLap)
                     {
@@ -526,8 +603,9 @@ namespace TeamTelemetry_F1_2023
         }
 
         /// <summary>
-        /// Adds the car's sample to its current lap; when a new lap starts and the lap just ended
-        /// is the car's best so far, its samples become the car's best lap.
+        /// Adds the car's sample to its current lap, one time a metre: each metre passed since the
+        /// last sample gets the time interpolated between the two samples. When a new lap starts and
+        /// the lap just ended is the car's best so far, its samples become the car's best lap.
         /// </summary>
         private static void RecordLapSample(int car, LapData d)
         {
@@ -539,20 +617,50 @@ namespace TeamTelemetry_F1_2023
                     for (int k = 0; k < lapSampleCount[car]; k++)
                     {
                         m_s_lapBestTime[car, k] = lapSampleTime[car, k];
-                        m_s_BestLapDistance[car, k] = lapSampleDistance[car, k];
+                        m_s_BestLapDistance[car, k] = k;
                     }
                     m_s_zaehlerBestLapTime[car] = lapSampleCount[car];
                 }
                 carLapNumber[car] = d.m_currentLapNum;
                 lapSampleCount[car] = 0;
+                lapLastTime[car] = lapLastDistance[car] = 0;
                 data_topSpeed[car, d.m_currentLapNum] = 0;
             }
-            if (lapSampleCount[car] < LapSamples && d.m_lapDistance >= 0)
+            if (d.m_lapDistance < 0)
+                return;
+            float time = d.m_currentLapTimeInMS / 1000f;
+            for (int k = lapSampleCount[car]; k <= d.m_lapDistance && k < LapSamples; k++)
+                lapSampleTime[car, k] = d.m_lapDistance > lapLastDistance[car] ? lapLastTime[car] + (time - lapLastTime[car]) * (k - lapLastDistance[car]) / (d.m_lapDistance - lapLastDistance[car]) : time;
+            lapSampleCount[car] = Math.Max(lapSampleCount[car], Math.Min((int)d.m_lapDistance + 1, LapSamples));
+            lapLastTime[car] = time;
+            lapLastDistance[car] = d.m_lapDistance;
+        }
+
+        /// <summary>
+        /// Keeps the driving figures of the car's running lap current from each telemetry sample:
+        /// data_fullLoad = share (%) of the lap's samples at full throttle (at least 90 %),
+        /// data_coasting = share (%) of the samples with neither throttle nor brake (both under 5 %),
+        /// data_KPIsteer = the steering travel of the lap, in % of one full lock (sum of the changes
+        /// of the steering between samples; the smoother, the lower).
+        /// </summary>
+        private static void RecordDrivingKpi(int car, CarTelemetryData d)
+        {
+            int lap = carLapNumber[car];
+            if (lap != kpiLap[car])
             {
-                lapSampleTime[car, lapSampleCount[car]] = d.m_currentLapTimeInMS / 1000f;
-                lapSampleDistance[car, lapSampleCount[car]] = d.m_lapDistance;
-                lapSampleCount[car]++;
+                kpiLap[car] = lap;
+                kpiSamples[car] = kpiFullLoad[car] = kpiCoasting[car] = 0;
+                kpiSteerTravel[car] = 0;
+                kpiLastSteer[car] = d.m_steer;
             }
+            kpiSamples[car]++;
+            kpiFullLoad[car] += d.m_throttle >= 0.9f ? 1 : 0;
+            kpiCoasting[car] += d.m_throttle < 0.05f && d.m_brake < 0.05f ? 1 : 0;
+            kpiSteerTravel[car] += Math.Abs(d.m_steer - kpiLastSteer[car]) * 100;
+            kpiLastSteer[car] = d.m_steer;
+            data_fullLoad[car, lap] = 100.0 * kpiFullLoad[car] / kpiSamples[car];
+            data_coasting[car, lap] = 100.0 * kpiCoasting[car] / kpiSamples[car];
+            data_KPIsteer[car, lap] = kpiSteerTravel[car];
         }
 
         /// <summary>
