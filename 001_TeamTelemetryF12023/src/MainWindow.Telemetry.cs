@@ -304,7 +304,8 @@ namespace TeamTelemetry_F1_2023
         }
 
         /// <summary>
-        /// Redraws the analysis tab on show whose refresh only a click would start otherwise.
+        /// Once a second, on the UI thread: redraws the analysis tab on show (displayTabCycle)
+        /// and the open live windows.
         /// </summary>
         private static void RefreshTab()
         {
@@ -312,12 +313,18 @@ namespace TeamTelemetry_F1_2023
             {
                 if (windowTab.IsVisible)
                 {
-                    if (displayTabCycle == 0)
-                        windowTab.UpdateTabTyre();
-                    else if (displayTabCycle == 5)
-                        windowTab.UpdateTabRival(m_playerCarIndex);
-                    else if (displayTabCycle == 8)
-                        windowTab.UpdateTab();
+                    switch (displayTabCycle)
+                    {
+                        case 0:
+                            windowTab.UpdateTabTyre();
+                            break;
+                        case 5:
+                            windowTab.UpdateTabRival(m_playerCarIndex);
+                            break;
+                        case 8:
+                            windowTab.UpdateTab();
+                            break;
+                    }
                 }
             }
             finally
@@ -493,8 +500,8 @@ namespace TeamTelemetry_F1_2023
                         RecordDrivingKpi(i, d);
                     }
                     break;
-                case PacketEventData trap when trap.m_eventStringCode == "SPTP" && trap.m_vehicleIdx < 22:
-                    m_car_topSpeedF1[trap.m_vehicleIdx] = Math.Max(m_car_topSpeedF1[trap.m_vehicleIdx], trap.m_speed);
+                case PacketEventData e:
+                    ApplyEvent(e);
                     break;
                 case PacketCarStatusData c:
                     m_lastCarStatus = c;
