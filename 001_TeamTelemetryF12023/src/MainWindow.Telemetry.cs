@@ -326,6 +326,8 @@ namespace TeamTelemetry_F1_2023
                             break;
                     }
                 }
+                if (pStreamWindow) windowStream.UpdateLive();
+                if (pDebugWindow) windowDebug.UpdateLive();
             }
             finally
             {
