@@ -322,7 +322,7 @@ public class TelemetryPacketsTests
         Assert.All(decoded, p => Assert.True(p != null && p.GetType() != typeof(PacketHeader) && p.m_sessionUID == 42));
         Assert.Equal(Enumerable.Range(0, 14), decoded.Select(p => (int)p.m_packetId).Distinct().Order());
         var events = decoded.OfType<PacketEventData>().Select(e => e.m_eventStringCode).Distinct();
-        Assert.Equal(new[] { "CHQF", "DRSE", "FTLP", "LGOT", "OVTK", "PENA", "SEND", "SPTP", "SSTA", "STLG" }, events.Order());
+        Assert.Equal(new[] { "BUTN", "CHQF", "DRSE", "FTLP", "LGOT", "OVTK", "PENA", "SEND", "SPTP", "SSTA", "STLG" }, events.Order());
         // The last lap data holds each position once; the result follows it.
         var last = decoded.OfType<PacketLapData>().Last().m_lapData.Take(StandInRace.Cars);
         Assert.Equal(Enumerable.Range(1, StandInRace.Cars), last.Select(d => (int)d.m_carPosition).Order());

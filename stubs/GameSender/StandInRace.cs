@@ -87,6 +87,9 @@ namespace GameSender
                         bestLap = ms;
                         packets.Add(Event("FTLP", w => { w.Write((byte)c); w.Write(ms / 1000f); }));
                     }
+                    // The player presses a button at each line crossing.
+                    if (c == 0)
+                        packets.Add(Event("BUTN", w => w.Write(1u << done[c])));
                     if (c == 5 && done[c] == 1)
                         packets.Add(Event("PENA", w => w.Write(new byte[] { 4, 7, (byte)c, 255, 5, 1, 255 })));
                     if (!drs)
