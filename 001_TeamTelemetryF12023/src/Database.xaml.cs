@@ -785,26 +785,7 @@ namespace TeamTelemetry_F1_2023
                                 {
                                     i++;
 
-                                    sql =
-                                                "INSERT INTO Laptimes (" +
-                                                "date, userId, userName, track, session, car, lapTime, S1, S2, S3, " +
-                                                "formula, gameYear) " +
-                                                "VALUES (@date, @userId, @userName, @track, @session, @car, @lapTime, @s1, @s2, @s3, @formula, @gameYear);";
-
-                                    cmd = new MySqlCommand(sql, conn);
-                                    cmd.Parameters.AddWithValue("@date", myDate);
-                                    cmd.Parameters.AddWithValue("@userId", MainWindow.ttId.ToString());
-                                    cmd.Parameters.AddWithValue("@userName", MainWindow.getUserName(MainWindow.ttId.ToString()));
-                                    cmd.Parameters.AddWithValue("@track", track);
-                                    cmd.Parameters.AddWithValue("@session", mSessionValue);
-                                    cmd.Parameters.AddWithValue("@car", fileName);
-                                    cmd.Parameters.AddWithValue("@lapTime", lapTime.ToString("#0.###", _culture));
-                                    cmd.Parameters.AddWithValue("@s1", s1);
-                                    cmd.Parameters.AddWithValue("@s2", s2);
-                                    cmd.Parameters.AddWithValue("@s3", s3);
-                                    cmd.Parameters.AddWithValue("@formula", mSessionEra);
-                                    cmd.Parameters.AddWithValue("@gameYear", gameYear);
-                                    cmd.ExecuteNonQuery();
+                                    InsertLaptime(conn, myDate, track, mSessionValue, fileName, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
 
                                     MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
 
@@ -884,26 +865,7 @@ namespace TeamTelemetry_F1_2023
                                 if (lapTime != 999.9)
                                 {
                                     i++;
-                                    sql =
-                                                "INSERT INTO Laptimes (" +
-                                                "date, userId, userName, track, session, car, lapTime, S1, S2, S3, " +
-                                                "formula, gameYear) " +
-                                                "VALUES (@date, @userId, @userName, @track, @session, @car, @lapTime, @s1, @s2, @s3, @formula, @gameYear);";
-
-                                    cmd = new MySqlCommand(sql, conn);
-                                    cmd.Parameters.AddWithValue("@date", myDate);
-                                    cmd.Parameters.AddWithValue("@userId", MainWindow.ttId.ToString());
-                                    cmd.Parameters.AddWithValue("@userName", MainWindow.getUserName(MainWindow.ttId.ToString()));
-                                    cmd.Parameters.AddWithValue("@track", track);
-                                    cmd.Parameters.AddWithValue("@session", mSessionValue);
-                                    cmd.Parameters.AddWithValue("@car", fileName);
-                                    cmd.Parameters.AddWithValue("@lapTime", lapTime.ToString("#0.###", _culture));
-                                    cmd.Parameters.AddWithValue("@s1", s1);
-                                    cmd.Parameters.AddWithValue("@s2", s2);
-                                    cmd.Parameters.AddWithValue("@s3", s3);
-                                    cmd.Parameters.AddWithValue("@formula", mSessionEra);
-                                    cmd.Parameters.AddWithValue("@gameYear", gameYear);
-                                    cmd.ExecuteNonQuery();
+                                    InsertLaptime(conn, myDate, track, mSessionValue, fileName, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
 
                                     Console.WriteLine("Messung: " + fileNameHelper);
                                     MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
@@ -982,26 +944,7 @@ namespace TeamTelemetry_F1_2023
                                 if (lapTime != 999.9)
                                 {
                                     i++;
-                                    sql =
-                                                "INSERT INTO Laptimes (" +
-                                                "date, userId, userName, track, session, car, lapTime, S1, S2, S3, " +
-                                                "formula, gameYear) " +
-                                                "VALUES (@date, @userId, @userName, @track, @session, @car, @lapTime, @s1, @s2, @s3, @formula, @gameYear);";
-
-                                    cmd = new MySqlCommand(sql, conn);
-                                    cmd.Parameters.AddWithValue("@date", myDate);
-                                    cmd.Parameters.AddWithValue("@userId", MainWindow.ttId.ToString());
-                                    cmd.Parameters.AddWithValue("@userName", MainWindow.getUserName(MainWindow.ttId.ToString()));
-                                    cmd.Parameters.AddWithValue("@track", track);
-                                    cmd.Parameters.AddWithValue("@session", mSessionValue);
-                                    cmd.Parameters.AddWithValue("@car", fileName);
-                                    cmd.Parameters.AddWithValue("@lapTime", lapTime.ToString("#0.###", _culture));
-                                    cmd.Parameters.AddWithValue("@s1", s1);
-                                    cmd.Parameters.AddWithValue("@s2", s2);
-                                    cmd.Parameters.AddWithValue("@s3", s3);
-                                    cmd.Parameters.AddWithValue("@formula", mSessionEra);
-                                    cmd.Parameters.AddWithValue("@gameYear", gameYear);
-                                    cmd.ExecuteNonQuery();
+                                    InsertLaptime(conn, myDate, track, mSessionValue, fileName, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
 
                                     MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
 
@@ -1045,6 +988,34 @@ namespace TeamTelemetry_F1_2023
 
             }
             
+        }
+
+        /// <summary>
+        /// Writes one lap of the user into the hall of fame (Laptimes); the upload button sends
+        /// the fastest lap of each track and session kind, the automatic upload the session's.
+        /// </summary>
+        public static void InsertLaptime(MySqlConnection conn, string date, string track, string session, string car, string lapTime, string s1, string s2, string s3, string formula, string gameYear)
+        {
+            string sql =
+                        "INSERT INTO Laptimes (" +
+                        "date, userId, userName, track, session, car, lapTime, S1, S2, S3, " +
+                        "formula, gameYear) " +
+                        "VALUES (@date, @userId, @userName, @track, @session, @car, @lapTime, @s1, @s2, @s3, @formula, @gameYear);";
+
+            var cmd = new MySqlCommand(sql, conn);
+            cmd.Parameters.AddWithValue("@date", date);
+            cmd.Parameters.AddWithValue("@userId", MainWindow.ttId.ToString());
+            cmd.Parameters.AddWithValue("@userName", MainWindow.getUserName(MainWindow.ttId.ToString()));
+            cmd.Parameters.AddWithValue("@track", track);
+            cmd.Parameters.AddWithValue("@session", session);
+            cmd.Parameters.AddWithValue("@car", car);
+            cmd.Parameters.AddWithValue("@lapTime", lapTime);
+            cmd.Parameters.AddWithValue("@s1", s1);
+            cmd.Parameters.AddWithValue("@s2", s2);
+            cmd.Parameters.AddWithValue("@s3", s3);
+            cmd.Parameters.AddWithValue("@formula", formula);
+            cmd.Parameters.AddWithValue("@gameYear", gameYear);
+            cmd.ExecuteNonQuery();
         }
 
         private void Button_Click_DeleteOnline(object sender, RoutedEventArgs e)

@@ -120,6 +120,8 @@ namespace TeamTelemetry_F1_2023
             ShowWidgets(0);
 
             StartTelemetry();
+            StartOnline();
+            StartStreamFiles();
         }
 
         /// <summary>

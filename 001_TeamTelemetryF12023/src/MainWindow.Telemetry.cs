@@ -218,6 +218,7 @@ namespace TeamTelemetry_F1_2023
         private static float lastTotalDistance;
         private static string rivalNames = "";
         private static volatile bool uiUpdatePending;
+        private static readonly CopyReduction copyReduction1 = new CopyReduction();
 
         private static Dictionary<int, string> IdPairs(string pairs)
         {
@@ -276,7 +277,7 @@ namespace TeamTelemetry_F1_2023
                 counterUDP++;
                 try
                 {
-                    TelemetryPackets.Forward(sender, data, (udp_copy_active1, udp_copy_address1, udp_copy_port1), (udp_copy_active2, udp_copy_address2, udp_copy_port2), (udp_copy_active2Fanalab, udp_copy_address2Fanalab, udp_copy_port2Fanalab));
+                    TelemetryPackets.Forward(sender, data, (udp_copy_active1 && copyReduction1.Take(data, pDrFactor1), udp_copy_address1, udp_copy_port1), (udp_copy_active2, udp_copy_address2, udp_copy_port2), (udp_copy_active2Fanalab, udp_copy_address2Fanalab, udp_copy_port2Fanalab));
                     PacketHeader packet = TelemetryPackets.Decode(data);
                     if (packet != null)
                     {
@@ -325,6 +326,7 @@ namespace TeamTelemetry_F1_2023
                             windowTab.UpdateTab();
                             break;
                     }
+                    windowTab.ShowSessionTabs();
                 }
             }
             finally

@@ -368,7 +368,7 @@ namespace TeamTelemetry_F1_2023
             lb_database.Items.Add("User: " + MainWindow.pOnlineUsername + "   Password: *******  Database: " + MainWindow.pOnlineDatabaseDatabase);
             // Stored in MainWindow.connOnline for later use. With SslMode=Preferred, TLS is used
             // when the server offers it and an unencrypted connection otherwise.
-            MainWindow.connOnline = "Server=" + MainWindow.pOnlineDatabaseHost + ";Database=" + MainWindow.pOnlineDatabaseDatabase + ";port=" + MainWindow.pOnlinePort + ";User Id=" + MainWindow.pOnlineUsername + ";password=" + MainWindow.pOnlinePassword + ";SslMode=Preferred";
+            MainWindow.connOnline = MainWindow.OnlineConnectionString();
             
             // The mask works because the password always sits between ";password=" and the ";"
             // that precedes SslMode.

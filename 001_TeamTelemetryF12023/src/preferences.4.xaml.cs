@@ -229,6 +229,18 @@ namespace TeamTelemetry_F1_2023
             // Change Color of update button back to default
             btn_LobbyUpdate.Background = Brushes.LightGray;
 
+            LoadMultiplayerNames();
+            // Runs whether or not the database was used, so the lobby refreshes even offline.
+            UpdateMultiplayer();
+        }
+
+        /// <summary>
+        /// Loads the names of the multiplayer session m_sessionUID_private from the team database
+        /// (Multiplayer_V2) into the drivers of the grid, while the rename option is on and the
+        /// program is online; the Update button and the automatic update (pMultiSQLAuto) call it.
+        /// </summary>
+        public static void LoadMultiplayerNames()
+        {
             if (MainWindow.pMultiSQL && MainWindow.pOffline == false)
             {
                 try
@@ -273,15 +285,14 @@ namespace TeamTelemetry_F1_2023
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
                     // Any failure, from connecting to reading, ends up here. Slots filled before
                     // the error keep their new names.
                     Console.WriteLine("Can't establish mysql connection.");
+                    MainWindow.BackgroundLog(DateTime.Now.ToString() + ": Can't load multiplayer names: " + ex.Message);
                 }
             }
-            // Runs whether or not the database was used, so the lobby refreshes even offline.
-            UpdateMultiplayer();
         }
 
         private void Button_RenameMulti(object sender, RoutedEventArgs e)
