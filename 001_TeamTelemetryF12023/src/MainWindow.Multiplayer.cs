@@ -16,9 +16,9 @@ namespace TeamTelemetry_F1_2023
         /// change or Options asks for it (reset_btn, or the name flags cleared): each driver with
         /// no name of its own (network humans, drivers the program has no name for) gets the
         /// game's name through the name filter and creator, the player the names of
-        /// Options/Details while Take Over is on; drivers renamed by hand or from the team
-        /// database keep theirs. With Rename on, the player's name goes to the team database, and
-        /// with Fetch Automatically the session's names come from it as the Update button loads them.
+        /// Options/Details while Take Over is on; drivers renamed by hand in Options keep theirs.
+        /// With Rename on, the player's name goes to the team database, and with Fetch
+        /// Automatically the session's names come from it as the Update button loads them.
         /// </summary>
         private static void UpdateMultiplayerNames()
         {
@@ -40,7 +40,7 @@ namespace TeamTelemetry_F1_2023
             {
                 int id = m_driverIdAbr[i];
                 ParticipantData p = pa.m_participants[i];
-                if (m_driverRen[id] > 0)
+                if (m_driverRen[id] == 1)
                     continue;
                 if (id == global_driverID && pTakeOver)
                 {
