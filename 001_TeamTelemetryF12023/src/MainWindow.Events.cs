@@ -14,6 +14,9 @@ namespace TeamTelemetry_F1_2023
                 case "SPTP" when e.m_vehicleIdx < 22:
                     m_car_topSpeedF1[e.m_vehicleIdx] = Math.Max(m_car_topSpeedF1[e.m_vehicleIdx], e.m_speed);
                     break;
+                case "OVTK" when e.m_overtakingVehicleIdx < 22:
+                    data_overtakes[e.m_overtakingVehicleIdx]++;
+                    break;
             }
         }
     }

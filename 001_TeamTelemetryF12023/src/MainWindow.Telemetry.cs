@@ -359,6 +359,7 @@ namespace TeamTelemetry_F1_2023
                 Array.Clear(m_s_zaehlerBestLapTime);
                 Array.Clear(data_lap);
                 Array.Clear(m_lastSessionHistory);
+                Array.Clear(data_overtakes);
                 m_bestLap_DriverID = m_bestS1_DriverID = m_bestS2_DriverID = m_bestS3_DriverID = 299;
             }
             if (p.m_frameIdentifier < lastFrameIdentifier)
@@ -498,6 +499,7 @@ namespace TeamTelemetry_F1_2023
                         m_car_topSpeed[i] = Math.Max(m_car_topSpeed[i], d.m_speed);
                         data_topSpeed[i, carLapNumber[i]] = Math.Max(data_topSpeed[i, carLapNumber[i]], d.m_speed);
                         RecordDrivingKpi(i, d);
+                        tyreTempLapAverage.Add(i, carLapNumber[i], d.m_tyresInnerTemperature);
                     }
                     break;
                 case PacketEventData e:

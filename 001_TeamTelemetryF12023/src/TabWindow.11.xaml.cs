@@ -140,21 +140,7 @@ namespace TeamTelemetry_F1_2023
             MainWindow.triggerNewLapTimeRival = true;
 
 
-            lbPersonalBestTime.Content = MainWindow.timeFormat(MainWindow.temp_bestLap[MainWindow.m_playerCarIndex]);
-            lbPersonalBestTimeS1.Content = MainWindow.timeFormat(MainWindow.temp_bestS1R[MainWindow.m_playerCarIndex]);
-            lbPersonalBestTimeS2.Content = MainWindow.timeFormat(MainWindow.temp_bestS2R[MainWindow.m_playerCarIndex]);
-            lbPersonalBestTimeS3.Content = MainWindow.timeFormat(MainWindow.temp_bestS3R[MainWindow.m_playerCarIndex]);
-            lbRivalBestTime.Content = MainWindow.timeFormat(MainWindow.temp_bestLap[MainWindow.rivalPlayerIndex]);
-            lbRivalBestTimeS1.Content = MainWindow.timeFormat(MainWindow.temp_bestS1R[MainWindow.rivalPlayerIndex]);
-            lbRivalBestTimeS2.Content = MainWindow.timeFormat(MainWindow.temp_bestS2R[MainWindow.rivalPlayerIndex]);
-            lbRivalBestTimeS3.Content = MainWindow.timeFormat(MainWindow.temp_bestS3R[MainWindow.rivalPlayerIndex]);
-
-            // Each delta compares the player's value against the rival's for the whole lap and for
-            // every sector, and the helper writes the result into the given label.
-            MainWindow.timeFormatDeltaComplex2(lb_PersonalBestTimeDiff, MainWindow.temp_bestLap[MainWindow.m_playerCarIndex], MainWindow.temp_bestLap[MainWindow.rivalPlayerIndex]);
-            MainWindow.timeFormatDeltaComplex2(lb_PersonalBestS1Diff, MainWindow.temp_bestS1R[MainWindow.m_playerCarIndex], MainWindow.temp_bestS1R[MainWindow.rivalPlayerIndex]);
-            MainWindow.timeFormatDeltaComplex2(lb_PersonalBestS2Diff, MainWindow.temp_bestS2R[MainWindow.m_playerCarIndex], MainWindow.temp_bestS2R[MainWindow.rivalPlayerIndex]);
-            MainWindow.timeFormatDeltaComplex2(lb_PersonalBestS3Diff, MainWindow.temp_bestS3R[MainWindow.m_playerCarIndex], MainWindow.temp_bestS3R[MainWindow.rivalPlayerIndex]);
+            UpdateRivalBestTimes();
 
         }
 

@@ -285,6 +285,7 @@ namespace TeamTelemetry_F1_2023
 
             MainWindow.rivalPlayerIndex_old = MainWindow.rivalPlayerIndex;
 
+            UpdateRivalLive(tempPlayerIndex);
         }
         public void UpdateTabTyre()
         {
