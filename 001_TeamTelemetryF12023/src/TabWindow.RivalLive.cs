@@ -29,7 +29,7 @@ namespace TeamTelemetry_F1_2023
             // The rival; its name, team, number, nation and online settings once the participants are known.
             lbRivalPosition.Content = MainWindow.m_position[rival].ToString();
             lbRivalPositionCars.Content = "/ " + MainWindow.m_num_cars_calc;
-            lbRivalCarsOnTrackVal.Content = MainWindow.m_num_cars_calc.ToString();
+            lbRivalCarsOnTrackVal.Content = MainWindow.m_num_cars_calc + " cars on track";
             lbRivalLastLap.Content = MainWindow.timeFormat(MainWindow.temp_lastLap[rival]);
             lbRivalBestLap.Content = MainWindow.timeFormat(MainWindow.temp_bestLap[rival]);
             lb_FLW_RivalDamage.Content = MainWindow.data_frontWingDamageL[id].ToString("0") + " %";
