@@ -17,6 +17,9 @@ namespace TeamTelemetry_F1_2023
                 case "BUTN":
                     DebugWindow.m_buttonStatus = e.m_buttonStatus;
                     break;
+                case "OVTK" when e.m_overtakingVehicleIdx < 22:
+                    data_overtakes[e.m_overtakingVehicleIdx]++;
+                    break;
             }
         }
     }
