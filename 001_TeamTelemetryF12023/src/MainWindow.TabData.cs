@@ -411,6 +411,7 @@ namespace TeamTelemetry_F1_2023
         public static void LoadTrack(int trackId)
         {
             double angle = track_rotate[trackId] / 360.0 * 2.0 * Math.PI;
+            loadedTrackId = trackId;
             m1_gesamt1 = 0;
             m1_gesamtBox = 0;
             try

@@ -318,14 +318,30 @@ namespace TeamTelemetry_F1_2023
                         case 0:
                             windowTab.UpdateTabTyre();
                             break;
+                        case 1:
+                            UpdateTabTrack();
+                            break;
+                        case 2:
+                            UpdateTabBest();
+                            break;
+                        case 3:
+                            UpdateTabTiming();
+                            break;
                         case 5:
                             windowTab.UpdateTabRival(m_playerCarIndex);
+                            break;
+                        case 7:
+                            UpdateTabCareerLive();
                             break;
                         case 8:
                             windowTab.UpdateTab();
                             break;
                     }
                 }
+                if (pRaceTableTiming) UpdateRaceTimingTable();
+                if (pBestLapTimings) UpdateBestLapTimings();
+                if (pStats) FollowStats();
+                if (triggerRivalSelection) RefreshRivalSelection();
             }
             finally
             {

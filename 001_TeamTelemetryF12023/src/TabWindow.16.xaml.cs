@@ -306,11 +306,11 @@ namespace TeamTelemetry_F1_2023
         {
             tb_Track = new TabItem { Header = "Track" };
             Panel page = AddPage(tb_Track, tb_Track_PreviewMouseDown);
-            myCanvasRaceTrack = Place(page, new Canvas());
+            myCanvasRaceTrack = Place(page, new Canvas { Width = 600, Height = 400 });
             // Each polyline is placed inside its canvas, so its points are in that canvas's
-            // coordinates.
-            myPolyline = Place(myCanvasRaceTrack, new Polyline());
-            myCanvasRaceTrackPosition = Place(page, new Canvas());
+            // coordinates. The position canvas lies over the map, so the cars share its points.
+            myPolyline = Place(myCanvasRaceTrack, new Polyline { Stroke = System.Windows.Media.Brushes.Gray, StrokeThickness = 6 });
+            myCanvasRaceTrackPosition = Place(page, new Canvas { Width = 600, Height = 400, Margin = new Thickness(-600, 0, 0, 0) });
             myPolyline2 = Place(myCanvasRaceTrackPosition, new Polyline());
             lb_trackLength = AddLabel(page);
         }
@@ -321,6 +321,31 @@ namespace TeamTelemetry_F1_2023
             Panel page = AddPage(tb_Best, tb_Best_PreviewMouseDown);
             lst_BestLapTimings = Place(page, new ListView());
             lst_BestLapTimings.PreviewMouseLeftButtonDown += ListViewItem_PreviewMouseLeftButtonDown;
+            // The best lap timings window's columns.
+            GridView bestView = new GridView();
+            foreach (string column in new[] { "Pos:DriverPos", "Team:", "Driver:DriverName:ColorDriverName", "S1:DriverS1:ColorS1", "S2:DriverS2:ColorS2", "S3:DriverS3:ColorS3",
+                "Best Lap:DriverBestLap:ColorBestLap", "Diff:DriverDiff", "Laps:DriverLaps", "Tyres:DriverTyres", "Status:DriverStatus" })
+            {
+                string[] part = column.Split(':');
+                FrameworkElementFactory cell = new FrameworkElementFactory(part[0] == "Team" ? typeof(Rectangle) : part[0] == "Tyres" ? typeof(Image) : typeof(TextBlock));
+                if (part[0] == "Team")
+                {
+                    cell.SetValue(WidthProperty, 5.0);
+                    cell.SetValue(HeightProperty, 16.0);
+                    cell.SetBinding(Shape.FillProperty, new Binding("ColorTeam"));
+                }
+                else if (part[0] == "Tyres")
+                {
+                    cell.SetValue(WidthProperty, 20.0);
+                    cell.SetBinding(Image.SourceProperty, new Binding(part[1]));
+                }
+                else
+                    cell.SetBinding(TextBlock.TextProperty, new Binding(part[1]));
+                if (part.Length > 2)
+                    cell.SetBinding(TextBlock.ForegroundProperty, new Binding(part[2]));
+                bestView.Columns.Add(new GridViewColumn { Header = part[0], CellTemplate = new DataTemplate { VisualTree = cell } });
+            }
+            lst_BestLapTimings.View = bestView;
             lb_m_session_time_left = AddLabel(page);
             lb_theoBestTime = AddLabel(page);
             lb_carsOnTrack = AddLabel(page);
