@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.Diagnostics;
 using Microsoft.Win32;
@@ -41,7 +40,8 @@ namespace TeamTelemetry_F1_2023
             MainWindow.windowStats.lb_DriverBestS3.Content = MainWindow.driverAbr[MainWindow.m_bestS3_DriverID];
             MainWindow.windowStats.lb1.Content = MainWindow.driverName[MainWindow.m_driverIdAbr[drvIndex]].ToString();
             MainWindow.windowStats.lb_racenumber.Content = MainWindow.m_racenumber[MainWindow.m_driverIdAbr[drvIndex]].ToString();
-            MainWindow.windowStats.Im_nation.Source = new BitmapImage(MainWindow.mFlag[MainWindow.m_driverNation[MainWindow.m_driverIdAbr[drvIndex]]]);
+            // Bound rather than loaded here, so an image that can't be read leaves the flag empty.
+            MainWindow.windowStats.Im_nation.SetBinding(Image.SourceProperty, new System.Windows.Data.Binding { Source = MainWindow.mFlag[MainWindow.m_driverNation[MainWindow.m_driverIdAbr[drvIndex]]] });
             MainWindow.windowStats.lb_debugInfoDriver.Content = "Car " + drvIndex + " / ID " + MainWindow.m_driverIdAbr[drvIndex];
 
             // The shared collection is emptied and refilled, so the bound list view always shows
