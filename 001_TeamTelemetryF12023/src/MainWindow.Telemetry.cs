@@ -319,8 +319,20 @@ namespace TeamTelemetry_F1_2023
                         case 0:
                             windowTab.UpdateTabTyre();
                             break;
+                        case 1:
+                            UpdateTabTrack();
+                            break;
+                        case 2:
+                            UpdateTabBest();
+                            break;
+                        case 3:
+                            UpdateTabTiming();
+                            break;
                         case 5:
                             windowTab.UpdateTabRival(m_playerCarIndex);
+                            break;
+                        case 7:
+                            UpdateTabCareerLive();
                             break;
                         case 8:
                             windowTab.UpdateTab();
@@ -330,6 +342,10 @@ namespace TeamTelemetry_F1_2023
                 }
                 if (pStreamWindow) windowStream.UpdateLive();
                 if (pDebugWindow) windowDebug.UpdateLive();
+                if (pRaceTableTiming) UpdateRaceTimingTable();
+                if (pBestLapTimings) UpdateBestLapTimings();
+                if (pStats) FollowStats();
+                if (triggerRivalSelection) RefreshRivalSelection();
             }
             finally
             {
