@@ -133,35 +133,14 @@ namespace TeamTelemetry_F1_2023
         }
 
         /// <summary>
-        /// Creates on sqlite_conn the tables that are missing: Database (one row per stored lap,
-        /// columns 0 to 47) and Career (one row per session result, columns 0 to 57), and sets the
-        /// patch level 701. The readers take the columns by position, so the order is fixed;
-        /// ColumnN columns hold nothing that the program reads.
+        /// Creates on sqlite_conn the tables that are missing (LapRecorder.CreateTables: Database,
+        /// one row per stored lap, and Career, one row per session result) and sets the patch
+        /// level 701.
         /// </summary>
         public static void Databank_CreateStructure()
         {
             sqlite_cmd = sqlite_conn.CreateCommand();
-            sqlite_cmd.CommandText = @"CREATE TABLE IF NOT EXISTS Database (
-                Id INTEGER PRIMARY KEY, Date TEXT, Time TEXT, Track TEXT, Weather INTEGER, SessionType INTEGER,
-                LapTime REAL, S1 REAL, S2 REAL, S3 REAL, File TEXT, Valid TEXT, Favorite TEXT, TyreType INTEGER,
-                Fuel REAL, Car TEXT, DRS1 REAL, DRS2 REAL, DRS3 REAL, FuelMix TEXT, Engine TEXT, SetupName TEXT,
-                KPI_FL REAL, KPI_C REAL, KPI_S REAL, TopSpeed TEXT, FuelCons REAL, TyreCons REAL, BestQR TEXT,
-                GameYear INTEGER, FormulaType INTEGER, Column31, WeekendId INTEGER, SessionId INTEGER,
-                Column34, Column35, Column36, Column37 TEXT, TyreWearFL REAL, TyreWearFR REAL, TyreWearRL REAL,
-                TyreWearRR REAL, Column42, TimeDelta INTEGER, Column44, Column45, Column46, Lap INTEGER);
-                CREATE TABLE IF NOT EXISTS Career (
-                Id INTEGER PRIMARY KEY, Date TEXT, SeasonId INTEGER, WeekendId INTEGER, SessionId INTEGER,
-                SessionType INTEGER, Track TEXT, Column7, Column8, Column9, BestLapTime REAL,
-                Column11, Column12, Column13, Column14, TyreWearAverageFL REAL, TyreWearAverageFR REAL,
-                TyreWearAverageRL REAL, TyreWearAverageRR REAL, TyreWearAverageTread REAL, TyreWearAverageCarcass REAL,
-                TyreWearSoft REAL, TyreWearMedium REAL, TyreWearHard REAL, TyreWearSuperSoft REAL, FuelCons REAL,
-                Car TEXT, Pos INTEGER, GridPos INTEGER, FastestLapTime REAL, Column30, NumLaps INTEGER,
-                NumPenalties INTEGER, PenaltyTime INTEGER, NumPitStops INTEGER, Points INTEGER, DriverStatus TEXT,
-                Column37, FormulaType INTEGER, DriverOvertakes INTEGER, DriverFastestLap INTEGER,
-                DriverLeadingLap INTEGER, Column42, Column43, Column44, Column45, Column46, StartReaction REAL,
-                Column48, Column49, Column50, Column51, Column52, NetworkGame INTEGER, TyreWearInter REAL,
-                TyreWearWet REAL, SprintKnown INTEGER, TreadCarcass REAL);
-                PRAGMA user_version = 701;";
+            sqlite_cmd.CommandText = LapRecorder.CreateTables;
             sqlite_cmd.ExecuteNonQuery();
         }
 

@@ -609,6 +609,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     break;
             }
+            RecordPacket(p);
         }
 
         /// <summary>

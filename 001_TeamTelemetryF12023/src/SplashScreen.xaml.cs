@@ -130,6 +130,7 @@ namespace TeamTelemetry_F1_2023
                 }
                 // Options' "New Database" makes this folder the current directory.
                 Directory.CreateDirectory(MainWindow.pathDatabase);
+                Directory.CreateDirectory(MainWindow.pathResultString);
 
                 // The debug file exists only after a run, so its absence marks the very first
                 // start.
