@@ -631,6 +631,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     break;
             }
+            RecordPacket(p);
         }
 
         /// <summary>
