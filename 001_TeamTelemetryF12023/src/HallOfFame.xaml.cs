@@ -468,17 +468,17 @@ namespace TeamTelemetry_F1_2023
 
 
         /// <summary>
-        /// Only the last row read is returned, or an empty string when there is none, offline, or
-        /// on an error.
+        /// Only the last row read is returned (lap time and the three sectors), or empty strings
+        /// when there is none, offline, or on an error.
         /// </summary>
-        public static string LookUpFriendTrialTime(string userId, int myKey)
+        public static (string, string, string, string) LookUpFriendTrialTime(string userId, int myKey)
         {
 
             Console.WriteLine("Getting Time Trial data for " + userId);
             string sqlLap = "SELECT * FROM Laptimes where userId = @userId AND track = @track AND (Session='Time Trial');";
             Console.WriteLine(sqlLap);
 
-            string laptime_v = "";
+            string laptime_v = "", s1 = "", s2 = "", s3 = "";
 
 
 
@@ -502,9 +502,9 @@ namespace TeamTelemetry_F1_2023
                                 {
                                     string laptime_d = MainWindow.convertDatum(oReader[1].ToString());
                                     laptime_v = MainWindow.timeFormat(Convert.ToDouble(oReader[7]));
-                                    string s1 = MainWindow.timeFormatS2(Convert.ToDouble(oReader[8]));
-                                    string s2 = MainWindow.timeFormatS2(Convert.ToDouble(oReader[9]));
-                                    string s3 = MainWindow.timeFormatS2(Convert.ToDouble(oReader[10]));
+                                    s1 = MainWindow.timeFormatS2(Convert.ToDouble(oReader[8]));
+                                    s2 = MainWindow.timeFormatS2(Convert.ToDouble(oReader[9]));
+                                    s3 = MainWindow.timeFormatS2(Convert.ToDouble(oReader[10]));
                                     String getSession = oReader[5].ToString();
                                     String getCar = oReader[6].ToString();
 
@@ -523,7 +523,7 @@ namespace TeamTelemetry_F1_2023
                 }
             }
 
-            return laptime_v;
+            return (laptime_v, s1, s2, s3);
 
 
 

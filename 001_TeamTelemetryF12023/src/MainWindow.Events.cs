@@ -9,6 +9,7 @@ namespace TeamTelemetry_F1_2023
     {
         private static void ApplyEvent(PacketEventData e)
         {
+            RecordRaceEvent(e);
             switch (e.m_eventStringCode)
             {
                 case "SPTP" when e.m_vehicleIdx < 22:

@@ -368,14 +368,14 @@ namespace TeamTelemetry_F1_2023
             windowTab.lb_setup_RearRightTyrePressure.Content = rearRightTyrePressure[car].ToString("0.0");
             windowTab.lb_setup_RearLeftTyrePressure.Content = rearLeftTyrePressure[car].ToString("0.0");
             windowTab.lb_setup_FuelLoad.Content = fuelLoad[car].ToString("0.0");
-            CheckSetupVSMeas();
+            windowTab.UpdateSetupLive(CheckSetupVSMeas());
         }
 
         /// <summary>
         /// Colours each setup value of the loaded measurement red where it differs from the
-        /// player's current setup, white where it matches.
+        /// player's current setup, white where it matches; true when all match.
         /// </summary>
-        public static void CheckSetupVSMeas()
+        public static bool CheckSetupVSMeas()
         {
             int c = m_playerCarIndex;
             TabWindow w = windowTab;
@@ -401,6 +401,7 @@ namespace TeamTelemetry_F1_2023
             };
             for (int i = 0; i < labels.Length; i++)
                 labels[i].Foreground = same[i] ? Brushes.White : Brushes.Red;
+            return same.All(x => x);
         }
 
         /// <summary>

@@ -321,8 +321,14 @@ namespace TeamTelemetry_F1_2023
                         case 5:
                             windowTab.UpdateTabRival(m_playerCarIndex);
                             break;
+                        case 6:
+                            UpdateWindowTabSetup(m_playerCarIndex);
+                            break;
                         case 8:
                             windowTab.UpdateTab();
+                            break;
+                        case 9:
+                            windowTab.UpdateRacePrep();
                             break;
                     }
                 }
@@ -492,6 +498,7 @@ namespace TeamTelemetry_F1_2023
                 // completed lap keeps its values from the moment it completed.
                 case PacketCarTelemetryData t:
                     m_lastCarTelemetry = t;
+                    raceStart.Telemetry(t);
                     for (int i = 0; i < 22; i++)
                     {
                         CarTelemetryData d = t.m_carTelemetryData[i];

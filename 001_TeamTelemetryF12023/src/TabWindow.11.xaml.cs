@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using System.Windows.Media;
 using System.IO;
 using Microsoft.Win32;
 using LiveCharts;
@@ -449,9 +450,17 @@ namespace TeamTelemetry_F1_2023
             if (Int32.TryParse(this.tbRaceControlAppMin.Text, out tempInt)) { MainWindow.pRaceControlAppMin = Convert.ToDouble(tempInt); }
         }
 
+        /// <summary>
+        /// Places the start's engine speed and throttle on the same scales as their limit marks
+        /// (UpdateRacePrep), green inside the limits, red outside.
+        /// </summary>
         private void UpdateRaceControlMargins()
         {
-            
+            double rpm = MainWindow.raceStart.Rpm, throttle = MainWindow.raceStart.Throttle;
+            recRaceControlEpm.Margin = new Thickness(12.0, 0.0, 0.0, 20.0 + (rpm * 150.0 / 13000.0));
+            recRaceControlApp.Margin = new Thickness(252.0, 0.0, 0.0, 20.0 + (throttle * 150.0 / 100.0));
+            recRaceControlEpm.Fill = rpm >= MainWindow.pRaceControlEpmMin && rpm <= MainWindow.pRaceControlEpmMax ? Brushes.LightGreen : Brushes.Red;
+            recRaceControlApp.Fill = throttle >= MainWindow.pRaceControlAppMin && throttle <= MainWindow.pRaceControlAppMax ? Brushes.LightGreen : Brushes.Red;
         }
 
         private void tbRaceControlAppMax_TextChanged(object sender, TextChangedEventArgs e)

@@ -109,6 +109,7 @@ namespace TeamTelemetry_F1_2023
             // Counts refreshes of this tab. It grows by one on every call, including calls from
             // the column header click.
             MainWindow.tab8WindowCounter = MainWindow.tab8WindowCounter + 1;
+            UpdateStatisticLive();
         }
 
         public void UpdateTabRival(int tempPlayerIndex)
@@ -494,6 +495,7 @@ namespace TeamTelemetry_F1_2023
             MainWindow.tabStrategyWindowCounter = MainWindow.tabStrategyWindowCounter + 1;
             // Records the packet counter at the moment of this redraw.
             MainWindow.counterUDPTabStrategy = MainWindow.counterUDP;
+            UpdateStrategyLive();
 
         }
         /// <summary>

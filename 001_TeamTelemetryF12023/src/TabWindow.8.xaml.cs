@@ -343,6 +343,7 @@ namespace TeamTelemetry_F1_2023
 
                     tempLine = loadFile.ReadLine();
                     loadField = tempLine.Split(';');
+                    lb_measSetupComment.Content = loadField[1];
                     lb_measSetupComment.ToolTip = loadField[1];
 
                     // Two more lines are dropped: the one after the comment and the column header

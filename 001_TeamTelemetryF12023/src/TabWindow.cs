@@ -559,5 +559,6 @@ public partial class TabWindow : Window
         // above, or the database-off notice, never stays visible once this method returns.
         lbWeekendAvgFuelCons.Content = "";
         lbWeekendFuelConsCalc.Content = "";
+        UpdateRaceStart();
     }
 }
