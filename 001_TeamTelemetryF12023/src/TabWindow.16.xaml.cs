@@ -173,9 +173,9 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// Menu items appear in the order this is called.
         /// </summary>
-        private static void AddMenuItem(ContextMenu menu, RoutedEventHandler click)
+        private static void AddMenuItem(ContextMenu menu, string header, RoutedEventHandler click)
         {
-            MenuItem item = new MenuItem();
+            MenuItem item = new MenuItem { Header = header };
             item.Click += click;
             menu.Items.Add(item);
         }
@@ -211,7 +211,7 @@ namespace TeamTelemetry_F1_2023
             tb_strategy = new TabItem { Header = "Strategy" };
             Panel page = AddPage(tb_strategy, tab_Strategy_PreviewMouseDown);
 
-            Panel weather = AddGroup(page, gb_WeatherInfo = new GroupBox());
+            Panel weather = AddGroup(page, gb_WeatherInfo = new GroupBox { Header = "Weather Forecast" });
             lb_WeatherTimeCurrent = AddLabel(weather);
             lb_WeatherTime1 = AddLabel(weather);
             lb_WeatherTime2 = AddLabel(weather);
@@ -271,7 +271,7 @@ namespace TeamTelemetry_F1_2023
             iconWeather27 = AddIcon(weather);
             iconWeather28 = AddIcon(weather);
 
-            Panel rain = AddGroup(page, gb_RainPrediction = new GroupBox());
+            Panel rain = AddGroup(page, gb_RainPrediction = new GroupBox { Header = "Rain Prediction" });
             myRainPreditionInfo1 = AddChart(rain, nameof(SeriesCollectionRainPredictionInfo));
             // The order in AxisY matters: LiveCharts series choose an axis by its index in this
             // collection, so RightYAxis is index 0 and LeftYAxis is index 1.
@@ -279,18 +279,18 @@ namespace TeamTelemetry_F1_2023
             LeftYAxis = new Axis();
             myRainPreditionInfo1.AxisY = new AxesCollection { RightYAxis, LeftYAxis };
 
-            Panel tyres = AddGroup(page, gb_Tyres = new GroupBox());
+            Panel tyres = AddGroup(page, gb_Tyres = new GroupBox { Header = "Tyre Sets" });
             myTyreGrid = Place(tyres, new Grid());
 
-            Panel radio = AddGroup(page, gb_RadioMessages = new GroupBox());
+            Panel radio = AddGroup(page, gb_RadioMessages = new GroupBox { Header = "Radio Messages" });
             // The warning CheckBox is not kept in a field; it is reached only through its Checked
             // and Unchecked handlers.
             lb_radioMsg = Place(radio, new ListBox());
-            CheckBox warnings = Place(radio, new CheckBox());
+            CheckBox warnings = Place(radio, new CheckBox { Content = "Filter warnings" });
             warnings.Unchecked += WarningsCheckBox_Unchecked;
             warnings.Checked += WarningsCheckBox_Checked;
 
-            Panel session = AddGroup(page, gb_SessionInfo = new GroupBox());
+            Panel session = AddGroup(page, gb_SessionInfo = new GroupBox { Header = "Session Info" });
             lb_Tab0Info1 = AddLabel(session);
             lb_Tab0Info2 = AddLabel(session);
             lb_Tab0Info3 = AddLabel(session);
@@ -820,138 +820,150 @@ namespace TeamTelemetry_F1_2023
             tb_setup = new TabItem { Header = "Setup" };
             Panel page = AddPage(tb_setup, tb_tabSetup_PreviewMouseDown);
 
-            Panel info = AddGroup(page, grSetupInfo = new GroupBox());
-            lb_CurrentSetup = AddLabel(info);
+            Panel info = AddGroup(page, grSetupInfo = new GroupBox { Header = "Setup" });
+            lb_CurrentSetup = Place(info, new Label { Content = "Current Setup" });
             lb_measSetupComment = AddLabel(info);
-            lb_SetupFrontWingAeroDesc = AddLabel(info);
+            lb_SetupFrontWingAeroDesc = Place(info, new Label { Content = "Front Wing Aero" });
             lb_setupMeas_FrontWingAero = AddLabel(info);
             lb_setupMeasC_FrontWingAero = AddLabel(info);
             lb_setup_FrontWingAero = AddLabel(info);
-            lb_SetupRearWingAeroDesc = AddLabel(info);
+            lb_SetupRearWingAeroDesc = Place(info, new Label { Content = "Rear Wing Aero" });
             lb_setupMeas_RearWingAero = AddLabel(info);
             lb_setupMeasC_RearWingAero = AddLabel(info);
             lb_setup_RearWingAero = AddLabel(info);
-            lb_SetupDiffAdjOnThrottleDesc = AddLabel(info);
+            lb_SetupDiffAdjOnThrottleDesc = Place(info, new Label { Content = "Differential Adjustment On Throttle" });
             lb_setupMeas_DiffOnThrottle = AddLabel(info);
             lb_setupMeasC_DiffOnThrottle = AddLabel(info);
             lb_setup_DiffOnThrottle = AddLabel(info);
-            lb_SetupDiffAdjOffThrottleDesc = AddLabel(info);
+            lb_SetupDiffAdjOffThrottleDesc = Place(info, new Label { Content = "Differential Adjustment Off Throttle" });
             lb_setupMeas_DiffOffThrottle = AddLabel(info);
             lb_setupMeasC_DiffOffThrottle = AddLabel(info);
             lb_setup_DiffOffThrottle = AddLabel(info);
-            lb_SetupEngineBraking = AddLabel(info);
+            lb_SetupEngineBraking = Place(info, new Label { Content = "Engine Braking" });
             lb_setupMeas_EngineBraking = AddLabel(info);
             lb_setupMeasC_EngineBraking = AddLabel(info);
             lb_setup_EngineBraking = AddLabel(info);
-            lb_SetupFrontCamberDesc = AddLabel(info);
+            lb_SetupFrontCamberDesc = Place(info, new Label { Content = "Front Camber" });
             lb_setupMeas_FrontCamber = AddLabel(info);
             lb_setupMeasC_FrontCamber = AddLabel(info);
             lb_setup_FrontCamber = AddLabel(info);
-            lb_SetupRearCamberDesc = AddLabel(info);
+            lb_SetupRearCamberDesc = Place(info, new Label { Content = "Rear Camber" });
             lb_setupMeas_RearCamber = AddLabel(info);
             lb_setupMeasC_RearCamber = AddLabel(info);
             lb_setup_RearCamber = AddLabel(info);
-            lb_SetupFrontToeDesc = AddLabel(info);
+            lb_SetupFrontToeDesc = Place(info, new Label { Content = "Front Toe" });
             lb_setupMeas_FrontToe = AddLabel(info);
             lb_setupMeasC_FrontToe = AddLabel(info);
             lb_setup_FrontToe = AddLabel(info);
-            lb_SetupRearToeDesc = AddLabel(info);
+            lb_SetupRearToeDesc = Place(info, new Label { Content = "Rear Toe" });
             lb_setupMeas_RearToe = AddLabel(info);
             lb_setupMeasC_RearToe = AddLabel(info);
             lb_setup_RearToe = AddLabel(info);
-            lb_SetupFrontSuspDesc = AddLabel(info);
+            lb_SetupFrontSuspDesc = Place(info, new Label { Content = "Front Suspension" });
             lb_setupMeas_FrontSusp = AddLabel(info);
             lb_setupMeasC_FrontSusp = AddLabel(info);
             lb_setup_FrontSusp = AddLabel(info);
-            lb_SetupRearSuspDesc = AddLabel(info);
+            lb_SetupRearSuspDesc = Place(info, new Label { Content = "Rear Suspension" });
             lb_setupMeas_RearSusp = AddLabel(info);
             lb_setupMeasC_RearSusp = AddLabel(info);
             lb_setup_RearSusp = AddLabel(info);
-            lb_SetupFrontRollDesc = AddLabel(info);
+            lb_SetupFrontRollDesc = Place(info, new Label { Content = "Front Anti-Roll Bar" });
             lb_setupMeas_FrontRollBar = AddLabel(info);
             lb_setupMeasC_FrontRollBar = AddLabel(info);
             lb_setup_FrontRollBar = AddLabel(info);
-            lb_SetupRearRollDesc = AddLabel(info);
+            lb_SetupRearRollDesc = Place(info, new Label { Content = "Rear Anti-Roll Bar" });
             lb_setupMeas_RearRollBar = AddLabel(info);
             lb_setupMeasC_RearRollBar = AddLabel(info);
             lb_setup_RearRollBar = AddLabel(info);
-            lb_SetupFrontRideHeightDesc = AddLabel(info);
+            lb_SetupFrontRideHeightDesc = Place(info, new Label { Content = "Front Ride Height" });
             lb_setupMeas_FrontRideHeight = AddLabel(info);
             lb_setupMeasC_FrontRideHeight = AddLabel(info);
             lb_setup_FrontRideHeight = AddLabel(info);
-            lb_SetupRearRideHeightDesc = AddLabel(info);
+            lb_SetupRearRideHeightDesc = Place(info, new Label { Content = "Rear Ride Height" });
             lb_setupMeas_RearRideHeight = AddLabel(info);
             lb_setupMeasC_RearRideHeight = AddLabel(info);
             lb_setup_RearRideHeight = AddLabel(info);
-            lb_SetupBrakePressureDesc = AddLabel(info);
+            lb_SetupBrakePressureDesc = Place(info, new Label { Content = "Brake Pressure" });
             lb_setupMeas_BrakePressure = AddLabel(info);
             lb_setupMeasC_BrakePressure = AddLabel(info);
             lb_setup_BrakePressure = AddLabel(info);
-            lb_SetupBrakeBiasDesc = AddLabel(info);
+            lb_SetupBrakeBiasDesc = Place(info, new Label { Content = "Front Brake Bias" });
             lb_setupMeas_FrontBrakeBias = AddLabel(info);
             lb_setupMeasC_FrontBrakeBias = AddLabel(info);
             lb_setup_FrontBrakeBias = AddLabel(info);
-            lb_SetupFrontRightTyrePressureDesc = AddLabel(info);
+            lb_SetupFrontRightTyrePressureDesc = Place(info, new Label { Content = "Front Right Tyre Pressure" });
             lb_setupMeas_FrontRightTyrePressure = AddLabel(info);
             lb_setupMeasC_FrontRightTyrePressure = AddLabel(info);
             lb_setup_FrontRightTyrePressure = AddLabel(info);
             recTyrePressureFR = AddRect(info);
-            lb_SetupFrontLeftTyrePressureDesc = AddLabel(info);
+            lb_SetupFrontLeftTyrePressureDesc = Place(info, new Label { Content = "Front Left Tyre Pressure" });
             lb_setupMeas_FrontLeftTyrePressure = AddLabel(info);
             lb_setupMeasC_FrontLeftTyrePressure = AddLabel(info);
             lb_setup_FrontLeftTyrePressure = AddLabel(info);
             recTyrePressureFL = AddRect(info);
-            lb_SetupRearRightTyrePressureDesc = AddLabel(info);
+            lb_SetupRearRightTyrePressureDesc = Place(info, new Label { Content = "Rear Right Tyre Pressure" });
             lb_setupMeas_RearRightTyrePressure = AddLabel(info);
             lb_setupMeasC_RearRightTyrePressure = AddLabel(info);
             lb_setup_RearRightTyrePressure = AddLabel(info);
             recTyrePressureRR = AddRect(info);
-            lb_SetupRearLeftTyrePressurDesc = AddLabel(info);
+            lb_SetupRearLeftTyrePressurDesc = Place(info, new Label { Content = "Rear Left Tyre Pressure" });
             lb_setupMeas_RearLeftTyrePressure = AddLabel(info);
             lb_setupMeasC_RearLeftTyrePressure = AddLabel(info);
             lb_setup_RearLeftTyrePressure = AddLabel(info);
             recTyrePressureRL = AddRect(info);
-            lb_SetupFuelLoadDesc = AddLabel(info);
+            lb_SetupFuelLoadDesc = Place(info, new Label { Content = "Fuel Load" });
             lb_setupMeas_FuelLoad = AddLabel(info);
             lb_setupMeasC_FuelLoad = AddLabel(info);
             lb_setup_FuelLoad = AddLabel(info);
-            lb_SetupNameDesc = AddLabel(info);
+            lb_SetupNameDesc = Place(info, new Label { Content = "Setup Name" });
             lb_SetupNumber = Place(info, new Label { Content = "" });
             tb_setupComment = Place(info, new TextBox());
             tb_setupComment.Loaded += tb_setupComment_Loaded;
             tb_setupComment.TextChanged += tb_setupComment_TextChanged_1;
-            lb_SetupCommentDesc = AddLabel(info);
+            lb_SetupCommentDesc = Place(info, new Label { Content = "Comment" });
             tb_setupName = Place(info, new TextBox());
             tb_setupName.TextChanged += tb_setupComment_TextChanged;
             btn_SetupExportDesc = AddButton(info, SetUpExportCSV);
+            btn_SetupExportDesc.Content = "Export Setup";
             lb_setupPath = AddLabel(info);
             lb_setupPath.MouseLeftButtonUp += lb_SetupPath_MouseLeftButtonUp;
             btn_SetupInsertLastLapTime = AddButton(info, InsertLastLapTime_Click);
+            btn_SetupInsertLastLapTime.Content = "Insert Last Lap Time";
 
-            Panel data = AddGroup(page, grSetupData = new GroupBox());
+            Panel data = AddGroup(page, grSetupData = new GroupBox { Header = "Setup Data" });
             gridDataLapChoice = Place(data, new Grid());
             // gridDataLapChoice is a Grid, so these buttons share cell 0,0 and overlap unless
             // Grid.Row or Grid.Column is set on them.
             btn_SetupDataSession = AddButton(gridDataLapChoice, btn_SetupDataSession_Click);
+            btn_SetupDataSession.Content = "Session";
             btn_SetupDataP = AddButton(gridDataLapChoice, btn_SetupDataP_Click);
+            btn_SetupDataP.Content = "Practice";
             btn_SetupDataQ = AddButton(gridDataLapChoice, btn_SetupDataQ_Click);
+            btn_SetupDataQ.Content = "Qualifying";
             btn_SetupDataR = AddButton(gridDataLapChoice, btn_SetupDataR_Click);
+            btn_SetupDataR.Content = "Race";
             btn_SetupDataWeekend = AddButton(gridDataLapChoice, btn_SetupDataWeekend_Click);
+            btn_SetupDataWeekend.Content = "Weekend";
             lb_SetupTrackName = AddLabel(data);
             btnSetUpData = AddButton(data, btnSetUpData_Click);
+            btnSetUpData.Content = "Data";
             btnSetUpSetup = AddButton(data, btnSetUpSetup_Click);
+            btnSetUpSetup.Content = "Setup";
 
-            Panel detail = AddGroup(page, grDetailInfo = new GroupBox());
+            Panel detail = AddGroup(page, grDetailInfo = new GroupBox { Header = "Measurement" });
             btn_LoadMeasurement = AddButton(detail, UpdateTelemetry);
+            btn_LoadMeasurement.Content = "Load Measurement";
             btn_LoadMeasurementC = AddButton(detail, UpdateTelemetryC);
+            btn_LoadMeasurementC.Content = "Load Comparison";
             btn_CancelMeasurementC = AddButton(detail, UpdateTelemetryC_Cancel);
+            btn_CancelMeasurementC.Content = "Cancel Comparison";
             // This button is not kept in a field; it is reached only through its ConvertTrackData
             // handler.
-            AddButton(detail, ConvertTrackData);
+            AddButton(detail, ConvertTrackData).Content = "Convert Track Data";
             lb_selection = AddLabel(detail);
             lb_selectionC = AddLabel(detail);
             lb_trackName = AddLabel(detail);
-            LbLabNumTxt = AddLabel(detail);
+            LbLabNumTxt = Place(detail, new Label { Content = "Lap" });
             LbLabNumVal = AddLabel(detail);
             LbLabNumValC = AddLabel(detail);
             lb_weather = AddLabel(detail);
@@ -963,25 +975,25 @@ namespace TeamTelemetry_F1_2023
             lb_tracktemp = AddLabel(detail);
             lb_tracktempVal = AddLabel(detail);
             lb_tracktempValC = AddLabel(detail);
-            lb_car = AddLabel(detail);
+            lb_car = Place(detail, new Label { Content = "Car" });
             lb_carVal = AddLabel(detail);
             lb_carValC = AddLabel(detail);
             lb_tyre = AddLabel(detail);
             lb_tyreVal = AddLabel(detail);
             lb_tyreValC = AddLabel(detail);
-            lb_date = AddLabel(detail);
+            lb_date = Place(detail, new Label { Content = "Date" });
             lb_dateVal = AddLabel(detail);
             lb_dateValC = AddLabel(detail);
-            lb_lapTime = AddLabel(detail);
+            lb_lapTime = Place(detail, new Label { Content = "Lap Time" });
             lb_lapTimeVal = AddLabel(detail);
             lb_lapTimeValC = AddLabel(detail);
-            lb_S1 = AddLabel(detail);
+            lb_S1 = Place(detail, new Label { Content = "S1" });
             lb_S1Val = AddLabel(detail);
             lb_S1ValC = AddLabel(detail);
-            lb_S2 = AddLabel(detail);
+            lb_S2 = Place(detail, new Label { Content = "S2" });
             lb_S2Val = AddLabel(detail);
             lb_S2ValC = AddLabel(detail);
-            lb_S3 = AddLabel(detail);
+            lb_S3 = Place(detail, new Label { Content = "S3" });
             lb_S3Val = AddLabel(detail);
             lb_S3ValC = AddLabel(detail);
             lb_topSpeedMeas = AddLabel(detail);
@@ -1035,7 +1047,7 @@ namespace TeamTelemetry_F1_2023
             tb_career = new TabItem { Header = "Career" };
             Panel page = AddPage(tb_career, tb_career_PreviewMouseDown);
 
-            Panel session = AddGroup(page, grSessionInfo = new GroupBox());
+            Panel session = AddGroup(page, grSessionInfo = new GroupBox { Header = "Session Info" });
             lb_seasonId = AddLabel(session);
             lb_weekendId = AddLabel(session);
             lb_sessionId = AddLabel(session);
@@ -1061,24 +1073,25 @@ namespace TeamTelemetry_F1_2023
             lb_Points = AddLabel(session);
             lb_LapsDriven = AddLabel(session);
 
-            Panel history = AddGroup(page, grSessionHistory = new GroupBox());
+            Panel history = AddGroup(page, grSessionHistory = new GroupBox { Header = "Session History" });
             LstCareerHistory = Place(history, new DataGrid());
             LstCareerHistory.SelectionChanged += lst_careerHistory_SelectionChanged;
             // The menu shows these items in the order added here. Each one acts on
             // LstCareerHistory through its own handler.
             ContextMenu historyMenu = new ContextMenu();
-            AddMenuItem(historyMenu, MenuItem_ShowAll);
-            AddMenuItem(historyMenu, MenuItem_ShowWeekend);
-            AddMenuItem(historyMenu, MenuItem_ShowSeason);
-            AddMenuItem(historyMenu, MenuItem_SaveSeason);
-            AddMenuItem(historyMenu, MenuItem_ShowTrack);
-            AddMenuItem(historyMenu, MenuItem_DeleteEntry);
+            AddMenuItem(historyMenu, "Show All", MenuItem_ShowAll);
+            AddMenuItem(historyMenu, "Show Weekend", MenuItem_ShowWeekend);
+            AddMenuItem(historyMenu, "Show Season", MenuItem_ShowSeason);
+            AddMenuItem(historyMenu, "Save Season", MenuItem_SaveSeason);
+            AddMenuItem(historyMenu, "Show Track", MenuItem_ShowTrack);
+            AddMenuItem(historyMenu, "Delete Entry", MenuItem_DeleteEntry);
             LstCareerHistory.ContextMenu = historyMenu;
 
-            Panel chart = AddGroup(page, grEngineWear = new GroupBox());
+            Panel chart = AddGroup(page, grEngineWear = new GroupBox { Header = "Engine Wear" });
             chart_CareerHistory = AddChart(chart, nameof(SeriesCollectionCareerHistory));
             cmb_CareerSessionId = AddCombo(chart, cmb_CareerSeasonID_Loaded, cmb_CareerSessionId_SelectionChanged);
             btnUpdate = AddButton(chart, ButtonRefresh_Click);
+            btnUpdate.Content = "Refresh";
         }
 
         private void BuildStatisticTab()
@@ -1086,7 +1099,7 @@ namespace TeamTelemetry_F1_2023
             tab_Statistic = new TabItem { Header = "Statistic" };
             Panel page = AddPage(tab_Statistic, tab_Statistic_PreviewMouseDown);
 
-            Panel rank = AddGroup(page, grTopSpeedRank = new GroupBox());
+            Panel rank = AddGroup(page, grTopSpeedRank = new GroupBox { Header = "Top Speed Ranking" });
             lst_raceStatsTab = Place(rank, new ListView());
             // The speed column has a header object with its own Click handler. Replacing the header
             // with a plain string would remove that handler.
@@ -1098,7 +1111,7 @@ namespace TeamTelemetry_F1_2023
             statsView.Columns.Add(new GridViewColumn { Header = header, DisplayMemberBinding = new Binding("topSpeed") });
             lst_raceStatsTab.View = statsView;
 
-            Panel settings = AddGroup(page, grSessionSettings = new GroupBox());
+            Panel settings = AddGroup(page, grSessionSettings = new GroupBox { Header = "Session Settings" });
             lbTyreTemperatureModel = AddLabel(settings);
             lbRecoveryMode = AddLabel(settings);
             lbSurfaceType = AddLabel(settings);
@@ -1118,22 +1131,22 @@ namespace TeamTelemetry_F1_2023
             lbLicenceLevelMP = AddLabel(settings);
             lbRaceStarts = AddLabel(settings);
             lb_m_sessionTimeLeftStatistics = AddLabel(settings);
-            lbStatSession = AddLabel(settings);
-            lbStatBestLapTime = AddLabel(settings);
+            lbStatSession = Place(settings, new Label { Content = "Session" });
+            lbStatBestLapTime = Place(settings, new Label { Content = "Best Lap" });
             lb_bestLapTimeLap = AddLabel(settings);
             lb_bestLapTime = AddLabel(settings);
             lb_bestLapTimeDriver = AddLabel(settings);
-            lbStatBestS1 = AddLabel(settings);
+            lbStatBestS1 = Place(settings, new Label { Content = "Best Sector 1" });
             lb_S1_VeryBest = AddLabel(settings);
             lb_S1_VeryBestDriver = AddLabel(settings);
-            lbStatBestS2 = AddLabel(settings);
+            lbStatBestS2 = Place(settings, new Label { Content = "Best Sector 2" });
             lb_S2_VeryBest = AddLabel(settings);
             lb_S2_VeryBestDriver = AddLabel(settings);
-            lbStatBestS3 = AddLabel(settings);
+            lbStatBestS3 = Place(settings, new Label { Content = "Best Sector 3" });
             lb_S3_VeryBest = AddLabel(settings);
             lb_S3_VeryBestDriver = AddLabel(settings);
-            lbStatSessionPersonalBest = AddLabel(settings);
-            lb_PersonalBestSession = AddLabel(settings);
+            lbStatSessionPersonalBest = Place(settings, new Label { Content = "Personal Best" });
+            lb_PersonalBestSession = Place(settings, new Label { Content = "Personal Best (Session)" });
             lb_YourBestLapTime = AddLabel(settings);
             lb_PersonalTimeDiff = AddLabel(settings);
             lb_S1_YourVeryBest = AddLabel(settings);
@@ -1142,21 +1155,21 @@ namespace TeamTelemetry_F1_2023
             lb_S2_YourVeryBestDiff = AddLabel(settings);
             lb_S3_YourVeryBest = AddLabel(settings);
             lb_S3_YourVeryBestDiff = AddLabel(settings);
-            lbStatHistory = AddLabel(settings);
-            lbStatHistoryPersonalBest = AddLabel(settings);
+            lbStatHistory = Place(settings, new Label { Content = "History" });
+            lbStatHistoryPersonalBest = Place(settings, new Label { Content = "Personal Best" });
             lb_PersonalBest = AddLabel(settings);
             lb_HYourBestLapTime = AddLabel(settings);
             lb_S1_HYourVeryBest = AddLabel(settings);
             lb_S2_HYourVeryBest = AddLabel(settings);
             lb_S3_HYourVeryBest = AddLabel(settings);
-            lbHistoryFriendBest = AddLabel(settings);
+            lbHistoryFriendBest = Place(settings, new Label { Content = "Friend Best" });
             lb_FriendBest = AddLabel(settings);
             lb_FriendBestLapTime = AddLabel(settings);
             lb_S1_FriendVeryBest = AddLabel(settings);
             lb_S2_FriendVeryBest = AddLabel(settings);
             lb_S3_FriendVeryBest = AddLabel(settings);
 
-            Panel radio = AddGroup(page, grEngineRadio = new GroupBox());
+            Panel radio = AddGroup(page, grEngineRadio = new GroupBox { Header = "Engineer Radio" });
             lb_engineerMsg = Place(radio, new ListBox());
         }
 
@@ -1168,7 +1181,7 @@ namespace TeamTelemetry_F1_2023
             // AddPage handler runs first.
             tb_racePrep.MouseDown += tb_racePrep_MouseDown;
 
-            Panel weather = AddGroup(page, gr_WeatherInfo = new GroupBox());
+            Panel weather = AddGroup(page, gr_WeatherInfo = new GroupBox { Header = MainWindow.langOptionsTabWindowRacePrep[0, MainWindow.pLanguage] });
             myRacePrepWeatherInfo1 = AddChart(weather, nameof(SeriesCollectionRacePrepWeatherInfo1));
             myRacePrepWeatherInfo2 = AddChart(weather, nameof(SeriesCollectionRacePrepWeatherInfo2));
             iconRaceWeather0 = AddIcon(weather);
@@ -1181,7 +1194,7 @@ namespace TeamTelemetry_F1_2023
             iconRaceWeather7 = AddIcon(weather);
             iconRaceWeather8 = AddIcon(weather);
 
-            Panel weather2 = AddGroup(page, gb_Weather2Info = new GroupBox());
+            Panel weather2 = AddGroup(page, gb_Weather2Info = new GroupBox { Header = MainWindow.langOptionsTabWindowRacePrep[1, MainWindow.pLanguage] });
             myRace2PrepWeatherInfo1 = AddChart(weather2, nameof(SeriesCollectionRace2PrepWeatherInfo1));
             myRace2PrepWeatherInfo2 = AddChart(weather2, nameof(SeriesCollectionRace2PrepWeatherInfo2));
             iconRace2Weather0 = AddIcon(weather2);
@@ -1194,22 +1207,22 @@ namespace TeamTelemetry_F1_2023
             iconRace2Weather7 = AddIcon(weather2);
             iconRace2Weather8 = AddIcon(weather2);
 
-            Panel start = AddGroup(page, grRaceStartControl = new GroupBox());
+            Panel start = AddGroup(page, grRaceStartControl = new GroupBox { Header = "Race Start Control" });
             elControl1 = Place(start, new Ellipse());
             elControl2 = Place(start, new Ellipse());
             elControl3 = Place(start, new Ellipse());
             elControl4 = Place(start, new Ellipse());
             elControl5 = Place(start, new Ellipse());
             lbRaceControlEpm = AddLabel(start);
-            lbRacePrepReactionTime = AddLabel(start);
+            lbRacePrepReactionTime = Place(start, new Label { Content = "Reaction Time" });
             lbRaceControlReactionTime = AddLabel(start);
             lbRaceControlApp = AddLabel(start);
-            lbRaceControlRpmMin = AddLabel(start);
-            lbRaceControlRpmMax = AddLabel(start);
-            lbRaceControlThrottleMin = AddLabel(start);
-            lbRaceControlThrottleMax = AddLabel(start);
-            lbRaceControlThrottle = AddLabel(start);
-            lbRaceControlEngineSpeed = AddLabel(start);
+            lbRaceControlRpmMin = Place(start, new Label { Content = "Engine Speed Min (rpm)" });
+            lbRaceControlRpmMax = Place(start, new Label { Content = "Engine Speed Max (rpm)" });
+            lbRaceControlThrottleMin = Place(start, new Label { Content = "Throttle Min (%)" });
+            lbRaceControlThrottleMax = Place(start, new Label { Content = "Throttle Max (%)" });
+            lbRaceControlThrottle = Place(start, new Label { Content = "Throttle" });
+            lbRaceControlEngineSpeed = Place(start, new Label { Content = "Engine Speed" });
             tbRaceControlEpmMin = AddNumberBox(start, NumberValidationTextBox, tbRaceControlEpmMin_TextChanged);
             tbRaceControlEpmMax = AddNumberBox(start, NumberValidationTextBox, tbRaceControlEpmMax_TextChanged);
             tbRaceControlAppMin = AddNumberBox(start, NumberValidationTextBox, tbRaceControlAppMin_TextChanged);
@@ -1221,7 +1234,7 @@ namespace TeamTelemetry_F1_2023
             recRaceControlAppMin = AddRect(start);
             recRaceControlAppMax = AddRect(start);
 
-            Panel prep = AddGroup(page, GbxRacePreparation = new GroupBox());
+            Panel prep = AddGroup(page, GbxRacePreparation = new GroupBox { Header = "Race Preparation" });
             lbSessionLength = AddLabel(prep);
             lbAvgFuelCons = AddLabel(prep);
             lbFuelConsCalc = AddLabel(prep);
@@ -1234,9 +1247,11 @@ namespace TeamTelemetry_F1_2023
             lbAvgTyreWearInter = AddLabel(prep);
             lbAvgTyreWearWet = AddLabel(prep);
             BtnRaceWeatherForecast = AddButton(prep, BtnRaceWeatherForecast_Click);
+            BtnRaceWeatherForecast.Content = MainWindow.langOptionsTabWindowRacePrep[0, MainWindow.pLanguage];
             BtnPitstopStrategy = AddButton(prep, BtnPitstopStrategy_Click);
+            BtnPitstopStrategy.Content = "Pit Stop Strategy";
 
-            Panel pit = AddGroup(page, GbxPitstop = new GroupBox());
+            Panel pit = AddGroup(page, GbxPitstop = new GroupBox { Header = "Pit Stop Strategy" });
             PitstopStrategyInfo = AddChart(pit, nameof(SeriesCollectionPitstopStrategyInfo));
             PitstopStrategyInfo.AxisX.Add(new Axis { Sections = { new AxisSection(), new AxisSection() } });
             PitstopStrategyInfo.AxisY = new AxesCollection { new Axis { Sections = { new AxisSection() } }, new Axis() };
@@ -1249,7 +1264,7 @@ namespace TeamTelemetry_F1_2023
             LbRaceTimeComplete = AddLabel(pit);
             tb_dummy = Place(pit, new TextBox());
 
-            lb_PrepStint1 = AddLabel(pit);
+            lb_PrepStint1 = Place(pit, new Label { Content = "Stint 1" });
             lb_PrepStint1Range = AddLabel(pit);
             // The stint 1 minus, plus and tyre rectangles are not kept in fields; they are reached
             // only through their handlers.
@@ -1261,7 +1276,7 @@ namespace TeamTelemetry_F1_2023
             AddRect(pit, button_stint1TyreMinus);
             img_PrepStint1 = AddImage(pit);
             AddRect(pit, button_stint1TyrePlus);
-            lb_PrepStint1LapTime = AddLabel(pit);
+            lb_PrepStint1LapTime = Place(pit, new Label { Content = "Lap Time" });
             rc_stint1LapTimeMinus = AddIcon(pit);
             // Only the left button is handled on these lap-time rectangles, so AddRect's general
             // MouseDown is not used.
@@ -1269,7 +1284,7 @@ namespace TeamTelemetry_F1_2023
             tb_PrepStint1LapTime = AddStintBox(pit, NumberDoubleValidationTextBox);
             rc_stint1LapTimePlus = AddIcon(pit);
             AddRect(pit).MouseLeftButtonDown += button_stint1TimePlus;
-            lb_PrepStint1TyreWear = AddLabel(pit);
+            lb_PrepStint1TyreWear = Place(pit, new Label { Content = "Tyre Wear (%/lap)" });
             tb_PrepStint1TyreWear = AddStintBox(pit, NumberDoubleValidationTextBox);
             tb_PrepStint1TyreWear.LostFocus += tb_PrepStint1TyreWear_LostFocus;
             tb_PrepStint1TyreWear.TextChanged += tb_PrepStint1TyreWear_TextChanged;
@@ -1280,14 +1295,14 @@ namespace TeamTelemetry_F1_2023
             ic_StintAdd = AddIcon(pit);
             rc_StintAdd = AddRect(pit, button_addStint);
 
-            lb_PrepStint2 = AddLabel(pit);
+            lb_PrepStint2 = Place(pit, new Label { Content = "Stint 2" });
             lb_PrepStint2Range = AddLabel(pit);
             ic_Stint2Minus = AddIcon(pit);
             rc_Stint2Minus = AddRect(pit, button_stint2minus);
             tb_PrepStint2End = AddStintBox(pit, NumberValidationTextBox);
             ic_Stint2Plus = AddIcon(pit);
             rc_Stint2Plus = AddRect(pit, button_stint2plus);
-            lb_PrepStint2TyreWear = AddLabel(pit);
+            lb_PrepStint2TyreWear = Place(pit, new Label { Content = "Tyre Wear (%/lap)" });
             tb_PrepStint2TyreWear = AddStintBox(pit, NumberDoubleValidationTextBox);
             tb_PrepStint2TyreWear.TextChanged += tb_PrepStint2TyreWear_TextChanged;
             ic_stint2TyreMinus = AddIcon(pit);
@@ -1295,7 +1310,7 @@ namespace TeamTelemetry_F1_2023
             img_PrepStint2 = AddImage(pit);
             ic_stint2TyrePlus = AddIcon(pit);
             rc_stint2TyrePlus = AddRect(pit, button_stint2TyrePlus);
-            lb_PrepStint2LapTime = AddLabel(pit);
+            lb_PrepStint2LapTime = Place(pit, new Label { Content = "Lap Time" });
             ic_stint2LapTimeMinus = AddIcon(pit);
             rc_stint2LapTimeMinus = AddRect(pit);
             rc_stint2LapTimeMinus.MouseLeftButtonDown += button_stint2TimeMinus;
@@ -1308,7 +1323,7 @@ namespace TeamTelemetry_F1_2023
             ic_Stint3Add = AddIcon(pit);
             rc_Stint3Add = AddRect(pit, button_addStint);
 
-            lb_PrepStint3 = AddLabel(pit);
+            lb_PrepStint3 = Place(pit, new Label { Content = "Stint 3" });
             lb_PrepStint3Range = AddLabel(pit);
             ic_Stint3Minus = AddIcon(pit);
             rc_Stint3Minus = AddRect(pit);
@@ -1320,7 +1335,7 @@ namespace TeamTelemetry_F1_2023
             img_PrepStint3 = AddImage(pit);
             ic_stint3TyrePlus = AddIcon(pit);
             rc_stint3TyrePlus = AddRect(pit, button_stint3TyrePlus);
-            lb_PrepStint3LapTime = AddLabel(pit);
+            lb_PrepStint3LapTime = Place(pit, new Label { Content = "Lap Time" });
             ic_stint3LapTimeMinus = AddIcon(pit);
             rc_stint3LapTimeMinus = AddRect(pit);
             rc_stint3LapTimeMinus.MouseLeftButtonDown += button_stint3TimeMinus;
@@ -1328,10 +1343,10 @@ namespace TeamTelemetry_F1_2023
             ic_stint3LapTimePlus = AddIcon(pit);
             rc_stint3LapTimePlus = AddRect(pit);
             rc_stint3LapTimePlus.MouseLeftButtonDown += button_stint3TimePlus;
-            lb_PrepStint3TyreWear = AddLabel(pit);
+            lb_PrepStint3TyreWear = Place(pit, new Label { Content = "Tyre Wear (%/lap)" });
             tb_PrepStint3TyreWear = AddStintBox(pit, NumberDoubleValidationTextBox);
 
-            lb_RaceLength = AddLabel(pit);
+            lb_RaceLength = Place(pit, new Label { Content = "Race Length (laps)" });
             tb_PrepRaceLength = Place(pit, new TextBox());
             tb_PrepRaceLength.PreviewTextInput += NumberValidationTextBox;
             // The same handler serves KeyDown and LostFocus. It therefore receives both key
@@ -1341,17 +1356,17 @@ namespace TeamTelemetry_F1_2023
             // every edit as well as on commit.
             tb_PrepRaceLength.LostFocus += tb_PrepRaceLap_KeyDown;
             tb_PrepRaceLength.TextChanged += tb_PrepRaceLength_TextChanged;
-            lb_RacePitStopTime = AddLabel(pit);
+            lb_RacePitStopTime = Place(pit, new Label { Content = "Pit Stop Time (s)" });
             tb_RacePitStopTime = AddStintBox(pit, NumberValidationTextBox);
-            lb_RaceFuelConsumption = AddLabel(pit);
+            lb_RaceFuelConsumption = Place(pit, new Label { Content = "Fuel Consumption (" + MainWindow.langOptionsTabWindowRacePrep[7, MainWindow.pLanguage] + ")" });
             tb_RaceFuelConsumption = Place(pit, new TextBox());
             tb_RaceFuelConsumption.PreviewTextInput += NumberDoubleValidationTextBox;
             tb_RaceFuelConsumption.LostFocus += tb_PrepRaceLap_KeyDown;
             tb_RaceFuelConsumption.KeyDown += tb_PrepRaceLap_KeyDown;
             tb_RaceFuelConsumption.TextChanged += tb_RaceFuelConsumption_TextChanged;
-            lb_RaceFuelLoadFactor = AddLabel(pit);
+            lb_RaceFuelLoadFactor = Place(pit, new Label { Content = "Fuel Load Factor" });
             tb_RaceFuelLoadFactor = AddStintBox(pit, NumberDoubleValidationTextBox);
-            lb_RaceFuelLoadStart = AddLabel(pit);
+            lb_RaceFuelLoadStart = Place(pit, new Label { Content = "Fuel Load at Start (kg)" });
             ic_rc_FuelLoadMinus = AddIcon(pit);
             rc_FuelLoadMinus = AddRect(pit);
             // Right and left clicks on the fuel load rectangles go to separate handlers, so each
@@ -1363,13 +1378,13 @@ namespace TeamTelemetry_F1_2023
             rc_FuelLoadPlus = AddRect(pit);
             rc_FuelLoadPlus.MouseRightButtonDown += buttonRight_FuelLoadPlus;
             rc_FuelLoadPlus.MouseLeftButtonDown += button_FuelLoadPlus;
-            lb_RainSectionBegin = AddLabel(pit);
+            lb_RainSectionBegin = Place(pit, new Label { Content = "Rain Section Begin (%)" });
             tb_RainSectionBegin = AddStintBox(pit, NumberValidationTextBox);
-            lb_RainSectionEnd = AddLabel(pit);
+            lb_RainSectionEnd = Place(pit, new Label { Content = "Rain Section End (%)" });
             tb_RainSectionEnd = AddStintBox(pit, NumberValidationTextBox);
-            lb_TyreSectionBegin = AddLabel(pit);
+            lb_TyreSectionBegin = Place(pit, new Label { Content = "Tyre Section Begin (%)" });
             tb_TyreSectionBegin = AddStintBox(pit, NumberValidationTextBox);
-            lb_TyreSectionEnd = AddLabel(pit);
+            lb_TyreSectionEnd = Place(pit, new Label { Content = "Tyre Section End (%)" });
             tb_TyreSectionEnd = AddStintBox(pit, NumberValidationTextBox);
             DataGridTyreWear = Place(pit, new DataGrid());
             DataGridFuel = Place(pit, new DataGrid());
@@ -1403,9 +1418,9 @@ namespace TeamTelemetry_F1_2023
             lb_benchmarkFile2 = AddLabel(page);
             // The load and clear buttons are not kept in fields; they act only through their
             // handlers.
-            AddButton(page, Click_LoadBench1);
-            AddButton(page, Click_LoadBench2);
-            AddButton(page, Click_Clear);
+            AddButton(page, Click_LoadBench1).Content = "Load Benchmark 1";
+            AddButton(page, Click_LoadBench2).Content = "Load Benchmark 2";
+            AddButton(page, Click_Clear).Content = "Clear";
 
             // The b1 and b2 labels give the same figures for the first and second loaded
             // benchmark, shown next to each other.
