@@ -29,24 +29,14 @@ namespace TeamTelemetry_F1_2023
 
         public void Event(PacketEventData e)
         {
-            switch (e.m_eventStringCode)
-            {
-                case "SSTA":
-                    Lights = 0;
-                    LightsOut = false;
-                    break;
-                case "STLG":
-                    Lights = e.m_numLights;
-                    LightsOut = false;
-                    break;
-                case "LGOT":
-                    Lights = 0;
-                    LightsOut = true;
-                    lightsOutTime = e.m_sessionTime;
-                    startTaken = false;
-                    ReactionTime = -1;
-                    break;
-            }
+            // A session start and each light begin a new start, lights out ends it.
+            if (e.m_eventStringCode != "SSTA" && e.m_eventStringCode != "STLG" && e.m_eventStringCode != "LGOT")
+                return;
+            Lights = e.m_eventStringCode == "STLG" ? e.m_numLights : 0;
+            LightsOut = e.m_eventStringCode == "LGOT";
+            lightsOutTime = e.m_sessionTime;
+            startTaken = false;
+            ReactionTime = -1;
         }
 
         public void Telemetry(PacketCarTelemetryData t)
