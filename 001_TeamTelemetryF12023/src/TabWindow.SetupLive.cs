@@ -34,8 +34,9 @@ namespace TeamTelemetry_F1_2023
                     int setups = File.Exists(file) ? (File.ReadLines(file).Skip(1).FirstOrDefault() ?? "").Split(';').Length - 1 : 0;
                     lb_SetupNumber.Content = (Math.Max(setups, 0) + 1).ToString();
                 }
-                catch (IOException)
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
+                    // The number stays as it was while the file cannot be read.
                 }
             }
             PressureBar(recTyrePressureFR, MainWindow.frontRightTyrePressure[car], FrontPressureMin, FrontPressureMax);
