@@ -331,11 +331,17 @@ namespace TeamTelemetry_F1_2023
                         case 5:
                             windowTab.UpdateTabRival(m_playerCarIndex);
                             break;
+                        case 6:
+                            UpdateWindowTabSetup(m_playerCarIndex);
+                            break;
                         case 7:
                             UpdateTabCareerLive();
                             break;
                         case 8:
                             windowTab.UpdateTab();
+                            break;
+                        case 9:
+                            windowTab.UpdateRacePrep();
                             break;
                     }
                     windowTab.ShowSessionTabs();
@@ -513,6 +519,7 @@ namespace TeamTelemetry_F1_2023
                 // completed lap keeps its values from the moment it completed.
                 case PacketCarTelemetryData t:
                     m_lastCarTelemetry = t;
+                    raceStart.Telemetry(t);
                     for (int i = 0; i < 22; i++)
                     {
                         CarTelemetryData d = t.m_carTelemetryData[i];
