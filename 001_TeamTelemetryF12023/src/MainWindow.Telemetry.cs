@@ -318,6 +318,9 @@ namespace TeamTelemetry_F1_2023
                         case 0:
                             windowTab.UpdateTabTyre();
                             break;
+                        case 4:
+                            windowTab.UpdateTabVehicle();
+                            break;
                         case 5:
                             windowTab.UpdateTabRival(m_playerCarIndex);
                             break;
@@ -326,6 +329,8 @@ namespace TeamTelemetry_F1_2023
                             break;
                     }
                 }
+                if (pVehicleStatus)
+                    windowVehicleStatus.UpdateLive();
             }
             finally
             {
@@ -366,6 +371,7 @@ namespace TeamTelemetry_F1_2023
             lastFrameIdentifier = p.m_frameIdentifier;
             if (p.m_playerCarIndex < 22)
                 m_playerCarIndex = p.m_playerCarIndex;
+            ApplyVehicleLive(p);
 
             switch (p)
             {

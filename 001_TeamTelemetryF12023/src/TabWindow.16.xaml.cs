@@ -386,7 +386,7 @@ namespace TeamTelemetry_F1_2023
             lb_TrackStatus = AddLabel(page);
             lb_deltaSC = AddLabel(page);
 
-            Panel status = AddGroup(page, gr_VehicleStatus = new GroupBox());
+            Panel status = AddGroup(page, gr_VehicleStatus = new GroupBox { Header = "Vehicle Status" });
             myChartEnginePower = AddChart(status, nameof(SeriesCollectionEnginePower));
             myChartEngineTemp = AddChart(status, nameof(SeriesCollectionEngineTemp));
             // The front wing damage shapes are Polygons, not Rectangles like the other damage
@@ -445,14 +445,14 @@ namespace TeamTelemetry_F1_2023
             lb_RW_Damage = AddLabel(status);
             rec_ICE_Damage = AddRect(status);
             rec_Gearbox_Damage = AddRect(status);
-            lb_GearBoxLabel = AddLabel(status);
-            lb_FloorDamageLabel = AddLabel(status);
+            lb_GearBoxLabel = Place(status, new Label { Content = "Gearbox" });
+            lb_FloorDamageLabel = Place(status, new Label { Content = "Floor" });
             lb_FloorDamage = AddLabel(status);
-            lb_DiffuserDamageLabel = AddLabel(status);
+            lb_DiffuserDamageLabel = Place(status, new Label { Content = "Diffuser" });
             lb_DiffuserDamage = AddLabel(status);
-            lb_SidepdDamageLabel = AddLabel(status);
+            lb_SidepdDamageLabel = Place(status, new Label { Content = "Sidepod" });
             lb_SidepodDamage = AddLabel(status);
-            lb_EngineLabel = AddLabel(status);
+            lb_EngineLabel = Place(status, new Label { Content = "Engine" });
             lb_ICE_Damage = AddLabel(status);
             lb_GB_Damage = AddLabel(status);
             lb_EngineTemp = AddLabel(status);
@@ -463,7 +463,7 @@ namespace TeamTelemetry_F1_2023
             lb_TrackTemp = AddLabel(status);
             ic_TrackDir = AddIcon(status);
 
-            Panel fuel = AddGroup(page, gr_FuelStatus = new GroupBox());
+            Panel fuel = AddGroup(page, gr_FuelStatus = new GroupBox { Header = "Fuel Status" });
             lb_Fuel = AddLabel(fuel);
             lb_ExtraFuel = AddLabel(fuel);
             lb_FuelLastLap = AddLabel(fuel);
@@ -476,11 +476,11 @@ namespace TeamTelemetry_F1_2023
             // handlers only see text that passed that check.
             tb_TyreWearThresTabWindow = AddNumberBox(fuel, NumberValidationTextBox, tb_TyreWearThresTabWindow_TextChanged);
             tb_TyreLapThresTabWindow = AddNumberBox(fuel, NumberValidationTextBox, tb_TyreLapThresTabWindow_TextChanged);
-            lb_TyreWearInputThres = AddLabel(fuel);
-            lb_TyreLapInputThres = AddLabel(fuel);
+            lb_TyreWearInputThres = Place(fuel, new Label { Content = "Tyre Wear Threshold (%)" });
+            lb_TyreLapInputThres = Place(fuel, new Label { Content = "Tyre Lap Threshold (laps)" });
             lb_PitStopWindow = AddLabel(fuel);
 
-            Panel engine = AddGroup(page, gr_EngineWear = new GroupBox());
+            Panel engine = AddGroup(page, gr_EngineWear = new GroupBox { Header = "Engine Wear" });
             lb_ICEWear = AddLabel(engine);
             rec_lb_ICEWear = AddRect(engine);
             lb_MGUKWear = AddLabel(engine);
@@ -499,7 +499,7 @@ namespace TeamTelemetry_F1_2023
             lb_PowerMGUK = AddLabel(engine);
             lb_DistanceDriven = AddLabel(engine);
 
-            Panel ers = AddGroup(page, gr_ERSStatus = new GroupBox());
+            Panel ers = AddGroup(page, gr_ERSStatus = new GroupBox { Header = "ERS Status" });
             lb_ERSMGUK = AddLabel(ers);
             lb_ERSMGUH = AddLabel(ers);
             lb_ERSD = AddLabel(ers);
@@ -507,7 +507,7 @@ namespace TeamTelemetry_F1_2023
             rec_lb_ERSNotUsed = AddRect(ers);
             rec_lb_ERSUse = AddRect(ers);
 
-            Panel best = AddGroup(page, gr_SessionBest = new GroupBox());
+            Panel best = AddGroup(page, gr_SessionBest = new GroupBox { Header = "Session Best" });
             lb_P1 = AddLabel(best);
             lb_P2 = AddLabel(best);
             lb_P3 = AddLabel(best);
@@ -525,8 +525,8 @@ namespace TeamTelemetry_F1_2023
             img_BestTimeTyreQ3 = AddImage(best);
             img_BestTimeTyreR2 = AddImage(best);
 
-            Panel tyre = AddGroup(page, gr_TyreInfo = new GroupBox());
-            lb_InnerTyreAvgTemp = AddLabel(tyre);
+            Panel tyre = AddGroup(page, gr_TyreInfo = new GroupBox { Header = "Tyre Info" });
+            lb_InnerTyreAvgTemp = Place(tyre, new Label { Content = "Inner Tyre Average Temperature" });
             rec_lb_TyreTempFL = AddRect(tyre);
             lb_FLAvg = AddLabel(tyre);
             rec_lb_TyreTempFR = AddRect(tyre);
@@ -542,27 +542,28 @@ namespace TeamTelemetry_F1_2023
             lb_Avrg_Wet = AddLabel(tyre);
             lb_Avrg_SuperSoft = AddLabel(tyre);
             btn_TyreTempReset = AddButton(tyre, btn_TyreTempReset_Click);
+            btn_TyreTempReset.Content = "Reset";
 
-            Panel kpi = AddGroup(page, gr_KeyPerformance = new GroupBox());
+            Panel kpi = AddGroup(page, gr_KeyPerformance = new GroupBox { Header = "Key Performance" });
             lb_FullLoad = AddLabel(kpi);
             lb_Coasting = AddLabel(kpi);
             lb_KPE_Steer = AddLabel(kpi);
             lb_topSpeed = AddLabel(kpi);
-            lb_FullLoad90 = AddLabel(kpi);
+            lb_FullLoad90 = Place(kpi, new Label { Content = "Full Load (throttle 90 % and more)" });
             rec_FullLoadBest = AddRect(kpi);
             rec_FullLoadAvrg = AddRect(kpi);
             rec_FullLoadPersonal = AddRect(kpi);
             lb_FullLoadBest = AddLabel(kpi);
             lb_FullLoadAvrg = AddLabel(kpi);
             lb_FullLoadPersonal = AddLabel(kpi);
-            lb_Coasting90 = AddLabel(kpi);
+            lb_Coasting90 = Place(kpi, new Label { Content = "Coasting" });
             rec_CoastingBest = AddRect(kpi);
             rec_CoastingAvrg = AddRect(kpi);
             rec_CoastingPersonal = AddRect(kpi);
             lb_CoastingBest = AddLabel(kpi);
             lb_CoastingAvrg = AddLabel(kpi);
             lb_CoastingPersonal = AddLabel(kpi);
-            lb_KPISteer90 = AddLabel(kpi);
+            lb_KPISteer90 = Place(kpi, new Label { Content = "Steering Travel" });
             rec_KPISteerBest = AddRect(kpi);
             rec_KPISteerAvrg = AddRect(kpi);
             rec_KPISteerPersonal = AddRect(kpi);
@@ -571,7 +572,7 @@ namespace TeamTelemetry_F1_2023
             lb_KPISteerPersonal = AddLabel(kpi);
             lb_DataCollected = AddLabel(kpi);
 
-            Panel driver = AddGroup(page, gr_DriverInfo = new GroupBox());
+            Panel driver = AddGroup(page, gr_DriverInfo = new GroupBox { Header = "Driver Info" });
             lb_DriverTeam = AddLabel(driver);
             lb_DriverRaceNumber = AddLabel(driver);
             lb_DriverAI = AddLabel(driver);
@@ -581,10 +582,11 @@ namespace TeamTelemetry_F1_2023
             lb_DriverPenalty = AddLabel(driver);
             lb_DriverPublic = AddLabel(driver);
 
-            Panel wearTemp = AddGroup(page, gr_TyreWearTemp = new GroupBox());
+            Panel wearTemp = AddGroup(page, gr_TyreWearTemp = new GroupBox { Header = "Tyre Wear and Temperature" });
             myChartTyreTemp = AddChart(wearTemp, nameof(SeriesCollectionTyreTemp));
             myChartTyreWear = AddChart(wearTemp, nameof(SeriesCollectionTyreWear));
             myChartFuel = AddChart(wearTemp, nameof(SeriesCollectionFuel));
+            SizeVehicleShapes(page);
         }
 
         private void BuildRivalTab()
