@@ -328,6 +328,9 @@ namespace TeamTelemetry_F1_2023
                         case 3:
                             UpdateTabTiming();
                             break;
+                        case 4:
+                            windowTab.UpdateTabVehicle();
+                            break;
                         case 5:
                             windowTab.UpdateTabRival(m_playerCarIndex);
                             break;
@@ -352,6 +355,7 @@ namespace TeamTelemetry_F1_2023
                 if (pBestLapTimings) UpdateBestLapTimings();
                 if (pStats) FollowStats();
                 if (triggerRivalSelection) RefreshRivalSelection();
+                if (pVehicleStatus) windowVehicleStatus.UpdateLive();
             }
             finally
             {
@@ -393,6 +397,7 @@ namespace TeamTelemetry_F1_2023
             lastFrameIdentifier = p.m_frameIdentifier;
             if (p.m_playerCarIndex < 22)
                 m_playerCarIndex = p.m_playerCarIndex;
+            ApplyVehicleLive(p);
 
             switch (p)
             {
