@@ -357,6 +357,11 @@ namespace TeamTelemetry_F1_2023
                 if (triggerRivalSelection) RefreshRivalSelection();
                 if (pVehicleStatus) windowVehicleStatus.UpdateLive();
             }
+            catch (Exception ex)
+            {
+                // A view that fails is skipped until the next second, as a failing packet is.
+                debugLog(DateTime.Now + ": refresh skipped: " + ex.Message);
+            }
             finally
             {
                 uiUpdatePending = false;
