@@ -71,6 +71,17 @@ namespace TeamTelemetry_F1_2023
         }
 
         /// <summary>
+        /// The widgets' clock: type 1 the computer's time (HH:mm:ss), otherwise the game's time of
+        /// day (minutes since midnight) as HH:mm, "" while it is not known.
+        /// </summary>
+        public static string Clock(int type, uint? timeOfDay, DateTime now)
+        {
+            if (type == 1)
+                return now.ToString("HH:mm:ss", Inv);
+            return timeOfDay.HasValue ? (timeOfDay.Value / 60 % 24).ToString("00") + ":" + (timeOfDay.Value % 60).ToString("00") : "";
+        }
+
+        /// <summary>
         /// Reads a time written by Lap or Sector back into seconds. An empty or unreadable text
         /// gives 0, which callers treat as "no lap".
         /// </summary>

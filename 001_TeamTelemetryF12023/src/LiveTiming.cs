@@ -32,6 +32,10 @@ namespace TeamTelemetry_F1_2023
         public string[] Sectors = { "", "", "" }, BestSectors = { "", "", "" };
         public TimingColor[] SectorColors = new TimingColor[3], BestSectorColors = new TimingColor[3];
         public string LastLap = "", LastLapDelta = "", BestLap = "", Diff = "", BestDiff = "", Warnings = "", Penalty = "", Pit = "";
+        /// <summary>
+        /// In a race, the places gained (+) or lost (-) since the start: grid less position.
+        /// </summary>
+        public string PositionChange = "";
         public TimingColor LastLapColor, LastLapDeltaColor, BestLapColor;
         public List<TyreStint> Stints = new List<TyreStint>();
     }
@@ -59,7 +63,7 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public static List<TimingRow> Rows(PacketLapData lap, PacketSessionHistoryData[] history, int player, byte sessionType, bool interval, bool liveColors)
         {
-            bool race = sessionType >= 15 && sessionType <= 17;
+            bool race = IsRace(sessionType);
             uint sessionBest = Best(history, h => h.m_bestLapTimeInMS);
             uint[] sessionSector = Enumerable.Range(0, 3).Select(k => Best(history, h => h.m_bestSectorTimeInMS[k])).ToArray();
             uint playerLast = player < 22 ? lap.m_lapData[player].m_lastLapTimeInMS : 0;
@@ -116,6 +120,8 @@ namespace TeamTelemetry_F1_2023
                     if (row.BestLapMs > 0 && reference > 0)
                         row.Diff = LapTimeFormat.DeltaComplex(((double)row.BestLapMs - reference) / 1000);
                 }
+                if (race && d.m_gridPosition > 0)
+                    row.PositionChange = (d.m_gridPosition - d.m_carPosition).ToString("+0;-0;0");
                 row.Warnings = d.m_totalWarnings + (d.m_cornerCuttingWarnings > 0 ? " (" + d.m_cornerCuttingWarnings + ")" : "");
                 var penalty = new List<string>();
                 if (d.m_penalties > 0)
@@ -139,6 +145,11 @@ namespace TeamTelemetry_F1_2023
             }
             return rows;
         }
+
+        /// <summary>
+        /// Session types 15..17, the race and its second and third race.
+        /// </summary>
+        public static bool IsRace(byte sessionType) => sessionType >= 15 && sessionType <= 17;
 
         /// <summary>
         /// The rows by best lap, fastest first; cars without a lap follow in position order. Each

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Ellipse = System.Windows.Shapes.Ellipse;
+using Polyline = System.Windows.Shapes.Polyline;
 
 namespace TeamTelemetry_F1_2023
 {
@@ -112,36 +113,54 @@ namespace TeamTelemetry_F1_2023
             if (session == null || m_trackId >= track_rotate.Length)
                 return;
             w.lb_trackLength.Content = "Track length: " + session.m_trackLength + " m";
-            if (loadedTrackId != m_trackId || m1_gesamt1 == 0 && File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Track_" + m_trackId + ".csv")))
-            {
-                LoadTrack(m_trackId);
-                DrawTrackMap(w);
+            if (ShowTrack(w.myPolyline, w.myCanvasRaceTrackPosition, ref carDots))
                 w.DrawRaceTrackWindowRival(m_trackId);
-            }
-            if (carDots == null)
+        }
+
+        /// <summary>
+        /// The map of the current track as the line (read again when the track changed, another
+        /// view loaded another map, or the track's file appeared; drawn again when the line shows
+        /// another) and the cars on the canvas at their positions from the motion packet; true
+        /// when the map was drawn anew. The Track tab and the race track widget show it.
+        /// </summary>
+        public static bool ShowTrack(Polyline line, Canvas cars, ref Ellipse[] dots)
+        {
+            if (m_lastSession == null || m_trackId >= track_rotate.Length)
+                return false;
+            if (loadedTrackId != m_trackId || m1_gesamt1 == 0 && File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Track_" + m_trackId + ".csv")))
+                LoadTrack(m_trackId);
+            string map = m_trackId + ";" + m1_gesamt1;
+            bool drawn = !Equals(line.Tag, map);
+            if (drawn)
             {
-                carDots = new Ellipse[22];
+                DrawTrackMap(line);
+                line.Tag = map;
+            }
+            if (dots == null)
+            {
+                dots = new Ellipse[22];
                 for (int i = 0; i < 22; i++)
-                    w.myCanvasRaceTrackPosition.Children.Add(carDots[i] = new Ellipse { Width = 12, Height = 12, Visibility = Visibility.Hidden });
+                    cars.Children.Add(dots[i] = new Ellipse { Width = 12, Height = 12, Visibility = Visibility.Hidden });
             }
             PacketMotionData motion = m_lastMotion;
             double angle = track_rotate[m_trackId] / 360.0 * 2.0 * Math.PI;
             for (int i = 0; i < 22; i++)
             {
                 bool shown = motion != null && m1_gesamt1 > 0 && i < m_numCars && m_position[i] > 0;
-                carDots[i].Visibility = shown ? Visibility.Visible : Visibility.Hidden;
+                dots[i].Visibility = shown ? Visibility.Visible : Visibility.Hidden;
                 if (!shown)
                     continue;
                 // World position turned by the track's rotation, as LoadTrack turns the map.
                 CarMotionData m = motion.m_carMotionData[i];
                 Point p = MapPoint(Math.Cos(angle) * m.m_worldPositionX - Math.Sin(angle) * m.m_worldPositionZ, Math.Sin(angle) * m.m_worldPositionX + Math.Cos(angle) * m.m_worldPositionZ);
-                Canvas.SetLeft(carDots[i], p.X - 6);
-                Canvas.SetTop(carDots[i], p.Y - 6);
-                carDots[i].Fill = TeamBrush(i);
-                carDots[i].Stroke = i == m_playerCarIndex ? Brushes.White : Brushes.Black;
-                carDots[i].StrokeThickness = i == m_playerCarIndex ? 3 : 1;
-                carDots[i].ToolTip = m_position[i] + " " + LiveName(i);
+                Canvas.SetLeft(dots[i], p.X - 6);
+                Canvas.SetTop(dots[i], p.Y - 6);
+                dots[i].Fill = TeamBrush(i);
+                dots[i].Stroke = i == m_playerCarIndex ? Brushes.White : Brushes.Black;
+                dots[i].StrokeThickness = i == m_playerCarIndex ? 3 : 1;
+                dots[i].ToolTip = m_position[i] + " " + LiveName(i);
             }
+            return drawn;
         }
 
         /// <summary>
@@ -263,25 +282,22 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// The name kept for the car's driver, else the game's.
         /// </summary>
-        private static string LiveName(int car)
+        public static string LiveName(int car)
         {
             string name = driverName[m_driverIdAbr[car]];
             return name != "" ? name : m_lastParticipants?.m_participants[car].m_name ?? "";
         }
 
-        private static SolidColorBrush TeamBrush(int car) => teamColorsArray[m_teamID[m_driverIdAbr[car]]] as SolidColorBrush;
+        private static SolidColorBrush TeamBrush(int car) => TeamOf(car).Colour;
 
         /// <summary>
-        /// The user's team colour for the player's name (pTakeColor) and the team-mate's
-        /// (pTakeColorTeammate); other names keep the list's colour.
+        /// The player's name in its team's colour (pTakeColor), the team-mate's too
+        /// (pTakeColorTeammate), as TeamOf gives it; other names keep the list's colour.
         /// </summary>
-        private static SolidColorBrush NameBrush(int car, SolidColorBrush normal)
+        public static SolidColorBrush NameBrush(int car, SolidColorBrush normal)
         {
-            bool own = car == m_playerCarIndex;
-            bool mate = !own && m_lastParticipants != null && car < m_numCars && m_teamID[m_driverIdAbr[car]] == m_teamID[m_driverIdAbr[m_playerCarIndex]];
-            if (own && pTakeColor || mate && pTakeColorTeammate)
-                return myTeamBrush ?? new SolidColorBrush(Color.FromRgb((byte)(pTeamColorHEX >> 16), (byte)(pTeamColorHEX >> 8), (byte)pTeamColorHEX));
-            return normal;
+            var (own, mate) = OwnOrMate(car);
+            return own && pTakeColor || mate && pTakeColorTeammate ? TeamOf(car).Colour : normal;
         }
 
         private static SolidColorBrush TimingBrush(TimingColor colour, SolidColorBrush normal)
@@ -300,9 +316,9 @@ namespace TeamTelemetry_F1_2023
         private static Uri TyreImage(int visual) => mTyreImg != null && visual < mTyreImg.Length ? mTyreImg[visual] : null;
 
         /// <summary>
-        /// Draws the loaded map as the track tab's line, fitted into the map area.
+        /// Draws the loaded map as the line, fitted into the map area.
         /// </summary>
-        private static void DrawTrackMap(TabWindow w)
+        private static void DrawTrackMap(Polyline line)
         {
             var points = new PointCollection();
             if (m1_gesamt1 > 0)
@@ -317,7 +333,7 @@ namespace TeamTelemetry_F1_2023
                     points.Add(MapPoint(trackX1d[i], trackZ1d[i]));
                 points.Add(MapPoint(trackX1d[0], trackZ1d[0]));
             }
-            w.myPolyline.Points = points;
+            line.Points = points;
         }
 
         /// <summary>

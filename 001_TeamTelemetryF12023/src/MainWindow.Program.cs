@@ -118,6 +118,7 @@ namespace TeamTelemetry_F1_2023
             UpdateFonts(pSideTableFontSize);
             UpdateWidgets();
             ShowWidgets(0);
+            Preferences.UpdateWidget4();
 
             StartTelemetry();
             StartOnline();
@@ -241,7 +242,7 @@ namespace TeamTelemetry_F1_2023
 
         /// <summary>
         /// Hot keys, handed on by every window that has the focus: the widgets on/off (pButtonGIW),
-        /// the next tab of the analysis window (pButton2) and the next or previous rival
+        /// widget 2's next value (pButton1, the cycle key), the next tab of the analysis window (pButton2) and the next or previous rival
         /// (pButtonRivalNext/Prev, through the rival selection of the analysis window).
         /// </summary>
         public static void keyEngineer(KeyEventArgs e)
@@ -255,6 +256,8 @@ namespace TeamTelemetry_F1_2023
                 pDisplayInGameWindow = !pDisplayInGameWindow;
                 if (pDisplayInGameWindow) ShowWidgets(0); else HideWidgets(0);
             }
+            if (key == pButton1)
+                windowRace2.NextInfo();
             if (key == pButton2 && windowTab.tab_info.Items.Count > 0)
             {
                 windowTab.tab_info.SelectedIndex = (windowTab.tab_info.SelectedIndex + 1) % windowTab.tab_info.Items.Count;

@@ -356,6 +356,11 @@ namespace TeamTelemetry_F1_2023
                 if (pStats) FollowStats();
                 if (triggerRivalSelection) RefreshRivalSelection();
                 if (pVehicleStatus) windowVehicleStatus.UpdateLive();
+                if (pWidget1 && pDisplayInGameWindow) windowRace1.UpdateLive();
+                if (windowRace2.IsVisible) windowRace2.UpdateLive(false);
+                if (windowRace4.IsVisible) windowRace4.UpdateLive();
+                if (windowRaceSpeedo_V1.IsVisible) windowRaceSpeedo_V1.UpdateLive();
+                if (windowRaceTrack.IsVisible) windowRaceTrack.UpdateLive();
             }
             catch (Exception ex)
             {

@@ -50,7 +50,7 @@ namespace TeamTelemetry_F1_2023
             lb_RivalFRAvg.Content = MainWindow.tyreTempLapAverage.Average(rival, 3).ToString("0") + " °C";
             if (participants != null)
             {
-                lbRivalTeam.Content = MainWindow.mTeam[MainWindow.m_teamID[id]];
+                lbRivalTeam.Content = MainWindow.TeamOf(rival).Name;
                 img_RivalNation.Source = new BitmapImage(MainWindow.mFlag[MainWindow.m_driverNation[id]]);
                 lbRivalName.Content = MainWindow.driverName[id] != "" ? MainWindow.driverName[id] : participants[rival].m_name;
                 lbRivalRaceNumber.Content = MainWindow.m_racenumber[id].ToString();

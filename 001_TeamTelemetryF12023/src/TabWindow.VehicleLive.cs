@@ -157,7 +157,7 @@ namespace TeamTelemetry_F1_2023
 
         private void UpdateVehicleDriver(int car, int id)
         {
-            lb_DriverTeam.Content = "Team: " + MainWindow.mTeam[MainWindow.m_teamID[id] & 255];
+            lb_DriverTeam.Content = "Team: " + MainWindow.TeamOf(car).Name;
             lb_DriverRaceNumber.Content = "Number: " + MainWindow.m_racenumber[id];
             lb_DriverStops.Content = "Stops: " + MainWindow.data_stops[car];
             lb_DriverWarnings.Content = "Warnings: " + MainWindow.data_numWarnings[id];

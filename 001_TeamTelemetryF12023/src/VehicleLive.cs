@@ -274,6 +274,11 @@ namespace TeamTelemetry_F1_2023
             return mode < 4 ? (ErsModes[mode], ErsLevels[mode]) : ("-", Level.None);
         }
 
+        /// <summary>
+        /// A gear as the speed widget shows it: R, N or its number.
+        /// </summary>
+        public static string Gear(sbyte gear) => gear < 0 ? "R" : gear == 0 ? "N" : gear.ToString();
+
         public static Level FuelMixLevel(byte mix) => mix < 4 ? FuelMixLevels[mix] : Level.None;
 
         public static (string text, Level level) PitTile(byte pitStatus)

@@ -76,7 +76,7 @@ namespace TeamTelemetry_F1_2023
             for (int i = 1; i <= m_num_cars_calc; i++)
             {
                 int pos = m_Platz[i];
-                line = i.ToString() + ";" + m_racenumber[m_driverIdAbr[pos]].ToString() + ";" + driverName[m_driverIdAbr[pos]].ToString() + ";" + mTeam[m_teamID[m_driverIdAbr[pos]]] + ";" + mF1Car[m_teamID[m_driverIdAbr[pos]]];
+                line = i.ToString() + ";" + m_racenumber[m_driverIdAbr[pos]].ToString() + ";" + driverName[m_driverIdAbr[pos]].ToString() + ";" + TeamOf(pos).Name + ";" + TeamOf(pos).Car;
                 outputFile.WriteLine(line);
             }
 

@@ -21,10 +21,10 @@ namespace TeamTelemetry_F1_2023
 
         public void UpdateLive()
         {
-            int car = MainWindow.m_playerCarIndex, id = MainWindow.m_driverIdAbr[car], team = MainWindow.m_teamID[id];
+            int car = MainWindow.m_playerCarIndex, id = MainWindow.m_driverIdAbr[car];
             cir_wStream_DriverName.Content = lbDriverName.Content = CarName(car);
-            lbTeamName.Content = MainWindow.mTeam[team];
-            rec_W1TeamColor.Fill = MainWindow.teamColorsArray[team];
+            lbTeamName.Content = MainWindow.TeamOf(car).Name;
+            rec_W1TeamColor.Fill = MainWindow.TeamOf(car).Colour;
             lbPosNumber.Content = MainWindow.m_position[car];
             lbRaceNumber.Content = MainWindow.m_racenumber[id];
             SetImage(Im_Flag, MainWindow.mFlag[MainWindow.m_driverNation[id]]);
@@ -151,10 +151,9 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         private static void Opponent(int car, Label team, Shape frontTyres, Shape rearTyres)
         {
-            int teamId = car < 0 ? 0 : MainWindow.m_teamID[MainWindow.m_driverIdAbr[car]];
             int tyre = car < 0 ? 0 : MainWindow.m_tyreVisualCompound[car];
-            team.Content = car < 0 ? "" : MainWindow.mTeam[teamId];
-            team.Background = car < 0 ? Brushes.Transparent : MainWindow.teamColorsArray[teamId];
+            team.Content = car < 0 ? "" : MainWindow.TeamOf(car).Name;
+            team.Background = car < 0 ? Brushes.Transparent : MainWindow.TeamOf(car).Colour;
             frontTyres.Fill = rearTyres.Fill = car < 0 ? Brushes.Transparent : tyre < MainWindow.colorTyreBrushes.Length ? MainWindow.colorTyreBrushes[tyre] : Brushes.Gray;
         }
     }
