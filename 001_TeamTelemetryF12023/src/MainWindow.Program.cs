@@ -242,8 +242,9 @@ namespace TeamTelemetry_F1_2023
 
         /// <summary>
         /// Hot keys, handed on by every window that has the focus: the widgets on/off (pButtonGIW),
-        /// widget 2's next value (pButton1, the cycle key), the next tab of the analysis window (pButton2) and the next or previous rival
-        /// (pButtonRivalNext/Prev, through the rival selection of the analysis window).
+        /// widget 2's next value (pButton1, the cycle key), the next tab of the analysis window
+        /// (pButton2) and the next or previous rival (pButtonRivalNext/Prev, through the rival
+        /// selection of the analysis window).
         /// </summary>
         public static void keyEngineer(KeyEventArgs e)
         {
