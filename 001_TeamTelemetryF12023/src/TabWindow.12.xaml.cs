@@ -399,8 +399,8 @@ public partial class TabWindow : Window
                     myPoint = new Point(num4, num5);
                     myPointCollection3.Add(myPoint);
                     // Sector 2 steps by half the raster, using integer division: a raster of 5
-                    // gives a step of 2.
-                    num += num6 / 2;
+                    // gives a step of 2, and a raster of 1 a step of 1.
+                    num += Math.Max(1, num6 / 2);
                 }
                 if (measurementLoaded)
                 {
@@ -594,7 +594,7 @@ public partial class TabWindow : Window
                     }
                     myPoint = new Point(num2, num3);
                     myPointCollection3.Add(myPoint);
-                    num += num4 / 2;
+                    num += Math.Max(1, num4 / 2);
                 }
                 // Pit lane points use the same projection and raster step as the track, so they
                 // line up with the outline.
