@@ -262,8 +262,6 @@ namespace TeamTelemetry_F1_2023
             if (key == pButton2 && windowTab.tab_info.Items.Count > 0)
             {
                 windowTab.tab_info.SelectedIndex = (windowTab.tab_info.SelectedIndex + 1) % windowTab.tab_info.Items.Count;
-                // The tabs stand in the order of their displayTabCycle numbers, as a click on one sets it.
-                displayTabCycle = windowTab.tab_info.SelectedIndex;
             }
             int rivals = windowTab.cmd_RivalSelection.Items.Count;
             if (rivals > 0 && (key == pButtonRivalNext || key == pButtonRivalPrev))

@@ -314,62 +314,81 @@ namespace TeamTelemetry_F1_2023
             {
                 if (windowTab.IsVisible)
                 {
-                    switch (displayTabCycle)
-                    {
-                        case 0:
-                            windowTab.UpdateTabTyre();
-                            break;
-                        case 1:
-                            UpdateTabTrack();
-                            break;
-                        case 2:
-                            UpdateTabBest();
-                            break;
-                        case 3:
-                            UpdateTabTiming();
-                            break;
-                        case 4:
-                            windowTab.UpdateTabVehicle();
-                            break;
-                        case 5:
-                            windowTab.UpdateTabRival(m_playerCarIndex);
-                            break;
-                        case 6:
-                            UpdateWindowTabSetup(m_playerCarIndex);
-                            break;
-                        case 7:
-                            UpdateTabCareerLive();
-                            break;
-                        case 8:
-                            windowTab.UpdateTab();
-                            break;
-                        case 9:
-                            windowTab.UpdateRacePrep();
-                            break;
-                    }
-                    windowTab.ShowSessionTabs();
+                    RefreshView(RefreshShownTab);
+                    RefreshView(windowTab.ShowSessionTabs);
                 }
-                if (pStreamWindow) windowStream.UpdateLive();
-                if (pDebugWindow) windowDebug.UpdateLive();
-                if (pRaceTableTiming) UpdateRaceTimingTable();
-                if (pBestLapTimings) UpdateBestLapTimings();
-                if (pStats) FollowStats();
-                if (triggerRivalSelection) RefreshRivalSelection();
-                if (pVehicleStatus) windowVehicleStatus.UpdateLive();
-                if (pWidget1 && pDisplayInGameWindow) windowRace1.UpdateLive();
-                if (windowRace2.IsVisible) windowRace2.UpdateLive(false);
-                if (windowRace4.IsVisible) windowRace4.UpdateLive();
-                if (windowRaceSpeedo_V1.IsVisible) windowRaceSpeedo_V1.UpdateLive();
-                if (windowRaceTrack.IsVisible) windowRaceTrack.UpdateLive();
-            }
-            catch (Exception ex)
-            {
-                // A view that fails is skipped until the next second, as a failing packet is.
-                debugLog(DateTime.Now + ": refresh skipped: " + ex.Message);
+                if (pStreamWindow) RefreshView(windowStream.UpdateLive);
+                if (pDebugWindow) RefreshView(windowDebug.UpdateLive);
+                if (pRaceTableTiming) RefreshView(UpdateRaceTimingTable);
+                if (pBestLapTimings) RefreshView(UpdateBestLapTimings);
+                if (pStats) RefreshView(FollowStats);
+                if (triggerRivalSelection) RefreshView(RefreshRivalSelection);
+                if (pVehicleStatus) RefreshView(windowVehicleStatus.UpdateLive);
+                if (pWidget1 && pDisplayInGameWindow) RefreshView(windowRace1.UpdateLive);
+                if (windowRace2.IsVisible) RefreshView(() => windowRace2.UpdateLive(false));
+                if (windowRace4.IsVisible) RefreshView(windowRace4.UpdateLive);
+                if (windowRaceSpeedo_V1.IsVisible) RefreshView(windowRaceSpeedo_V1.UpdateLive);
+                if (windowRaceTrack.IsVisible) RefreshView(windowRaceTrack.UpdateLive);
             }
             finally
             {
                 uiUpdatePending = false;
+            }
+        }
+
+        /// <summary>
+        /// Runs one view's refresh; a view that fails is skipped until the next second, as a
+        /// failing packet is, and the other views still refresh.
+        /// </summary>
+        private static void RefreshView(Action view)
+        {
+            try
+            {
+                view();
+            }
+            catch (Exception ex)
+            {
+                debugLog(DateTime.Now + ": refresh skipped: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The analysis tab on show, by displayTabCycle (the tabs' order).
+        /// </summary>
+        private static void RefreshShownTab()
+        {
+            switch (displayTabCycle)
+            {
+                case 0:
+                    windowTab.UpdateTabTyre();
+                    break;
+                case 1:
+                    UpdateTabTrack();
+                    break;
+                case 2:
+                    UpdateTabBest();
+                    break;
+                case 3:
+                    UpdateTabTiming();
+                    break;
+                case 4:
+                    windowTab.UpdateTabVehicle();
+                    break;
+                case 5:
+                    windowTab.UpdateTabRival(m_playerCarIndex);
+                    break;
+                case 6:
+                    UpdateWindowTabSetup(m_playerCarIndex);
+                    break;
+                case 7:
+                    UpdateTabCareerLive();
+                    break;
+                case 8:
+                    windowTab.UpdateTab();
+                    break;
+                case 9:
+                    windowTab.UpdateRacePrep();
+                    break;
             }
         }
 

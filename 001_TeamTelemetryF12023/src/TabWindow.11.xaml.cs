@@ -487,6 +487,9 @@ namespace TeamTelemetry_F1_2023
             // only examined when the TabControl itself raised the event.
             if (e.Source is TabControl)
             {
+                // The tabs stand in the order of their screen update numbers, so a tab chosen by
+                // the hot key, or moved to when its tab is hidden, is refreshed as a clicked one.
+                MainWindow.displayTabCycle = tab_info.SelectedIndex;
                 TabItem tab = tab_info.SelectedItem as TabItem;
                 if (tab is not null)
                 {
