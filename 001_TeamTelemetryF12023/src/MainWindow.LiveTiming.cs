@@ -158,7 +158,7 @@ namespace TeamTelemetry_F1_2023
                 dots[i].Fill = TeamBrush(i);
                 dots[i].Stroke = i == m_playerCarIndex ? Brushes.White : Brushes.Black;
                 dots[i].StrokeThickness = i == m_playerCarIndex ? 3 : 1;
-                dots[i].ToolTip = m_position[i] + " " + LiveName(i);
+                dots[i].ToolTip = m_position[i] + " " + CarName(i);
             }
             return drawn;
         }
@@ -207,7 +207,7 @@ namespace TeamTelemetry_F1_2023
             {
                 var row = new RaceData
                 {
-                    DriverPos = t.Position, DriverGridPos = t.Grid, DriverName = LiveName(t.Car), ColorDriverName = NameBrush(t.Car, normal), ColorTeam = TeamBrush(t.Car),
+                    DriverPos = t.Position, DriverGridPos = t.Grid, DriverName = CarName(t.Car), ColorDriverName = NameBrush(t.Car, normal), ColorTeam = TeamBrush(t.Car),
                     DriverS1 = t.Sectors[0], ColorS1 = TimingBrush(t.SectorColors[0], normal), DriverS2 = t.Sectors[1], ColorS2 = TimingBrush(t.SectorColors[1], normal),
                     DriverS3 = t.Sectors[2], ColorS3 = TimingBrush(t.SectorColors[2], normal), DriverLastLap = t.LastLap, ColorLastLap = TimingBrush(t.LastLapColor, normal),
                     DriverLastLapDelta = t.LastLapDelta, ColorLastLapDelta = TimingBrush(t.LastLapDeltaColor, normal), DriverDiff = t.Diff, DriverWarnings = t.Warnings,
@@ -234,7 +234,7 @@ namespace TeamTelemetry_F1_2023
             foreach (TimingRow t in LiveTiming.BestLaps(LiveTiming.Rows(lap, m_lastSessionHistory, m_playerCarIndex, m_sessionType, pLiveTimingDelta, pLiveTimeColors)))
                 rows.Add(new BestLapTimingsClass
                 {
-                    DriverPos = t.Position, DriverName = LiveName(t.Car), ColorDriverName = NameBrush(t.Car, normal), ColorTeam = TeamBrush(t.Car),
+                    DriverPos = t.Position, DriverName = CarName(t.Car), ColorDriverName = NameBrush(t.Car, normal), ColorTeam = TeamBrush(t.Car),
                     DriverS1 = t.BestSectors[0], ColorS1 = TimingBrush(t.BestSectorColors[0], normal), DriverS2 = t.BestSectors[1], ColorS2 = TimingBrush(t.BestSectorColors[1], normal),
                     DriverS3 = t.BestSectors[2], ColorS3 = TimingBrush(t.BestSectorColors[2], normal), DriverBestLap = t.BestLap, ColorBestLap = TimingBrush(t.BestLapColor, normal),
                     DriverDiff = t.BestDiff, DriverLaps = t.Laps.ToString(), DriverTyres = TyreImage(m_tyreVisualCompound[t.Car]),
@@ -277,15 +277,6 @@ namespace TeamTelemetry_F1_2023
         private static string TheoreticalBest()
         {
             return temp_verybestS1R > 0 && temp_verybestS2R > 0 && temp_verybestS3R > 0 ? "Theoretical best: " + timeFormat(temp_verybestS1R + temp_verybestS2R + temp_verybestS3R) : "";
-        }
-
-        /// <summary>
-        /// The name kept for the car's driver, else the game's.
-        /// </summary>
-        public static string LiveName(int car)
-        {
-            string name = driverName[m_driverIdAbr[car]];
-            return name != "" ? name : m_lastParticipants?.m_participants[car].m_name ?? "";
         }
 
         private static SolidColorBrush TeamBrush(int car) => TeamOf(car).Colour;

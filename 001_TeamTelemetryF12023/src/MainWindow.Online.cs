@@ -88,12 +88,11 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         private static SessionNames RowNames()
         {
-            PacketParticipantsData pa = m_lastParticipants;
             return new SessionNames
             {
                 Team = mTeam, Car = mF1Car, Tyre = mTyreLong, Session = mSession4, LapSession = mSession3, Era = mSessionEra, ResultStatus = mResultStatus, Track = mTrack,
                 Weather = Enumerable.Range(0, langOptionsGeneralmWeather.GetLength(0)).Select(row => langOptionsGeneralmWeather[row, pLanguage]).ToArray(),
-                Driver = car => driverName[m_driverIdAbr[car]] != "" ? driverName[m_driverIdAbr[car]] : pa?.m_participants[car].m_name ?? "",
+                Driver = CarName,
             };
         }
 

@@ -30,16 +30,5 @@ namespace TeamTelemetry_F1_2023
             if (StrategyTexts.ConcernsCar(e, m_playerCarIndex))
                 engineerMessages.Enqueue(text);
         }
-
-        /// <summary>
-        /// The name kept for the car's driver, else the game's; "" for no car.
-        /// </summary>
-        public static string CarName(int car)
-        {
-            if (car >= 22)
-                return "";
-            string name = driverName[m_driverIdAbr[car]];
-            return name != "" ? name : m_lastParticipants?.m_participants[car].m_name ?? "";
-        }
     }
 }

@@ -122,6 +122,17 @@ namespace TeamTelemetry_F1_2023
         /// gets (see m_driverIdAbr).
         /// </summary>
         public static int global_driverID = 255;
+
+        /// <summary>
+        /// The name kept for the car's driver, else the game's; "" for no car.
+        /// </summary>
+        public static string CarName(int car)
+        {
+            if (car >= 22)
+                return "";
+            string name = driverName[m_driverIdAbr[car]];
+            return name != "" ? name : m_lastParticipants?.m_participants[car].m_name ?? "";
+        }
         public static int counterDouplicates;
         public static string douplicatesString = "";
 

@@ -506,7 +506,7 @@ namespace TeamTelemetry_F1_2023
                     getNamesReady = true;
                     // The rival choice offers the cars in car order, each under the name kept
                     // for its driver (the game's name where none is kept).
-                    var names = Enumerable.Range(0, Math.Min(m_numCars, 22)).Select(i => driverName[m_driverIdAbr[i]] != "" ? driverName[m_driverIdAbr[i]] : pa.m_participants[i].m_name).ToArray();
+                    var names = Enumerable.Range(0, Math.Min(m_numCars, 22)).Select(CarName).ToArray();
                     if (string.Join("\n", names) != rivalNames)
                     {
                         rivalNames = string.Join("\n", names);
@@ -604,7 +604,7 @@ namespace TeamTelemetry_F1_2023
                         if (pos < 1 || pos > 22)
                             continue;
                         finalDriverPos[pos] = pos;
-                        finalDriverName[pos] = driverName[id] != "" ? driverName[id] : m_lastParticipants?.m_participants[i].m_name ?? "";
+                        finalDriverName[pos] = CarName(i);
                         finalDriverNameAbrv[pos] = driverAbr[id];
                     }
                     break;

@@ -56,7 +56,7 @@ namespace TeamTelemetry_F1_2023
                 var team = MainWindow.TeamOf(t.Car);
                 rows.Add(new SideTableRow
                 {
-                    Position = t.Position, Name = MainWindow.LiveName(t.Car), NameColour = MainWindow.NameBrush(t.Car, normal), TeamColour = team.Colour,
+                    Position = t.Position, Name = MainWindow.CarName(t.Car), NameColour = MainWindow.NameBrush(t.Car, normal), TeamColour = team.Colour,
                     Logo = team.Logo, LogoShown = MainWindow.pTeamLogo ? Visibility.Visible : Visibility.Collapsed,
                     Info = info.HasValue ? SideTable.Text(info.Value, t, MainWindow.m_lastCarDamage, MainWindow.m_lastCarStatus, MainWindow.pW2TyreWearSelect, wearPerLap, MainWindow.langOptionsGameOverlay[13, MainWindow.pLanguage]) : ""
                 });

@@ -52,7 +52,7 @@ namespace TeamTelemetry_F1_2023
             {
                 lbRivalTeam.Content = MainWindow.TeamOf(rival).Name;
                 img_RivalNation.Source = new BitmapImage(MainWindow.mFlag[MainWindow.m_driverNation[id]]);
-                lbRivalName.Content = MainWindow.driverName[id] != "" ? MainWindow.driverName[id] : participants[rival].m_name;
+                lbRivalName.Content = MainWindow.CarName(rival);
                 lbRivalRaceNumber.Content = MainWindow.m_racenumber[id].ToString();
                 lbRivalOnlineName.Content = participants[rival].m_name + MainWindow.mOnlineNames[MainWindow.driverOnlineNames[id]];
                 lbRivalPlatform.Content = RivalCompare.Platform(participants[rival].m_platform);

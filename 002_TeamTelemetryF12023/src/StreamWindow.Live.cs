@@ -22,7 +22,7 @@ namespace TeamTelemetry_F1_2023
         public void UpdateLive()
         {
             int car = MainWindow.m_playerCarIndex, id = MainWindow.m_driverIdAbr[car];
-            cir_wStream_DriverName.Content = lbDriverName.Content = CarName(car);
+            cir_wStream_DriverName.Content = lbDriverName.Content = MainWindow.CarName(car);
             lbTeamName.Content = MainWindow.TeamOf(car).Name;
             rec_W1TeamColor.Fill = MainWindow.TeamOf(car).Colour;
             lbPosNumber.Content = MainWindow.m_position[car];
@@ -98,15 +98,6 @@ namespace TeamTelemetry_F1_2023
                 else
                     BattleAnimBehindDRS_Off();
             }
-        }
-
-        /// <summary>
-        /// The car's driver name: the one kept for its driver, else the game's.
-        /// </summary>
-        public static string CarName(int car)
-        {
-            string name = MainWindow.driverName[MainWindow.m_driverIdAbr[car]];
-            return name != "" ? name : MainWindow.m_lastParticipants?.m_participants[car].m_name ?? "";
         }
 
         private static void SetImage(Image image, Uri uri)

@@ -78,9 +78,9 @@ namespace TeamTelemetry_F1_2023
                 Show(lb_m_driverStatus, d.m_driverStatus);
                 Show(lb_m_driverSector, d.m_sector);
                 int pos = d.m_carPosition, ahead = StreamBattle.CarAt(lap, pos - 1), behind = pos > 0 ? StreamBattle.CarAt(lap, pos + 1) : -1, first = StreamBattle.CarAt(lap, 1);
-                Show(lb_driverFront, ahead < 0 ? "" : StreamWindow.CarName(ahead));
-                Show(lb_driverBehind, behind < 0 ? "" : StreamWindow.CarName(behind));
-                Show(lb_driverFirst, first < 0 ? "" : StreamWindow.CarName(first));
+                Show(lb_driverFront, ahead < 0 ? "" : MainWindow.CarName(ahead));
+                Show(lb_driverBehind, behind < 0 ? "" : MainWindow.CarName(behind));
+                Show(lb_driverFirst, first < 0 ? "" : MainWindow.CarName(first));
             }
             if (MainWindow.m_lastParticipants != null)
             {
