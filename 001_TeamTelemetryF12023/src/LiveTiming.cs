@@ -149,7 +149,7 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// Session types 15..17, the race and its second and third race.
         /// </summary>
-        public static bool IsRace(byte sessionType) => sessionType >= 15 && sessionType <= 17;
+        public static bool IsRace(int sessionType) => sessionType >= 15 && sessionType <= 17;
 
         /// <summary>
         /// The rows by best lap, fastest first; cars without a lap follow in position order. Each

@@ -277,7 +277,7 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public string ResultsJson()
         {
-            bool race = SessionType >= 15 && SessionType <= 17;
+            bool race = LiveTiming.IsRace(SessionType);
             var cars = Order.Where(i => i < Classification.Length).ToList();
             double Span(FinalClassificationData c) => race ? c.m_totalRaceTime + c.m_penaltiesTime : c.m_bestLapTimeInMS / 1000.0;
             string Gap(FinalClassificationData c, FinalClassificationData w) => race && c.m_numLaps < w.m_numLaps

@@ -59,11 +59,6 @@ namespace TeamTelemetry_F1_2023
         private static string Sector(uint ms) => ms > 0 ? LapTimeFormat.Sector(ms / 1000.0) : "";
 
         /// <summary>
-        /// Session types 15..17 are the races.
-        /// </summary>
-        public static bool IsRace(byte sessionType) => sessionType >= 15 && sessionType <= 17;
-
-        /// <summary>
         /// The last completed lap of a car's history as lap, sector 1, 2 and 3 times (ms), or zeros.
         /// </summary>
         private static uint[] LastLap(PacketSessionHistoryData h)
@@ -109,7 +104,7 @@ namespace TeamTelemetry_F1_2023
                 ParticipantData p = pa.m_participants[car];
                 uint[] last = LastLap(history[car]);
                 uint best = history[car]?.m_bestLapTimeInMS ?? 0;
-                string gap = d.m_carPosition == 1 ? "" : IsRace(sessionType) ? LapTimeFormat.Sector(d.m_deltaToRaceLeaderInMS / 1000.0)
+                string gap = d.m_carPosition == 1 ? "" : LiveTiming.IsRace(sessionType) ? LapTimeFormat.Sector(d.m_deltaToRaceLeaderInMS / 1000.0)
                            : best > 0 && sessionBest > 0 ? LapTimeFormat.Sector((best - sessionBest) / 1000.0) : "";
                 rows.Add(new Dictionary<string, object>
                 {

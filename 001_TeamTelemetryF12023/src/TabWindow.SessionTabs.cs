@@ -13,7 +13,7 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public void ShowSessionTabs()
         {
-            bool race = SessionRows.IsRace(MainWindow.m_sessionType);
+            bool race = LiveTiming.IsRace(MainWindow.m_sessionType);
             ShowTab(tb_strategy, race ? MainWindow.pTabRStrategy : MainWindow.pTabStrategy);
             ShowTab(tb_Track, race ? MainWindow.pTabRRaceTrack : MainWindow.pTabRaceTrack);
             ShowTab(tb_Best, race ? MainWindow.pTabRQBest : MainWindow.pTabQBest);
