@@ -366,7 +366,7 @@ namespace TeamTelemetry_F1_2023
                 TrackTemp = session.m_trackTemperature,
                 Formula = session.m_formula,
                 NetworkGame = session.m_networkGame,
-                Sprint = session.m_weekendStructure.Take(session.m_numSessionsInWeekend).Any(t => t >= 10 && t <= 14 || t == 16),
+                Sprint = LiveTiming.IsSprintWeekend(session),
                 Car = CarName(),
                 Overtakes = overtakes,
                 LapsLed = lapsLed,

@@ -152,6 +152,12 @@ namespace TeamTelemetry_F1_2023
         public static bool IsRace(int sessionType) => sessionType >= 15 && sessionType <= 17;
 
         /// <summary>
+        /// A sprint weekend: its sessions hold a sprint shootout (session types 10..14) or a
+        /// second race (16).
+        /// </summary>
+        public static bool IsSprintWeekend(PacketSessionData s) => s.m_weekendStructure.Take(s.m_numSessionsInWeekend).Any(t => t >= 10 && t <= 14 || t == 16);
+
+        /// <summary>
         /// The rows by best lap, fastest first; cars without a lap follow in position order. Each
         /// keeps its race position.
         /// </summary>

@@ -446,8 +446,7 @@ namespace TeamTelemetry_F1_2023
                     m_sessionLength = s.m_sessionLength;
                     m_aiDifficulty = s.m_aiDifficulty;
                     weatherAvailable = s.m_numWeatherForecastSamples > 0;
-                    // A sprint weekend holds a sprint shootout (session types 10..14) and a second race (16).
-                    sprintRace = s.m_weekendStructure.Take(s.m_numSessionsInWeekend).Any(t => t >= 10 && t <= 14 || t == 16);
+                    sprintRace = LiveTiming.IsSprintWeekend(s);
                     break;
                 case PacketMotionData mo:
                     m_lastMotion = mo;
