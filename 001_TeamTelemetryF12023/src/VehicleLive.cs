@@ -327,13 +327,11 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public static int Trend(PacketSessionData s, bool air)
         {
-            for (int k = 0; k < s.m_numWeatherForecastSamples && k < s.m_weatherForecastSamples.Length; k++)
-            {
-                WeatherForecastSample f = s.m_weatherForecastSamples[k];
-                if (f.m_sessionType == s.m_sessionType && f.m_timeOffset > 0)
-                    return air ? Math.Sign(f.m_airTemperature - s.m_airTemperature) : Math.Sign(f.m_trackTemperature - s.m_trackTemperature);
-            }
-            return 0;
+            WeatherForecastSample[] ahead = StrategyTexts.Ahead(s);
+            if (ahead.Length == 0)
+                return 0;
+            WeatherForecastSample f = ahead[0];
+            return air ? Math.Sign(f.m_airTemperature - s.m_airTemperature) : Math.Sign(f.m_trackTemperature - s.m_trackTemperature);
         }
 
         /// <summary>

@@ -73,8 +73,7 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public static WeatherForecastSample[] Forecast(PacketSessionData s, int count)
         {
-            return s.m_weatherForecastSamples.Take(s.m_numWeatherForecastSamples)
-                .Where(w => w.m_sessionType == s.m_sessionType && w.m_timeOffset > 0).Take(count).ToArray();
+            return StrategyTexts.Ahead(s).Take(count).ToArray();
         }
 
         public static double Fahrenheit(double celsius) => celsius * 9 / 5 + 32;
