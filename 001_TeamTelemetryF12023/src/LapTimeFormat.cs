@@ -78,7 +78,15 @@ namespace TeamTelemetry_F1_2023
         {
             if (type == 1)
                 return now.ToString("HH:mm:ss", Inv);
-            return timeOfDay.HasValue ? (timeOfDay.Value / 60 % 24).ToString("00") + ":" + (timeOfDay.Value % 60).ToString("00") : "";
+            return timeOfDay.HasValue ? TimeOfDay(timeOfDay.Value) : "";
+        }
+
+        /// <summary>
+        /// The game's time of day (minutes since midnight) as HH:mm, e.g. 845 gives "14:05".
+        /// </summary>
+        public static string TimeOfDay(uint minutes)
+        {
+            return (minutes / 60 % 24).ToString("00") + ":" + (minutes % 60).ToString("00");
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace TeamTelemetry_F1_2023
             Label[] rain = { lb_WeatherAcc0, lb_WeatherAcc1, lb_WeatherAcc2, lb_WeatherAcc3, lb_WeatherAcc4, lb_WeatherAcc5, lb_WeatherAcc6, lb_WeatherAcc7 };
             Label[] temps = { lb_temp0, lb_temp1, lb_temp2, lb_temp3, lb_temp4, lb_temp5, lb_temp6, lb_temp7 };
             int rainNow = StrategyTexts.RainNow(s);
-            times[0].Content = (s.m_timeOfDay / 60 % 24).ToString("00") + ":" + (s.m_timeOfDay % 60).ToString("00");
+            times[0].Content = LapTimeFormat.TimeOfDay(s.m_timeOfDay);
             ShowWeather(icons[0], s.m_weather);
             rain[0].Content = rainNow < 0 ? "" : rainNow + " %";
             temps[0].Content = s.m_trackTemperature + " / " + s.m_airTemperature + " °C";
