@@ -52,12 +52,10 @@ namespace TeamTelemetry_F1_2023
         {
             elements ??= LiveElements();
             VehicleView.Fill(elements, MainWindow.tyreThres1);
-            int car = MainWindow.m_playerCarIndex, id = MainWindow.m_driverIdAbr[car];
+            int car = MainWindow.m_playerCarIndex;
             if (TbTyreWearThres1.Text == "" && MainWindow.tyreThres1 > 0)
                 TbTyreWearThres1.Text = MainWindow.tyreThres1.ToString();
-            // The name kept for the driver, else the game's.
-            string name = MainWindow.driverName[id];
-            LbDriverName.Content = name != "" ? name : MainWindow.m_lastParticipants?.m_participants[car].m_name ?? "";
+            LbDriverName.Content = MainWindow.CarName(car);
 
             LbSetupFrontWingAero.Content = MainWindow.frontWing[car].ToString();
             LbSetupRearWingAero.Content = MainWindow.rearWing[car].ToString();
