@@ -21,24 +21,44 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         private const float FrontPressureMin = 22.5f, FrontPressureMax = 29.5f, RearPressureMin = 20.5f, RearPressureMax = 26.5f;
 
+        private static string setupFileRead;
+        private static DateTime setupFileTime;
+        private static int setupNumberRead;
+
+        /// <summary>
+        /// The number the export appends the next setup of the track as: the setups in the
+        /// track's file (its second line lists their numbers) + 1, so 1 without a file. The file
+        /// is read again only when it changes; null while it cannot be read (tried again on the
+        /// next call). The Setup tab and the Vehicle Status window show it.
+        /// </summary>
+        public static int? SetupNumber(string track)
+        {
+            string file = System.IO.Path.Combine(MainWindow.pathSetupString, track + ".csv");
+            try
+            {
+                DateTime time = File.Exists(file) ? File.GetLastWriteTime(file) : DateTime.MinValue;
+                if (file != setupFileRead || time != setupFileTime)
+                {
+                    int setups = time == DateTime.MinValue ? 0 : (File.ReadLines(file).Skip(1).FirstOrDefault() ?? "").Split(';').Length - 1;
+                    setupNumberRead = Math.Max(setups, 0) + 1;
+                    setupFileRead = file;
+                    setupFileTime = time;
+                }
+                return setupNumberRead;
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                return null;
+            }
+        }
+
         public void UpdateSetupLive(bool sameAsMeasurement)
         {
             int car = MainWindow.m_playerCarIndex;
             lb_setupPath.Content = MainWindow.pathSetupString;
-            // The export appends the setup as number "setups in the track's file + 1".
-            if (MainWindow.mTrack.TryGetValue(MainWindow.m_trackId, out string trackName))
-            {
-                string file = System.IO.Path.Combine(MainWindow.pathSetupString, trackName + ".csv");
-                try
-                {
-                    int setups = File.Exists(file) ? (File.ReadLines(file).Skip(1).FirstOrDefault() ?? "").Split(';').Length - 1 : 0;
-                    lb_SetupNumber.Content = (Math.Max(setups, 0) + 1).ToString();
-                }
-                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
-                {
-                    // The number stays as it was while the file cannot be read.
-                }
-            }
+            // The number stays as it was while the file cannot be read.
+            if (MainWindow.mTrack.TryGetValue(MainWindow.m_trackId, out string trackName) && SetupNumber(trackName) is int number)
+                lb_SetupNumber.Content = number.ToString();
             PressureBar(recTyrePressureFR, MainWindow.frontRightTyrePressure[car], FrontPressureMin, FrontPressureMax);
             PressureBar(recTyrePressureFL, MainWindow.frontLeftTyrePressure[car], FrontPressureMin, FrontPressureMax);
             PressureBar(recTyrePressureRR, MainWindow.rearRightTyrePressure[car], RearPressureMin, RearPressureMax);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Shapes;
@@ -17,8 +16,6 @@ namespace TeamTelemetry_F1_2023
         private VehicleElements elements;
         private ulong? chartSession;
         private int chartLaps = -1;
-        private string setupFile;
-        private DateTime setupFileTime;
 
         private VehicleElements LiveElements() => new VehicleElements
         {
@@ -78,27 +75,9 @@ namespace TeamTelemetry_F1_2023
             LbSetupRearLeftTyrePressure.Content = MainWindow.rearLeftTyrePressure[car].ToString("0.0");
             LbSetupRearRightTyrePressure.Content = MainWindow.rearRightTyrePressure[car].ToString("0.0");
             LbSetupBallast.Content = MainWindow.ballast[car].ToString();
-            // The number the export gives the setup: one more than the setups in the track's file
-            // (its second line lists their numbers), counted again when the file changes.
+            // The number the export gives the setup; 1 while the track's setup file cannot be read.
             if (MainWindow.mTrack.TryGetValue(MainWindow.m_trackId, out string track))
-            {
-                string file = System.IO.Path.Combine(MainWindow.pathSetupString, track + ".csv");
-                DateTime time = File.Exists(file) ? File.GetLastWriteTime(file) : DateTime.MinValue;
-                if (file != setupFile || time != setupFileTime)
-                {
-                    setupFile = file;
-                    setupFileTime = time;
-                    int setups = 0;
-                    try
-                    {
-                        setups = time == DateTime.MinValue ? 0 : (File.ReadLines(file).Skip(1).FirstOrDefault() ?? "").Split(';').Length - 1;
-                    }
-                    catch (Exception)
-                    {
-                    }
-                    LbSetupNumber.Content = (Math.Max(0, setups) + 1).ToString();
-                }
-            }
+                LbSetupNumber.Content = (TabWindow.SetupNumber(track) ?? 1).ToString();
 
             UpdateCharts(car);
         }
