@@ -307,6 +307,16 @@ namespace TeamTelemetry_F1_2023
         private static Uri TyreImage(int visual) => mTyreImg != null && visual < mTyreImg.Length ? mTyreImg[visual] : null;
 
         /// <summary>
+        /// Shows the image at uri, loaded only when the element shows another one; a null uri
+        /// leaves the element as it is.
+        /// </summary>
+        public static void SetImage(Image image, Uri uri)
+        {
+            if (uri != null && (image.Source as BitmapImage)?.UriSource != uri)
+                image.Source = new BitmapImage(uri);
+        }
+
+        /// <summary>
         /// Draws the loaded map as the line, fitted into the map area.
         /// </summary>
         private static void DrawTrackMap(Polyline line)

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 
 namespace TeamTelemetry_F1_2023
 {
@@ -42,7 +41,7 @@ namespace TeamTelemetry_F1_2023
             lbRivalS1Val.Content = rivalLaps > 0 ? MainWindow.timeFormatS(MainWindow.data_s1[rival, rivalLaps]) : "-";
             lbRivalS2Val.Content = rivalLaps > 0 ? MainWindow.timeFormatS(MainWindow.data_s2[rival, rivalLaps]) : "-";
             lbRivalS3Val.Content = rivalLaps > 0 ? MainWindow.timeFormatS(MainWindow.data_s3[rival, rivalLaps]) : "-";
-            img_RivalTyre.Source = new BitmapImage(MainWindow.mTyreImg[MainWindow.m_tyreVisualCompound[rival]]);
+            MainWindow.SetImage(img_RivalTyre, MainWindow.mTyreImg[MainWindow.m_tyreVisualCompound[rival]]);
             lbRivalTyreWear.Content = MainWindow.data_tyreWearWorstLife[id].ToString("0.0") + " %";
             lb_RivalRLAvg.Content = MainWindow.tyreTempLapAverage.Average(rival, 0).ToString("0") + " °C";
             lb_RivalRRAvg.Content = MainWindow.tyreTempLapAverage.Average(rival, 1).ToString("0") + " °C";
@@ -51,7 +50,7 @@ namespace TeamTelemetry_F1_2023
             if (participants != null)
             {
                 lbRivalTeam.Content = MainWindow.TeamOf(rival).Name;
-                img_RivalNation.Source = new BitmapImage(MainWindow.mFlag[MainWindow.m_driverNation[id]]);
+                MainWindow.SetImage(img_RivalNation, MainWindow.mFlag[MainWindow.m_driverNation[id]]);
                 lbRivalName.Content = MainWindow.CarName(rival);
                 lbRivalRaceNumber.Content = MainWindow.m_racenumber[id].ToString();
                 lbRivalOnlineName.Content = participants[rival].m_name + MainWindow.mOnlineNames[MainWindow.driverOnlineNames[id]];

@@ -2,7 +2,6 @@ using MaterialDesignThemes.Wpf;
 using System;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 
 namespace TeamTelemetry_F1_2023
@@ -27,7 +26,7 @@ namespace TeamTelemetry_F1_2023
             rec_W1TeamColor.Fill = MainWindow.TeamOf(car).Colour;
             lbPosNumber.Content = MainWindow.m_position[car];
             lbRaceNumber.Content = MainWindow.m_racenumber[id];
-            SetImage(Im_Flag, MainWindow.mFlag[MainWindow.m_driverNation[id]]);
+            MainWindow.SetImage(Im_Flag, MainWindow.mFlag[MainWindow.m_driverNation[id]]);
 
             Damage(rec_wStream_FLW_Damage, lb_wStream_FLW_Damage, MainWindow.data_frontWingDamageL[id]);
             Damage(rec_wStream_FRW_Damage, lb_wStream_FRW_Damage, MainWindow.data_frontWingDamageR[id]);
@@ -45,8 +44,8 @@ namespace TeamTelemetry_F1_2023
                 if (st.m_visualTyreCompound < MainWindow.mTyreLong.Length)
                 {
                     lb_wStream_TyreType.Content = MainWindow.mTyreLong[st.m_visualTyreCompound];
-                    SetImage(Im_wStream_TyreType, MainWindow.mTyreImg?[st.m_visualTyreCompound]);
-                    SetImage(Im_Tyre, MainWindow.mTyreImg?[st.m_visualTyreCompound]);
+                    MainWindow.SetImage(Im_wStream_TyreType, MainWindow.mTyreImg?[st.m_visualTyreCompound]);
+                    MainWindow.SetImage(Im_Tyre, MainWindow.mTyreImg?[st.m_visualTyreCompound]);
                 }
                 lb_wStream_TyreLaps.Content = st.m_tyresAgeLaps;
             }
@@ -98,12 +97,6 @@ namespace TeamTelemetry_F1_2023
                 else
                     BattleAnimBehindDRS_Off();
             }
-        }
-
-        private static void SetImage(Image image, Uri uri)
-        {
-            if (uri != null && (image.Source as BitmapImage)?.UriSource != uri)
-                image.Source = new BitmapImage(uri);
         }
 
         private static void Temperature(Label celsius, Label fahrenheit, int value)

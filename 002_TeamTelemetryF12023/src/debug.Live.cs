@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Controls;
-using System.Windows.Media.Imaging;
 
 namespace TeamTelemetry_F1_2023
 {
@@ -95,8 +94,7 @@ namespace TeamTelemetry_F1_2023
                 if (st.m_actualTyreCompound < MainWindow.mTyreCompound.Length)
                     Show(lb_m_compound, MainWindow.mTyreCompound[st.m_actualTyreCompound]);
                 Uri tyre = st.m_visualTyreCompound < 23 ? MainWindow.mTyreImg?[st.m_visualTyreCompound] : null;
-                if (tyre != null && (Im_Tyre.Source as BitmapImage)?.UriSource != tyre)
-                    Im_Tyre.Source = new BitmapImage(tyre);
+                MainWindow.SetImage(Im_Tyre, tyre);
             }
             if (MainWindow.m_lastCarTelemetry != null)
             {
