@@ -143,7 +143,6 @@ namespace TeamTelemetry_F1_2023
                     cars.Children.Add(dots[i] = new Ellipse { Width = 12, Height = 12, Visibility = Visibility.Hidden });
             }
             PacketMotionData motion = m_lastMotion;
-            double angle = track_rotate[m_trackId] / 360.0 * 2.0 * Math.PI;
             for (int i = 0; i < 22; i++)
             {
                 bool shown = motion != null && m1_gesamt1 > 0 && i < m_numCars && m_position[i] > 0;
@@ -152,7 +151,8 @@ namespace TeamTelemetry_F1_2023
                     continue;
                 // World position turned by the track's rotation, as LoadTrack turns the map.
                 CarMotionData m = motion.m_carMotionData[i];
-                Point p = MapPoint(Math.Cos(angle) * m.m_worldPositionX - Math.Sin(angle) * m.m_worldPositionZ, Math.Sin(angle) * m.m_worldPositionX + Math.Cos(angle) * m.m_worldPositionZ);
+                var (x, z) = TurnByTrack(m_trackId, m.m_worldPositionX, m.m_worldPositionZ);
+                Point p = MapPoint(x, z);
                 Canvas.SetLeft(dots[i], p.X - 6);
                 Canvas.SetTop(dots[i], p.Y - 6);
                 dots[i].Fill = TeamBrush(i);

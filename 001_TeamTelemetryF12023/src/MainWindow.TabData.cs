@@ -422,7 +422,6 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public static void LoadTrack(int trackId)
         {
-            double angle = track_rotate[trackId] / 360.0 * 2.0 * Math.PI;
             loadedTrackId = trackId;
             m1_gesamt1 = 0;
             m1_gesamtBox = 0;
@@ -436,8 +435,7 @@ namespace TeamTelemetry_F1_2023
                     trackX1[n] = Convert.ToDouble(temp[1], System.Globalization.CultureInfo.InvariantCulture) / 100;
                     trackZ1[n] = Convert.ToDouble(temp[2], System.Globalization.CultureInfo.InvariantCulture) / 100;
                     sector1[n] = Convert.ToDouble(temp[3], System.Globalization.CultureInfo.InvariantCulture);
-                    trackX1d[n] = Math.Cos(angle) * trackX1[n] - Math.Sin(angle) * trackZ1[n];
-                    trackZ1d[n] = Math.Sin(angle) * trackX1[n] + Math.Cos(angle) * trackZ1[n];
+                    (trackX1d[n], trackZ1d[n]) = TurnByTrack(trackId, trackX1[n], trackZ1[n]);
                     m1_gesamt1 = n + 1;
                 }
                 foreach (string line in File.ReadLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Box_" + trackId + ".csv")))
@@ -447,8 +445,7 @@ namespace TeamTelemetry_F1_2023
                     distBox[n] = Convert.ToDouble(temp[0], System.Globalization.CultureInfo.InvariantCulture) / 100;
                     trackBoxX[n] = Convert.ToDouble(temp[1], System.Globalization.CultureInfo.InvariantCulture) / 100;
                     trackBoxY[n] = Convert.ToDouble(temp[2], System.Globalization.CultureInfo.InvariantCulture) / 100;
-                    trackBoxXd[n] = Math.Cos(angle) * trackBoxX[n] - Math.Sin(angle) * trackBoxY[n];
-                    trackBoxYd[n] = Math.Sin(angle) * trackBoxX[n] + Math.Cos(angle) * trackBoxY[n];
+                    (trackBoxXd[n], trackBoxYd[n]) = TurnByTrack(trackId, trackBoxX[n], trackBoxY[n]);
                     m1_gesamtBox = n + 1;
                 }
             }
@@ -456,6 +453,16 @@ namespace TeamTelemetry_F1_2023
             {
                 Console.WriteLine("Error reading track " + trackId + ": " + e.Message);
             }
+        }
+
+        /// <summary>
+        /// A world position (x, z) turned by the track's rotation in degrees, as the map is turned
+        /// and the cars on it.
+        /// </summary>
+        public static (double x, double z) TurnByTrack(int trackId, double x, double z)
+        {
+            double angle = track_rotate[trackId] / 360.0 * 2.0 * Math.PI;
+            return (Math.Cos(angle) * x - Math.Sin(angle) * z, Math.Sin(angle) * x + Math.Cos(angle) * z);
         }
 
         /// <summary>

@@ -177,9 +177,7 @@ namespace TeamTelemetry_F1_2023
             if (MainWindow.m1_gesamt1 > 0 && MainWindow.m_lastMotion != null)
             {
                 CarMotionData m = MainWindow.m_lastMotion.m_carMotionData[rival];
-                double angle = MainWindow.track_rotate[MainWindow.m_trackId] / 360.0 * 2.0 * Math.PI;
-                double x = Math.Cos(angle) * m.m_worldPositionX - Math.Sin(angle) * m.m_worldPositionZ;
-                double z = Math.Sin(angle) * m.m_worldPositionX + Math.Cos(angle) * m.m_worldPositionZ;
+                var (x, z) = MainWindow.TurnByTrack(MainWindow.m_trackId, m.m_worldPositionX, m.m_worldPositionZ);
                 double px, py;
                 if (!MainWindow.track_flip[MainWindow.m_trackId])
                 {
