@@ -38,15 +38,7 @@ namespace TeamTelemetry_F1_2023
         private static void UpdateRaceTimingTable()
         {
             RaceTimeTable w = windowRaceTimingTable;
-            SessionLabels(w.LbMSessionTimeLeft, w.LbCarsOnTrack, "");
-            PacketLapData lap = m_lastLapData;
-            if (lap == null || !triggerRaceTable && lap == raceTableShown)
-                return;
-            if (triggerRaceTable)
-                TimingColumns(w.LstNamesTemp);
-            triggerRaceTable = false;
-            raceTableShown = lap;
-            ShowRows(w.LstNamesTemp, RaceRows(lap, w.LstNamesTemp.Foreground), r => ((RaceData)r).DriverName);
+            UpdateTimingList(w.LstNamesTemp, w.LbMSessionTimeLeft, w.LbCarsOnTrack, "", ref triggerRaceTable, ref raceTableShown);
         }
 
         /// <summary>
@@ -56,15 +48,24 @@ namespace TeamTelemetry_F1_2023
         private static void UpdateTabTiming()
         {
             TabWindow w = windowTab;
-            SessionLabels(w.lb_m_session_time_left2, w.lb_carsOnTrack2, "Time remaining: ");
+            UpdateTimingList(w.lstNames_temp, w.lb_m_session_time_left2, w.lb_carsOnTrack2, "Time remaining: ", ref triggerTabTable, ref tabTableShown);
+        }
+
+        /// <summary>
+        /// A timing list (RaceData rows) with its session labels: the rows rebuilt when lap data
+        /// other than the shown came or its trigger is set, which also sets its columns anew.
+        /// </summary>
+        private static void UpdateTimingList(ListView list, Label timeLeft, Label cars, string prefix, ref bool trigger, ref PacketLapData shown)
+        {
+            SessionLabels(timeLeft, cars, prefix);
             PacketLapData lap = m_lastLapData;
-            if (lap == null || !triggerTabTable && lap == tabTableShown)
+            if (lap == null || !trigger && lap == shown)
                 return;
-            if (triggerTabTable)
-                TimingColumns(w.lstNames_temp);
-            triggerTabTable = false;
-            tabTableShown = lap;
-            ShowRows(w.lstNames_temp, RaceRows(lap, w.lstNames_temp.Foreground), r => ((RaceData)r).DriverName);
+            if (trigger)
+                TimingColumns(list);
+            trigger = false;
+            shown = lap;
+            ShowRows(list, RaceRows(lap, list.Foreground), r => ((RaceData)r).DriverName);
         }
 
         /// <summary>
