@@ -64,8 +64,10 @@ namespace TeamTelemetry_F1_2023
         public static List<TimingRow> Rows(PacketLapData lap, PacketSessionHistoryData[] history, int player, byte sessionType, bool interval, bool liveColors)
         {
             bool race = IsRace(sessionType);
-            uint sessionBest = Best(history, h => h.m_bestLapTimeInMS);
-            uint[] sessionSector = Enumerable.Range(0, 3).Select(k => Best(history, h => h.m_bestSectorTimeInMS[k])).ToArray();
+            SessionRows.BestCar(history, 0, out uint sessionBest);
+            uint[] sessionSector = new uint[3];
+            for (int k = 0; k < 3; k++)
+                SessionRows.BestCar(history, k + 1, out sessionSector[k]);
             uint playerLast = player < 22 ? lap.m_lapData[player].m_lastLapTimeInMS : 0;
             var rows = new List<TimingRow>();
             foreach (int car in Enumerable.Range(0, 22).Where(c => lap.m_lapData[c].m_carPosition > 0 && lap.m_lapData[c].m_carPosition <= 22).OrderBy(c => lap.m_lapData[c].m_carPosition))
@@ -181,11 +183,6 @@ namespace TeamTelemetry_F1_2023
             if (sessionBest == 0 || time <= sessionBest)
                 return TimingColor.SessionBest;
             return ownBest == 0 || time <= ownBest ? TimingColor.PersonalBest : TimingColor.Normal;
-        }
-
-        private static uint Best(PacketSessionHistoryData[] history, Func<PacketSessionHistoryData, uint> time)
-        {
-            return history.Where(h => h != null).Select(time).Where(t => t > 0).DefaultIfEmpty(0u).Min();
         }
     }
 }

@@ -72,7 +72,7 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// Car index with the lowest time in slot k of the history (0 lap, 1..3 sectors), -1 none.
         /// </summary>
-        private static int BestCar(PacketSessionHistoryData[] history, int k, out uint ms)
+        public static int BestCar(PacketSessionHistoryData[] history, int k, out uint ms)
         {
             int best = -1;
             ms = 0;
