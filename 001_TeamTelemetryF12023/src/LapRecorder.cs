@@ -38,8 +38,9 @@ namespace TeamTelemetry_F1_2023
         private RecordedLap lap;
         private List<RecordedLap> laps = new List<RecordedLap>();
         private List<string>[] pitLane = new List<string>[22];
-        private float lastSampleTime = -1, lightsOut = -1, lastTotal;
-        private double reaction = -1, leadMetres;
+        private float lastSampleTime = -1, lastTotal;
+        private double leadMetres;
+        private RaceStart start = new RaceStart();
         private int overtakes, lapsLed;
         private long bestWeekendId = -1;
         private uint weekendBestMs;
@@ -68,6 +69,7 @@ namespace TeamTelemetry_F1_2023
                     AddLapData(l);
                     break;
                 case PacketCarTelemetryData t:
+                    start.Telemetry(t);
                     AddSample(t);
                     break;
                 case PacketCarStatusData c:
@@ -92,8 +94,8 @@ namespace TeamTelemetry_F1_2023
                 case PacketFinalClassificationData fc:
                     classification = fc;
                     break;
-                case PacketEventData e when e.m_eventStringCode == "LGOT":
-                    lightsOut = e.m_sessionTime;
+                case PacketEventData e when e.m_eventStringCode is "SSTA" or "STLG" or "LGOT":
+                    start.Event(e);
                     break;
                 case PacketEventData e when e.m_eventStringCode == "OVTK" && e.m_overtakingVehicleIdx == car:
                     overtakes++;
@@ -163,9 +165,9 @@ namespace TeamTelemetry_F1_2023
             lap = null;
             laps = new List<RecordedLap>();
             pitLane = new List<string>[22];
-            lastSampleTime = lightsOut = -1;
+            lastSampleTime = -1;
             lastTotal = 0;
-            reaction = -1;
+            start = new RaceStart();
             leadMetres = 0;
             overtakes = lapsLed = 0;
         }
@@ -231,8 +233,6 @@ namespace TeamTelemetry_F1_2023
                 return;
             LapData l = lapData.m_lapData[car];
             CarTelemetryData d = t.m_carTelemetryData[car];
-            if (lightsOut >= 0 && reaction < 0 && d.m_speed > 0)
-                reaction = t.m_sessionTime - lightsOut;
             if (l.m_lapDistance < 0)
                 return;
             if (d.m_drs == 1 && lastSampleTime >= 0 && l.m_sector < 3)
@@ -371,7 +371,7 @@ namespace TeamTelemetry_F1_2023
                 Overtakes = overtakes,
                 LapsLed = lapsLed,
                 LeadMetres = leadMetres,
-                StartReaction = Math.Max(reaction, 0),
+                StartReaction = Math.Max(start.ReactionTime, 0),
                 Laps = laps,
                 Damage = damage?.m_carDamageData[car] ?? default,
                 StatusNames = ResultStatus,
