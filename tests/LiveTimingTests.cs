@@ -84,4 +84,23 @@ public class LiveTimingTests
         Assert.Equal(new[] { "", "+0.100", "+0.500" }, gap.Take(3).Select(r => r.Diff));
         Assert.Equal(new[] { "", "+0.100", "+0.400" }, interval.Take(3).Select(r => r.Diff));
     }
+
+    [Fact]
+    public void FinalClassificationPositionsLeadToTheCarsThatFinishedThere()
+    {
+        // A full grid finishing in reverse car order: position p is car 22 - p, so position 22
+        // (one past the cars' arrays) is car 0, and no position reads a car index of 22.
+        var fc = new PacketFinalClassificationData { m_numCars = 22 };
+        for (int car = 0; car < 22; car++)
+            fc.m_classificationData[car].m_position = (byte)(22 - car);
+        int[] cars = LiveTiming.CarsByPosition(fc);
+        Assert.Equal(23, cars.Length);
+        Assert.Equal(Enumerable.Range(1, 22).Select(p => 22 - p), cars.Skip(1));
+        // Slots past m_numCars and positions outside 1..22 are not the classification's.
+        fc.m_numCars = 20;
+        fc.m_classificationData[0].m_position = 0;
+        fc.m_classificationData[1].m_position = 23;
+        cars = LiveTiming.CarsByPosition(fc);
+        Assert.Equal(new[] { 0, 0 }.Concat(Enumerable.Range(3, 18).Select(p => 22 - p)).Concat(new[] { 0, 0 }), cars.Skip(1));
+    }
 }

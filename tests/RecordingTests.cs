@@ -178,6 +178,8 @@ public class RecordingTests : IDisposable
         var fc = Record().OfType<PacketFinalClassificationData>().Single();
         var session = Assert.Single(sessions);
         var order = Enumerable.Range(0, StandInRace.Cars).OrderBy(i => fc.m_classificationData[i].m_position).ToList();
+        // The final classification list and Stats' mode 3 take the car at each position so.
+        Assert.Equal(order, LiveTiming.CarsByPosition(fc).Skip(1).Take(StandInRace.Cars));
         var results = JsonConvert.DeserializeObject<List<RacingHubResults>>(session.ResultsJson());
         Assert.Equal(Enumerable.Range(1, 6), results.Select(x => x.RacePosition));
         Assert.Equal(new[] { 25, 18, 15, 12, 10, 8 }, results.Select(x => x.Points));

@@ -134,18 +134,45 @@ namespace TeamTelemetry_F1_2023
                     penalty.Add(d.m_numUnservedStopGoPens + " SG");
                 row.Penalty = string.Join(" ", penalty);
                 row.Pit = d.m_numPitStops + (d.m_pitStatus > 0 ? " PIT" : "");
-                // Each stint runs from the lap after the previous one's end; 255 marks the running one.
-                int first = 1;
-                for (int s = 0; h != null && s < Math.Min((int)h.m_numTyreStints, 8); s++)
-                {
-                    TyreStintHistoryData t = h.m_tyreStintsHistoryData[s];
-                    int end = t.m_endLap == 255 ? Math.Max(first, (int)d.m_currentLapNum) : t.m_endLap;
-                    row.Stints.Add(new TyreStint { Visual = t.m_tyreVisualCompound, Actual = t.m_tyreActualCompound, FirstLap = first, LastLap = end });
-                    first = end + 1;
-                }
+                row.Stints = Stints(h, d.m_currentLapNum);
                 rows.Add(row);
             }
             return rows;
+        }
+
+        /// <summary>
+        /// The tyre stints of a car's history (none without one), the running stint ending at
+        /// lastLap.
+        /// </summary>
+        public static List<TyreStint> Stints(PacketSessionHistoryData h, int lastLap)
+        {
+            var stints = new List<TyreStint>();
+            // Each stint runs from the lap after the previous one's end; 255 marks the running one.
+            int first = 1;
+            for (int s = 0; h != null && s < Math.Min((int)h.m_numTyreStints, 8); s++)
+            {
+                TyreStintHistoryData t = h.m_tyreStintsHistoryData[s];
+                int end = t.m_endLap == 255 ? Math.Max(first, lastLap) : t.m_endLap;
+                stints.Add(new TyreStint { Visual = t.m_tyreVisualCompound, Actual = t.m_tyreActualCompound, FirstLap = first, LastLap = end });
+                first = end + 1;
+            }
+            return stints;
+        }
+
+        /// <summary>
+        /// The final classification by finishing position: the index of the car that finished at
+        /// each position 1..22 (index 0, and a position no car holds, stay 0).
+        /// </summary>
+        public static int[] CarsByPosition(PacketFinalClassificationData fc)
+        {
+            var cars = new int[23];
+            for (int car = 0; car < Math.Min((int)fc.m_numCars, 22); car++)
+            {
+                int pos = fc.m_classificationData[car].m_position;
+                if (pos >= 1 && pos <= 22)
+                    cars[pos] = car;
+            }
+            return cars;
         }
 
         /// <summary>

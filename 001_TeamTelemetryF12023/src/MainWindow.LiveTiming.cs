@@ -25,6 +25,7 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public static int loadedTrackId = -1;
         private static PacketLapData raceTableShown, tabTableShown, bestTabShown, bestWindowShown;
+        private static PacketFinalClassificationData finalShown;
         private static string careerShown = "";
         private static int statsShownCar = -1, statsShownLaps = -1;
         private static Ellipse[] carDots;
@@ -214,18 +215,62 @@ namespace TeamTelemetry_F1_2023
                     DriverLastLapDelta = t.LastLapDelta, ColorLastLapDelta = TimingBrush(t.LastLapDeltaColor, normal), DriverDiff = t.Diff, DriverWarnings = t.Warnings,
                     DriverPenalty = t.Penalty, DriverBestLap = t.BestLap, ColorBestLap = TimingBrush(t.BestLapColor, normal), DriverPit = t.Pit
                 };
-                // Slots 1..8 of the tyre column, one a stint; the tyre fitted now when the history has none yet.
-                for (int k = 0; k < Math.Min(8, t.Stints.Count); k++)
-                {
-                    TyreStint s = t.Stints[k];
-                    typeof(RaceData).GetProperty("DriverTyres" + (k + 1)).SetValue(row, TyreImage(s.Visual));
-                    typeof(RaceData).GetProperty("DriverTyresHist" + (k + 1)).SetValue(row, (s.Visual < mTyreLong.Length ? mTyreLong[s.Visual] : "") + ", laps " + s.FirstLap + "-" + s.LastLap);
-                }
+                // The tyre fitted now when the history has no stint yet.
+                SetStints(row, t.Stints);
                 if (t.Stints.Count == 0)
                     row.DriverTyres1 = TyreImage(m_tyreVisualCompound[t.Car]);
                 rows.Add(row);
             }
             return rows;
+        }
+
+        /// <summary>
+        /// Slots 1..8 of a row's tyre column (DriverTyresN, DriverTyresHistN), one a stint.
+        /// </summary>
+        private static void SetStints(object row, List<TyreStint> stints)
+        {
+            for (int k = 0; k < Math.Min(8, stints.Count); k++)
+            {
+                TyreStint s = stints[k];
+                row.GetType().GetProperty("DriverTyres" + (k + 1)).SetValue(row, TyreImage(s.Visual));
+                row.GetType().GetProperty("DriverTyresHist" + (k + 1)).SetValue(row, (s.Visual < mTyreLong.Length ? mTyreLong[s.Visual] : "") + ", laps " + s.FirstLap + "-" + s.LastLap);
+            }
+        }
+
+        /// <summary>
+        /// The main window's final classification list: rebuilt when a final classification came
+        /// or a driver was edited (triggerFinalClass), one row a finishing position, with the
+        /// name, abbreviation and colours kept for that position (DriverEdit), the gap to the
+        /// winner and the tyre stints of the car's session history.
+        /// </summary>
+        public static void UpdateFinalClassification()
+        {
+            PacketFinalClassificationData fc = m_lastFinalClassification;
+            if (!(Application.Current.MainWindow is MainWindow main) || fc == null || fc == finalShown && !triggerFinalClass)
+                return;
+            triggerFinalClass = false;
+            finalShown = fc;
+            bool race = LiveTiming.IsRace(m_sessionType);
+            SolidColorBrush normal = main.lst_finalClassification.Foreground as SolidColorBrush ?? Brushes.Black;
+            var rows = new List<FinalClass>();
+            for (int pos = 1; pos <= finishNumDrivers; pos++)
+            {
+                int car = finalDriverCar[pos], id = m_driverIdAbr[car];
+                FinalClassificationData d = fc.m_classificationData[car];
+                var row = new FinalClass
+                {
+                    DriverPos = pos, DriverName = finalDriverName[pos], DriverNameAbrv = finalDriverNameAbrv[pos], DriverTeam = TeamOf(car).Name,
+                    DriverNation = mFlag[m_driverNation[id]], DriverRaceNumber = m_racenumber[id],
+                    DriverGap = pos == 1 ? "" : RecordedSession.Gap(d, fc.m_classificationData[finalDriverCar[1]], race), DriverPoints = d.m_points,
+                    DriverBestLapTime = d.m_bestLapTimeInMS > 0 ? timeFormat(d.m_bestLapTimeInMS / 1000.0) : "", DriverPenaltyTime = d.m_penaltiesTime,
+                    DriverNumPenalty = d.m_numPenalties, DriverNumPitStops = d.m_numPitStops, DriverGridPos = d.m_gridPosition,
+                    DriverStatus = d.m_resultStatus < mResultStatus.Length ? mResultStatus[d.m_resultStatus] : "",
+                    ColorDriver = driverColor[pos] ?? Brushes.Transparent, ColorDriverText = driverColorText[pos] ?? normal
+                };
+                SetStints(row, LiveTiming.Stints(m_lastSessionHistory[car], d.m_numLaps));
+                rows.Add(row);
+            }
+            ShowRows(main.lst_finalClassification, rows, r => ((FinalClass)r).DriverPos.ToString());
         }
 
         private static List<BestLapTimingsClass> BestRows(PacketLapData lap, Brush foreground)

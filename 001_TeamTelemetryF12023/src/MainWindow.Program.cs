@@ -233,6 +233,20 @@ namespace TeamTelemetry_F1_2023
         }
 
         /// <summary>
+        /// A driver picked in the final classification list: the one "Edit driver" edits, and
+        /// their laps in Stats, whose arrows then step through the classification. The same
+        /// driver selected again when the list is redrawn changes nothing.
+        /// </summary>
+        private void FinalClassification_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            if (!(lst_finalClassification.SelectedItem is FinalClass row) || row.DriverPos == finishSelectDriver && windowStats.modeCall == 3)
+                return;
+            finishSelectDriver = row.DriverPos;
+            drvIndex = row.DriverPos;
+            UpdateStats(drvIndex, 3);
+        }
+
+        /// <summary>
         /// DriverEdit really closes, so each click opens a new one for the driver in finishSelectDriver.
         /// </summary>
         private void Button_DriverEdit(object sender, RoutedEventArgs e)

@@ -145,12 +145,14 @@ namespace TeamTelemetry_F1_2023
         public static ObservableCollection<Driver> RivalNameItems = new ObservableCollection<Driver>();
 
         /// <summary>
-        /// Final classification, by finishing position 1..22: name, abbreviation, position and
-        /// the colours of the driver's line; finishSelectDriver is the position being edited.
+        /// Final classification, by finishing position 1..22: name, abbreviation, position, the
+        /// car index that finished there and the colours of the driver's line; finishSelectDriver
+        /// is the position being edited.
         /// </summary>
         public static string[] finalDriverName = Enumerable.Repeat("", 23).ToArray();
         public static string[] finalDriverNameAbrv = Enumerable.Repeat("", 23).ToArray();
         public static int[] finalDriverPos = new int[23];
+        public static int[] finalDriverCar = new int[23];
         public static SolidColorBrush[] driverColor = new SolidColorBrush[23];
         public static SolidColorBrush[] driverColorText = new SolidColorBrush[23];
         public static int finishNumDrivers;
@@ -158,8 +160,7 @@ namespace TeamTelemetry_F1_2023
 
         // ---- lap statistics ----
         /// <summary>
-        /// Per lap (1..data_lap) of each car. The first index is the car index, or in the final
-        /// classification the finishing position, hence 23 rows; laps are a byte in the game.
+        /// Per lap (1..data_lap) of each car, by car index; laps are a byte in the game.
         /// </summary>
         public static int[] data_lap = new int[23];
         public static double[,] data_lapTime = new double[23, 256];
@@ -249,7 +250,7 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// Redraw requests to the update loop.
         /// </summary>
-        public static bool triggerNewLapTimePersonal, triggerNewLapTimeRival, triggerQLapTime, triggerRaceTable, triggerRivalSelection, triggerTabTable;
+        public static bool triggerNewLapTimePersonal, triggerNewLapTimeRival, triggerQLapTime, triggerRaceTable, triggerRivalSelection, triggerTabTable, triggerFinalClass;
 
         /// <summary>
         /// Tyre wear (%) and tyre lap thresholds of the pit window, for the widgets and the tab.
@@ -321,25 +322,30 @@ namespace TeamTelemetry_F1_2023
         }
 
         /// <summary>
-        /// Shows the laps of the car (in mode 3 the finishing position) in the statistics window;
-        /// mode is the list its arrows step through: 1 race or qualifying, 2 grid, 3 final
-        /// classification.
+        /// Shows the laps of the car (in mode 3 the finishing position, shown as the car that
+        /// finished there under its classification name) in the statistics window; mode is the
+        /// list its arrows step through: 1 race or qualifying, 2 grid, 3 final classification.
         /// </summary>
         public static void UpdateStats(int drvIndex, int mode)
         {
             windowStats.modeCall = mode;
-            windowTab.UpdateStats(drvIndex);
+            windowTab.UpdateStats(mode == 3 ? finalDriverCar[drvIndex] : drvIndex);
+            if (mode == 3)
+                windowStats.lb1.Content = finalDriverName[drvIndex];
             windowStats.Show();
             windowStats.Activate();
         }
 
         /// <summary>
-        /// Redraws the classification's lap history after a driver's name or colours changed.
+        /// Redraws the final classification list and the edited driver's lap history after the
+        /// driver's name or colours changed.
         /// </summary>
         public static void prepareFinishLapHistory()
         {
+            triggerFinalClass = true;
+            UpdateFinalClassification();
             if (pStats)
-                UpdateStats(statsDriverIdx, 3);
+                UpdateStats(finishSelectDriver, 3);
         }
 
         /// <summary>

@@ -322,6 +322,7 @@ namespace TeamTelemetry_F1_2023
                 if (pRaceTableTiming) RefreshView(UpdateRaceTimingTable);
                 if (pBestLapTimings) RefreshView(UpdateBestLapTimings);
                 if (pStats) RefreshView(FollowStats);
+                RefreshView(UpdateFinalClassification);
                 if (triggerRivalSelection) RefreshView(RefreshRivalSelection);
                 if (pVehicleStatus) RefreshView(windowVehicleStatus.UpdateLive);
                 if (pWidget1 && pDisplayInGameWindow) RefreshView(windowRace1.UpdateLive);
@@ -597,6 +598,7 @@ namespace TeamTelemetry_F1_2023
                     // The result by finishing position 1..numCars: name (the one kept for the
                     // driver, else the game's), abbreviation and the position itself.
                     finishNumDrivers = Math.Min(fc.m_numCars, (byte)22);
+                    finalDriverCar = LiveTiming.CarsByPosition(fc);
                     for (int i = 0; i < finishNumDrivers; i++)
                     {
                         int pos = fc.m_classificationData[i].m_position, id = m_driverIdAbr[i];

@@ -279,10 +279,6 @@ namespace TeamTelemetry_F1_2023
         {
             bool race = LiveTiming.IsRace(SessionType);
             var cars = Order.Where(i => i < Classification.Length).ToList();
-            double Span(FinalClassificationData c) => race ? c.m_totalRaceTime + c.m_penaltiesTime : c.m_bestLapTimeInMS / 1000.0;
-            string Gap(FinalClassificationData c, FinalClassificationData w) => race && c.m_numLaps < w.m_numLaps
-                ? "+ " + (w.m_numLaps - c.m_numLaps) + (w.m_numLaps - c.m_numLaps == 1 ? " Lap" : " Laps")
-                : "+ " + (Span(c) - Span(w)).ToString("0.000", CultureInfo.InvariantCulture);
             var results = cars.Select(i => Classification[i]).Select((c, k) => new RacingHubResults
             {
                 DriverID = DriverIds[cars[k]],
@@ -294,9 +290,21 @@ namespace TeamTelemetry_F1_2023
                 FastestLap = c.m_bestLapTimeInMS > 0 && c.m_bestLapTimeInMS == FastestLapMs,
                 RaceID = 0,
                 RaceStops = c.m_numPitStops,
-                Gap = Gap(c, Classification[cars[0]])
+                Gap = Gap(c, Classification[cars[0]], race)
             });
             return JsonConvert.SerializeObject(results.ToList());
+        }
+
+        /// <summary>
+        /// A classified car's gap to the winner: race time with penalties, laps when lapped, best
+        /// lap outside a race.
+        /// </summary>
+        public static string Gap(FinalClassificationData c, FinalClassificationData winner, bool race)
+        {
+            double Span(FinalClassificationData f) => race ? f.m_totalRaceTime + f.m_penaltiesTime : f.m_bestLapTimeInMS / 1000.0;
+            return race && c.m_numLaps < winner.m_numLaps
+                ? "+ " + (winner.m_numLaps - c.m_numLaps) + (winner.m_numLaps - c.m_numLaps == 1 ? " Lap" : " Laps")
+                : "+ " + (Span(c) - Span(winner)).ToString("0.000", CultureInfo.InvariantCulture);
         }
 
         /// <summary>

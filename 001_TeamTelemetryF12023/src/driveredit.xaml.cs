@@ -31,11 +31,14 @@ public partial class DriverEdit : Window
 
   /// <summary>
   /// Fields are filled once on load; a later change of finishSelectDriver does not refresh them.
+  /// The pickers start at the driver's colours (none set: no background, black text).
   /// </summary>
   private void Window_Loaded(object sender, RoutedEventArgs e)
   {
     lbFinishDriverName.Text = MainWindow.finalDriverName[MainWindow.finishSelectDriver];
     lbFinishDriverNameAbrv.Text = MainWindow.finalDriverNameAbrv[MainWindow.finishSelectDriver];
+    cp_LineColor.Color = (MainWindow.driverColor[MainWindow.finishSelectDriver] ?? Brushes.Transparent).Color;
+    cp_TextColor.Color = (MainWindow.driverColorText[MainWindow.finishSelectDriver] ?? Brushes.Black).Color;
   }
 
   /// <summary>
@@ -57,8 +60,8 @@ public partial class DriverEdit : Window
   {
     MainWindow.finalDriverName[MainWindow.finishSelectDriver] = lbFinishDriverName.Text;
     MainWindow.finalDriverNameAbrv[MainWindow.finishSelectDriver] = lbFinishDriverNameAbrv.Text;
-    // The picker colours are saved even if the user never moved over them, so an untouched picker
-    // overwrites the driver's colour with its current value.
+    // The picker colours are saved even if the user never moved over them; an untouched picker
+    // keeps the colour it was loaded with.
     SolidColorBrush brushLine = new(cp_LineColor.Color);
     _ = brushLine.Color.ToString().Replace("#FF", "");
     MainWindow.driverColor[MainWindow.finishSelectDriver] = brushLine;
@@ -78,6 +81,7 @@ public class FinalClass
 {
   public int DriverPos { get; set; }
   public string? DriverName { get; set; }
+  public string? DriverNameAbrv { get; set; }
   public string? DriverTeam { get; set; }
   public Uri? DriverNation { get; set; }
   public int DriverRaceNumber { get; set; }
@@ -110,4 +114,10 @@ public class FinalClass
   public string? DriverTyresHist8 { get; set; }
 
   public string? DriverStatus { get; set; }
+
+  /// <summary>
+  /// The row's background and text colours (MainWindow.driverColor / driverColorText).
+  /// </summary>
+  public SolidColorBrush? ColorDriver { get; set; }
+  public SolidColorBrush? ColorDriverText { get; set; }
 }
