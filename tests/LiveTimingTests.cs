@@ -86,6 +86,16 @@ public class LiveTimingTests
     }
 
     [Fact]
+    public void DriverStatusIsTheStateOnTrackWhileActiveElseTheResult()
+    {
+        string[] results = { "Invalid", "Inactive", "Active", "Finished", "DNF" };
+        Assert.Equal(new[] { "In Garage", "Flying Lap", "In Lap", "Out Lap", "On Track" }, Enumerable.Range(0, 5).Select(s => LiveTiming.DriverStatus((byte)s, 2, results)));
+        Assert.Equal(("Finished", "DNF", "-"), (LiveTiming.DriverStatus(4, 3, results), LiveTiming.DriverStatus(0, 4, results), LiveTiming.DriverStatus(0, 9, results)));
+        // The Rival tab's status out of the pit lane is the same text.
+        Assert.Equal("In Garage", RivalCompare.Status(new LapData { m_resultStatus = 2, m_driverStatus = 0 }, results));
+    }
+
+    [Fact]
     public void FinalClassificationPositionsLeadToTheCarsThatFinishedThere()
     {
         // A full grid finishing in reverse car order: position p is car 22 - p, so position 22

@@ -50,7 +50,19 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// By LapData.m_driverStatus.
         /// </summary>
-        public static readonly string[] DriverStatusNames = { "In garage", "Flying lap", "In lap", "Out lap", "On track" };
+        private static readonly string[] DriverStatusNames = { "In Garage", "Flying Lap", "In Lap", "Out Lap", "On Track" };
+
+        /// <summary>
+        /// The car's state on track while its result is active, else the result (resultNames =
+        /// the game's result status names): the status the timing rows, the Rival tab and the
+        /// Vehicle tab show.
+        /// </summary>
+        public static string DriverStatus(byte driverStatus, byte resultStatus, string[] resultNames)
+        {
+            if (resultStatus == 2 && driverStatus < DriverStatusNames.Length)
+                return DriverStatusNames[driverStatus];
+            return resultStatus < resultNames.Length ? resultNames[resultStatus] : "-";
+        }
 
         /// <summary>
         /// One row per car holding a race position, in position order. In a race (session types

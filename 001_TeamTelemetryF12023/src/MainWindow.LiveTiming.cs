@@ -127,10 +127,8 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public static bool ShowTrack(Polyline line, Canvas cars, ref Ellipse[] dots)
         {
-            if (m_lastSession == null || m_trackId >= track_rotate.Length)
+            if (!LoadCurrentTrack())
                 return false;
-            if (loadedTrackId != m_trackId || m1_gesamt1 == 0 && File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Track_" + m_trackId + ".csv")))
-                LoadTrack(m_trackId);
             string map = m_trackId + ";" + m1_gesamt1;
             bool drawn = !Equals(line.Tag, map);
             if (drawn)
@@ -163,6 +161,20 @@ namespace TeamTelemetry_F1_2023
                 dots[i].ToolTip = m_position[i] + " " + CarName(i);
             }
             return drawn;
+        }
+
+        /// <summary>
+        /// Reads the current track's map into the shared track points when it isn't the loaded
+        /// one: the track changed, another view loaded another map, or the track's file appeared.
+        /// False while no session or no known track is there.
+        /// </summary>
+        public static bool LoadCurrentTrack()
+        {
+            if (m_lastSession == null || m_trackId >= track_rotate.Length)
+                return false;
+            if (loadedTrackId != m_trackId || m1_gesamt1 == 0 && File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Track_" + m_trackId + ".csv")))
+                LoadTrack(m_trackId);
+            return true;
         }
 
         /// <summary>
@@ -284,7 +296,7 @@ namespace TeamTelemetry_F1_2023
                     DriverS1 = t.BestSectors[0], ColorS1 = TimingBrush(t.BestSectorColors[0], normal), DriverS2 = t.BestSectors[1], ColorS2 = TimingBrush(t.BestSectorColors[1], normal),
                     DriverS3 = t.BestSectors[2], ColorS3 = TimingBrush(t.BestSectorColors[2], normal), DriverBestLap = t.BestLap, ColorBestLap = TimingBrush(t.BestLapColor, normal),
                     DriverDiff = t.BestDiff, DriverLaps = t.Laps.ToString(), DriverTyres = TyreImage(m_tyreVisualCompound[t.Car]),
-                    DriverStatus = t.ResultStatus == 2 ? (t.DriverStatus < LiveTiming.DriverStatusNames.Length ? LiveTiming.DriverStatusNames[t.DriverStatus] : "") : t.ResultStatus < mResultStatus.Length ? mResultStatus[t.ResultStatus] : ""
+                    DriverStatus = LiveTiming.DriverStatus(t.DriverStatus, t.ResultStatus, mResultStatus)
                 });
             return rows;
         }

@@ -248,9 +248,10 @@ namespace TeamTelemetry_F1_2023
         public static string dataWeekendTrack = "";
 
         /// <summary>
-        /// Redraw requests to the update loop.
+        /// Redraw requests to the update loop. The timing tables start requested, so their first
+        /// rows come with the saved columns (pLastLapDelta, pLiveTimingDelta).
         /// </summary>
-        public static bool triggerNewLapTimePersonal, triggerNewLapTimeRival, triggerQLapTime, triggerRaceTable, triggerRivalSelection, triggerTabTable, triggerFinalClass;
+        public static bool triggerNewLapTimePersonal, triggerNewLapTimeRival, triggerQLapTime, triggerRaceTable = true, triggerRivalSelection, triggerTabTable = true, triggerFinalClass;
 
         /// <summary>
         /// Tyre wear (%) and tyre lap thresholds of the pit window, for the widgets and the tab.

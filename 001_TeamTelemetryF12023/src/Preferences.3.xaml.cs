@@ -188,6 +188,9 @@ public partial class Preferences : Window
         Sld_SizeWidget4.Value = MainWindow.pWidget4Size;
         Sld_SizeWidget5.Value = MainWindow.pWidget5Size;
         Sld_SizeWidget0.Value = MainWindow.pWidget0Size;
+        // Widget 4's layout and opacity: their handlers put the widget back as they do on a change.
+        cmd_W4_layout.SelectedIndex = MainWindow.W4_Layouts.IndexOf(MainWindow.pW4Selection);
+        sld_W4_Opacity.Value = MainWindow.pW4Opacity;
 
 
         //Data base

@@ -7,11 +7,6 @@ namespace TeamTelemetry_F1_2023
     public static class RivalCompare
     {
         /// <summary>
-        /// The game's driver status (LapData m_driverStatus).
-        /// </summary>
-        public static readonly string[] DriverStatus = { "Garage", "Flying Lap", "In Lap", "Out Lap", "On Track" };
-
-        /// <summary>
         /// Seconds the rival runs behind the player (negative: ahead of the player), from both
         /// cars' gaps to the race leader.
         /// </summary>
@@ -22,17 +17,16 @@ namespace TeamTelemetry_F1_2023
 
         /// <summary>
         /// What the car is doing: its result once it is no longer active (resultNames by the game's
-        /// result status), else its way through the pit lane, else its driver status.
+        /// result status), else its way through the pit lane, else its driver status (both as
+        /// LiveTiming.DriverStatus gives them).
         /// </summary>
         public static string Status(LapData d, string[] resultNames)
         {
-            if (d.m_resultStatus != 2)
-                return d.m_resultStatus < resultNames.Length ? resultNames[d.m_resultStatus] : "";
-            if (d.m_pitStatus == 1)
+            if (d.m_resultStatus == 2 && d.m_pitStatus == 1)
                 return "Pitting";
-            if (d.m_pitStatus == 2)
+            if (d.m_resultStatus == 2 && d.m_pitStatus == 2)
                 return "In Pit Area";
-            return d.m_driverStatus < DriverStatus.Length ? DriverStatus[d.m_driverStatus] : "";
+            return LiveTiming.DriverStatus(d.m_driverStatus, d.m_resultStatus, resultNames);
         }
 
         /// <summary>

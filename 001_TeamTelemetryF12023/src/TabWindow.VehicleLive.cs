@@ -168,7 +168,7 @@ namespace TeamTelemetry_F1_2023
             if (MainWindow.m_lastLapData != null)
             {
                 LapData l = MainWindow.m_lastLapData.m_lapData[car];
-                lb_DriverStatus.Content = "Status: " + DriverStatus(l.m_driverStatus, l.m_resultStatus, MainWindow.mResultStatus);
+                lb_DriverStatus.Content = "Status: " + LiveTiming.DriverStatus(l.m_driverStatus, l.m_resultStatus, MainWindow.mResultStatus);
             }
         }
 

@@ -38,7 +38,6 @@ namespace TeamTelemetry_F1_2023
         private static readonly Level[] FuelMixLevels = { Level.Cold, Level.Good, Level.Warm, Level.Hot };
         private static readonly string[] PitStatuses = { "On Track", "Pitting", "In Pit Area" };
         private static readonly Level[] PitLevels = { Level.None, Level.Caution, Level.Warm };
-        private static readonly string[] DriverStatuses = { "In Garage", "Flying Lap", "In Lap", "Out Lap", "On Track" };
         private static readonly string[] SafetyCars = { "", "Safety Car", "Virtual Safety Car", "Formation Lap" };
 
         private ulong session;
@@ -307,17 +306,6 @@ namespace TeamTelemetry_F1_2023
                 3 => ("Yellow Flag", Level.Caution),
                 _ => ("-", Level.None),
             };
-        }
-
-        /// <summary>
-        /// The car's state on track while its result is active, else the result (resultNames =
-        /// the game's result status names).
-        /// </summary>
-        public static string DriverStatus(byte driverStatus, byte resultStatus, string[] resultNames)
-        {
-            if (resultStatus == 2 && driverStatus < DriverStatuses.Length)
-                return DriverStatuses[driverStatus];
-            return resultStatus < resultNames.Length ? resultNames[resultStatus] : "-";
         }
 
         /// <summary>
