@@ -98,7 +98,8 @@ public class RecordingTests : IDisposable
             rows.Add(new object[] { r.GetDouble(6), r.GetDouble(7), r.GetInt32(43), r.GetInt64(47) });
         }
         Assert.Equal(new object[] { 88.6, 26.58, 0, 1L }, rows[0]);
-        Assert.Equal(new object[] { 89.2, 26.76, 600, 2L }, rows[1]);
+        // Weekend best less the lap: the pit-stop scenario plots -delta > 0 as the time lost.
+        Assert.Equal(new object[] { 89.2, 26.76, -600, 2L }, rows[1]);
         Assert.Equal(new object[] { 88.3, 26.49, 0, 3L }, rows[2]);
     }
 

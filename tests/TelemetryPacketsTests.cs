@@ -328,6 +328,11 @@ public class TelemetryPacketsTests
         Assert.Equal(Enumerable.Range(1, StandInRace.Cars), last.Select(d => (int)d.m_carPosition).Order());
         var result = decoded.OfType<PacketFinalClassificationData>().Single();
         Assert.Equal(last.Select(d => d.m_carPosition), result.m_classificationData.Take(StandInRace.Cars).Select(d => d.m_position));
+        // Each car's last session history holds all its laps, late finishers' last one too.
+        var history = decoded.OfType<PacketSessionHistoryData>().GroupBy(h => h.m_carIdx).Select(g => g.Last()).OrderBy(h => h.m_carIdx).ToList();
+        Assert.Equal(Enumerable.Range(0, StandInRace.Cars), history.Select(h => (int)h.m_carIdx));
+        Assert.All(history, h => Assert.True(Enumerable.Range(0, StandInRace.Laps).All(l => h.m_lapTimesInMS[l, 0] > 0)));
+        Assert.All(history, h => Assert.Equal(StandInRace.Laps, result.m_classificationData[h.m_carIdx].m_numLaps));
     }
 
     [Fact]

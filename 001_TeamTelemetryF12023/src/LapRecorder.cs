@@ -337,7 +337,7 @@ namespace TeamTelemetry_F1_2023
             }
             if (!done.Invalid && (weekendBestMs == 0 || lapMs < weekendBestMs))
                 weekendBestMs = lapMs;
-            done.TimeDeltaMs = weekendBestMs > 0 ? (int)(lapMs - (long)weekendBestMs) : 0;
+            done.TimeDeltaMs = weekendBestMs > 0 ? (int)((long)weekendBestMs - lapMs) : 0;
             laps.Add(done);
             LapCompleted?.Invoke(done);
         }

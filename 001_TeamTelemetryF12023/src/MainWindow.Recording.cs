@@ -81,7 +81,8 @@ namespace TeamTelemetry_F1_2023
 
         /// <summary>
         /// The finished session: names as the program keeps them for the drivers (the game's
-        /// otherwise), then the Career row, the results and the JSON export.
+        /// otherwise), then the Career row (none for a Time Trial, session type 18, which the
+        /// Career tab would count as a race), the results and the JSON export.
         /// </summary>
         private static void WriteSession(RecordedSession s)
         {
@@ -90,7 +91,7 @@ namespace TeamTelemetry_F1_2023
                 for (int i = 0; i < 22; i++)
                     if (driverName[m_driverIdAbr[i]] != "")
                         s.Names[i] = driverName[m_driverIdAbr[i]];
-                if (pDatabase)
+                if (pDatabase && s.SessionType != 18)
                     LapRecorder.Insert(pathDatabaseFile, "Career", s.CareerRow());
                 if (pAutoSaveResult && s.Classification.Length > 0)
                     File.WriteAllText(Path.Combine(pathResultString, s.FileName("Result") + ".json"), s.ResultsJson());

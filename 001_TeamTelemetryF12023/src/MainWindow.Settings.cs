@@ -80,7 +80,7 @@ namespace TeamTelemetry_F1_2023
         public static int pLanguage = 0;
         public static bool pDatabase = false;
         public static bool pMeasurement = false;
-        public static bool pZipMeasurement = false;
+        public static bool pZipMeasurement = true;
         public static bool pMultiSQL = false;
         public static bool pMultiSQLAuto = false;
         public static bool pAutoSaveResult = false;

@@ -477,24 +477,26 @@ namespace TeamTelemetry_F1_2023
             var dlg = new SaveFileDialog();
             dlg.Filter = "*.db|*.db";
             dlg.InitialDirectory = MainWindow.pathDatabase;
-            if (dlg.ShowDialog() == true)
-                try
-                {
-                    MainWindow.sqlite_conn = new SQLiteConnection("Data Source ="
-                                                                  + dlg.FileName + ";Version=3;New=True;Compress=True;"); // Create the connection:
+            // A cancelled dialog changes nothing.
+            if (dlg.ShowDialog() != true)
+                return;
+            try
+            {
+                MainWindow.sqlite_conn = new SQLiteConnection("Data Source ="
+                                                              + dlg.FileName + ";Version=3;New=True;Compress=True;"); // Create the connection:
 
-                    MainWindow.sqlite_conn.Open(); // And open it
-                    MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
-                    MainWindow.Databank_CreateStructure();
-                    MainWindow.Datenbank_Test();
-                    MessageBox.Show("A new database is created", "Info");
-                    MainWindow.pathDatabase = dlg.FileName;
-                    dateiname = dlg.FileName;
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("Can't create Database. Error-Message: " + ex.Message);
-                }
+                MainWindow.sqlite_conn.Open(); // And open it
+                MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
+                MainWindow.Databank_CreateStructure();
+                MainWindow.Datenbank_Test();
+                MessageBox.Show("A new database is created", "Info");
+                MainWindow.pathDatabase = dlg.FileName;
+                dateiname = dlg.FileName;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Can't create Database. Error-Message: " + ex.Message);
+            }
 
             tb_databaseLocation.Content = dlg.FileName;
             MainWindow.pathMeasString = dlg.FileName + "_Meas";
@@ -608,6 +610,8 @@ namespace TeamTelemetry_F1_2023
                 MainWindow.pDatabase = false;
                 pChk_Database.IsChecked = false;
             }
+            // Both catch their own failure and switch the option off.
+            pChk_Database.IsChecked = MainWindow.pDatabase;
         }
 
         private void Button_Click_CreateID(object sender, RoutedEventArgs e)

@@ -534,7 +534,7 @@ namespace TeamTelemetry_F1_2023
                                                 sessionType VARCHAR(15),
                                                 currentLap INT,
                                                 totalLaps INT,
-                                                trackId VARCHAR(15),
+                                                trackId VARCHAR(50),
                                                 sessionTimeLeft VARCHAR(10),
                                                 weatherForeCast VARCHAR(50),
                                                 trackLength VARCHAR(10),

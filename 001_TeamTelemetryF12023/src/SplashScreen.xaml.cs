@@ -436,6 +436,8 @@ namespace TeamTelemetry_F1_2023
                         MainWindow.pDatabase = false;
                         MainWindow.windowPreferences.pChk_Database.IsChecked = false;
                     }
+                    // Both catch their own failure and switch the option off.
+                    MainWindow.windowPreferences.pChk_Database.IsChecked = MainWindow.pDatabase;
                 }
 
                 if (MainWindow.pImportPrevVersion)

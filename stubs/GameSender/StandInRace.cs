@@ -11,7 +11,7 @@ namespace GameSender
     /// Builds the race frame by frame (one frame is Step seconds of race time): the lobby, the
     /// session start with its start lights, then each frame's motion, lap data, telemetry,
     /// status, damage, setups, session history, tyre sets, motion ex and events, and at the end
-    /// the final classification. Car 0 is the player; cars 3 and 4 stop in the pits at the start
+    /// the final classification, the histories still to send and the session's end. Car 0 is the player; cars 3 and 4 stop in the pits at the start
     /// of lap 2; car 5 gets a time penalty.
     /// </summary>
     public class StandInRace
@@ -50,7 +50,7 @@ namespace GameSender
             for (byte lights = 1; lights <= 5; lights++)
                 yield return Next(Event("STLG", w => w.Write(lights)));
             yield return Next(Event("LGOT"));
-            int[] lapsDone = new int[Cars];
+            int[] lapsDone = new int[Cars], historyLaps = new int[Cars];
             var order = Enumerable.Range(0, Cars).ToList();
             uint bestLap = uint.MaxValue;
             bool drs = false;
@@ -114,13 +114,23 @@ namespace GameSender
                 packets.Add(Telemetry(frac, drs));
                 packets.Add(Status(done, frac, total, drs));
                 // Session history and tyre sets: one car per frame.
+                historyLaps[frame % Cars] = done[frame % Cars];
                 packets.Add(History((int)(frame % Cars), done, frac));
                 packets.Add(TyreSets((int)(frame % Cars), done));
                 packets.Add(MotionEx(frac[0]));
                 yield return Next(packets.ToArray());
                 time += Step;
             }
-            yield return Next(Classification(order), Event("SEND"));
+            yield return Next(Classification(order));
+            // On the results screen the session history goes on, one car a frame, until each
+            // car's last lap has gone out; then the session ends.
+            var finished = Enumerable.Repeat(Laps, Cars).ToArray();
+            for (int c = (int)(frame % Cars); historyLaps.Min() < Laps; c = (int)(frame % Cars))
+            {
+                historyLaps[c] = Laps;
+                yield return Next(History(c, finished, new float[Cars]));
+            }
+            yield return Next(Event("SEND"));
         }
 
         private List<byte[]> Next(params byte[][] packets)
