@@ -324,15 +324,24 @@ namespace TeamTelemetry_F1_2023
 
         /// <summary>
         /// Shows the laps of the car (in mode 3 the finishing position, shown as the car that
-        /// finished there under its classification name) in the statistics window; mode is the
-        /// list its arrows step through: 1 race or qualifying, 2 grid, 3 final classification.
+        /// finished there under its classification name, in the colours DriverEdit gave it) in
+        /// the statistics window; mode is the list its arrows step through: 1 race or qualifying,
+        /// 2 grid, 3 final classification.
         /// </summary>
         public static void UpdateStats(int drvIndex, int mode)
         {
             windowStats.modeCall = mode;
             windowTab.UpdateStats(mode == 3 ? finalDriverCar[drvIndex] : drvIndex);
+            windowStats.lb1.ClearValue(Control.BackgroundProperty);
+            windowStats.lb1.ClearValue(Control.ForegroundProperty);
             if (mode == 3)
+            {
                 windowStats.lb1.Content = finalDriverName[drvIndex];
+                if (driverColor[drvIndex] != null)
+                    windowStats.lb1.Background = driverColor[drvIndex];
+                if (driverColorText[drvIndex] != null)
+                    windowStats.lb1.Foreground = driverColorText[drvIndex];
+            }
             windowStats.Show();
             windowStats.Activate();
         }
