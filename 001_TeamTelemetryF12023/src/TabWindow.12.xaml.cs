@@ -419,10 +419,12 @@ public partial class TabWindow : Window
         /// <summary>
         /// Same projection as the setup drawing, but on a 320 × 200 panel, using MainWindow's live
         /// track arrays and adding the pit lane. It writes the same fscaleSetup, zx_startSetup and
-        /// polyline fields as the setup drawing, so those hold whichever drawing ran last.
+        /// polyline fields as the setup drawing, so those hold whichever drawing ran last. The live
+        /// arrays get the current track's map first when another is loaded.
         /// </summary>
         public void DrawRaceTrackWindowRival(int m_track_number)
         {
+            MainWindow.LoadCurrentTrack();
             myCanvasRaceTrackRival.Children.Clear();
             myTrackPolyline1 = new Polyline();
             myTrackPolyline2 = new Polyline();

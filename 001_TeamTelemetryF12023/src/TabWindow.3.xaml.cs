@@ -199,7 +199,6 @@ namespace TeamTelemetry_F1_2023
             // The rival tab is refreshed and the track drawn right away, so it shows data before
             // the next update cycle.
             UpdateTabRival(MainWindow.m_playerCarIndex);
-            MainWindow.LoadCurrentTrack();
             DrawRaceTrackWindowRival(MainWindow.m_trackId);
 
         }

@@ -140,7 +140,6 @@ namespace TeamTelemetry_F1_2023
             Both(lb_Rival_RearLeftTyrePressure, lb_Personal_RearLeftTyrePressure, (c, i) => MainWindow.rearLeftTyrePressure[c].ToString("0.0"));
             Both(lb_Rival_FuelLoad, lb_Personal_FuelLoad, (c, i) => MainWindow.fuelLoad[c].ToString("0.0"));
 
-            MainWindow.LoadCurrentTrack();
             DrawRaceTrackWindowRival(MainWindow.m_trackId);
             DrawRivalPosition(rival);
         }

@@ -11,8 +11,8 @@ namespace GameSender
     /// Builds the race frame by frame (one frame is Step seconds of race time): the lobby, the
     /// session start with its start lights, then each frame's motion, lap data, telemetry,
     /// status, damage, setups, session history, tyre sets, motion ex and events, and at the end
-    /// the final classification, the histories still to send and the session's end. Car 0 is the player; cars 3 and 4 stop in the pits at the start
-    /// of lap 2; car 5 gets a time penalty.
+    /// the final classification, the histories still to send and the session's end. Car 0 is the
+    /// player; cars 3 and 4 stop in the pits at the start of lap 2; car 5 gets a time penalty.
     /// </summary>
     public class StandInRace
     {
