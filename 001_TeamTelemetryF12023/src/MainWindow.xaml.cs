@@ -710,7 +710,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     // A section closes only after rain has gone above the end threshold and then
                     // dropped back under it.
-                    if (weatherProjectionArray[i] < MainWindow.pRainSectionEndThd && varSectionBegin[sectionNum] > 0 && sectionNum < 2 && sectionEndCheck && sectionBeginCheck)
+                    if (weatherProjectionArray[i] < MainWindow.pRainSectionEndThd && sectionNum < 2 && sectionEndCheck && sectionBeginCheck)
                     {
                         varSectionEnd[sectionNum] = i;
                         sectionNum = sectionNum + 1;
