@@ -266,7 +266,6 @@ namespace TeamTelemetry_F1_2023
                 MainWindow.pStreamLabsCycle = Convert.ToInt32(tb_streamLabsCycle.Text);
                 return;
             }
-            MainWindow.pStreamLabsCycle = Convert.ToInt32(tb_streamLabsCycle.Text);
         }
 
         private void ckb_streamLabs_Checked(object sender, RoutedEventArgs e)
@@ -302,8 +301,8 @@ namespace TeamTelemetry_F1_2023
 
         private void Sld_W2_Opacity_Loaded(object sender, RoutedEventArgs e)
         {
-            // This is the inverse with integer division, e.g. 63/31*2 gives 4 and 47/31*2 gives 2.
-            sld_W2_UpdateFreq.Value = (MainWindow.pW2Update/31*2);
+            // This is the rounded inverse, e.g. 63*2/31 gives 4 and 47*2/31 gives 3.
+            sld_W2_UpdateFreq.Value = Math.Round(MainWindow.pW2Update * 2 / 31.0);
         }
 
         private void pChk_TakeColorTeammate_Unchecked(object sender, RoutedEventArgs e)
