@@ -217,16 +217,24 @@ namespace TeamTelemetry_F1_2023
             {
                 string urlRace = @"https://racinghub.io/Race/GetRaceByKey?key=" + racekey;
 
-                HttpResponseMessage response1 = await client.GetAsync(urlRace);
-                // Throws on any non-success status, so nothing is sent when the race lookup fails.
-                response1.EnsureSuccessStatusCode();
-                var responseBody1 = await response1.Content.ReadAsStringAsync();
-                viewModel = JsonConvert.DeserializeObject<TelemetryRaceDriversViewModel>(responseBody1);
+                try
+                {
+                    HttpResponseMessage response1 = await client.GetAsync(urlRace);
+                    // Throws on any non-success status, so nothing is sent when the race lookup fails.
+                    response1.EnsureSuccessStatusCode();
+                    var responseBody1 = await response1.Content.ReadAsStringAsync();
+                    viewModel = JsonConvert.DeserializeObject<TelemetryRaceDriversViewModel>(responseBody1);
+                }
+                catch (Exception ex)
+                {
+                    lb_debugLog.Items.Add("" + DateTime.Now + ": RacingHub race lookup failed (RaceKey: " + racekey + "): " + ex.Message);
+                    return;
+                }
 
             }
             lb_debugLog.Items.Add("" + DateTime.Now + ": Sending results to RacingHub-server (RaceKey: " + racekey + ")");
             var drivers = viewModel.Drivers;
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < Math.Min(5, drivers.Count()); i++)
             {
                 Console.WriteLine("\t" + "  ID: " + MainWindow.m_DriverId[i] + "\t TeamId: " + MainWindow.m_teamID[MainWindow.m_DriverId[i]]);
                 var result = new RacingHubResults
@@ -281,10 +289,19 @@ namespace TeamTelemetry_F1_2023
             {
                 string urlRace = @"https://racinghub.io/Race/GetRaceByKey?key=" + tb_racingHubKey.Text;
 
-                HttpResponseMessage response1 = await client.GetAsync(urlRace);
-                response1.EnsureSuccessStatusCode();
-                var responseBody1 = await response1.Content.ReadAsStringAsync();
-                var viewModel = JsonConvert.DeserializeObject<TelemetryRaceDriversViewModel>(responseBody1);
+                TelemetryRaceDriversViewModel viewModel;
+                try
+                {
+                    HttpResponseMessage response1 = await client.GetAsync(urlRace);
+                    response1.EnsureSuccessStatusCode();
+                    var responseBody1 = await response1.Content.ReadAsStringAsync();
+                    viewModel = JsonConvert.DeserializeObject<TelemetryRaceDriversViewModel>(responseBody1);
+                }
+                catch (Exception ex)
+                {
+                    lb_debugLog.Items.Add("" + DateTime.Now + ": RacingHub user data could not be loaded: " + ex.Message);
+                    return;
+                }
 
                 foreach (var driver in viewModel.Drivers)
                 {
