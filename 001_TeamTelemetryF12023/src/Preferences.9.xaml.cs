@@ -191,9 +191,9 @@ namespace TeamTelemetry_F1_2023
             // The green background marks that the periodic lobby refresh has been started; nothing
             // in this file resets it.
             btn_LobbyUpdate.Background = Brushes.LightGreen;
-            // Every click makes a new timer and starts it, and the earlier one is never stopped
-            // here. Two clicks leave two timers running, so MyPeriodicFunction runs twice a
-            // second.
+            // Every click makes a new timer and starts it; the earlier one is stopped first, so
+            // only one timer runs.
+            dispatcherTimer?.Stop();
             dispatcherTimer = new DispatcherTimer();
             // With a one-second interval the lobby refresh runs about once per second on the UI
             // thread, since DispatcherTimer ticks on the dispatcher that created it.
