@@ -29,6 +29,21 @@ namespace TeamTelemetry_F1_2023
 
     public partial class Preferences : Window
     {
+        private static double ParseDoubleOr(string text, double fallback)
+        {
+            return double.TryParse(text, out double value) ? value : fallback;
+        }
+
+        private static int ParseIntOr(string text, int fallback)
+        {
+            return int.TryParse(text, out int value) ? value : fallback;
+        }
+
+        private static int ParsePortOr(string text, int fallback)
+        {
+            return int.TryParse(text, out int value) && value >= IPEndPoint.MinPort && value <= IPEndPoint.MaxPort ? value : fallback;
+        }
+
         public Preferences()
         {
             InitializeComponent();
@@ -107,19 +122,19 @@ namespace TeamTelemetry_F1_2023
             if (pChk_W2_PositionChange.IsChecked.Value) { pW2PositionChange = true; } else { pW2PositionChange = false; }
             if (pChk_W2_PositionOnly.IsChecked.Value) { pW2PositionOnly = true; } else { pW2PositionOnly = false; }
 
-            pDrFactor1 = Convert.ToDouble(tb_DrFactor1.Text);
-            pWidget0X = Convert.ToDouble(tb_pGameInX0.Text);
-            pWidget0Y = Convert.ToDouble(tb_pGameInY0.Text);
-            pWidget1X = Convert.ToDouble(tb_pGameInX.Text);
-            pWidget1Y = Convert.ToDouble(tb_pGameInY.Text);
-            pWidget2X = Convert.ToDouble(tb_pGameInX2.Text);
-            pWidget2Y = Convert.ToDouble(tb_pGameInY2.Text);
-            pWidget3X = Convert.ToDouble(tb_pGameInX3.Text);
-            pWidget3Y = Convert.ToDouble(tb_pGameInY3.Text);
-            pWidget4X = Convert.ToDouble(tb_pGameInX4.Text);
-            pWidget4Y = Convert.ToDouble(tb_pGameInY4.Text);
-            pWidget5X = Convert.ToDouble(tb_pGameInX5.Text);
-            pWidget5Y = Convert.ToDouble(tb_pGameInY5.Text);
+            pDrFactor1 = ParseDoubleOr(tb_DrFactor1.Text, pDrFactor1);
+            pWidget0X = ParseDoubleOr(tb_pGameInX0.Text, pWidget0X);
+            pWidget0Y = ParseDoubleOr(tb_pGameInY0.Text, pWidget0Y);
+            pWidget1X = ParseDoubleOr(tb_pGameInX.Text, pWidget1X);
+            pWidget1Y = ParseDoubleOr(tb_pGameInY.Text, pWidget1Y);
+            pWidget2X = ParseDoubleOr(tb_pGameInX2.Text, pWidget2X);
+            pWidget2Y = ParseDoubleOr(tb_pGameInY2.Text, pWidget2Y);
+            pWidget3X = ParseDoubleOr(tb_pGameInX3.Text, pWidget3X);
+            pWidget3Y = ParseDoubleOr(tb_pGameInY3.Text, pWidget3Y);
+            pWidget4X = ParseDoubleOr(tb_pGameInX4.Text, pWidget4X);
+            pWidget4Y = ParseDoubleOr(tb_pGameInY4.Text, pWidget4Y);
+            pWidget5X = ParseDoubleOr(tb_pGameInX5.Text, pWidget5X);
+            pWidget5Y = ParseDoubleOr(tb_pGameInY5.Text, pWidget5Y);
             pWidget0Size = Convert.ToDouble(Sld_SizeWidget0.Value);
             pWidget1Size = Convert.ToDouble(Sld_SizeWidget1.Value);
             pWidget2Size = Convert.ToDouble(Sld_SizeWidget2.Value);
@@ -131,11 +146,11 @@ namespace TeamTelemetry_F1_2023
             pref_cmb_SideWidget3 = Sld_SizeWidget3.Value;
             pref_cmb_SideWidget4 = Sld_SizeWidget4.Value;
 
-            pButton1 = Convert.ToInt32(tb_pButton1.Text);
-            pButton2 = Convert.ToInt32(tb_pButton2.Text);
-            pButtonRivalNext = Convert.ToInt32(tb_pRivalNextButton.Text);
-            pButtonRivalPrev = Convert.ToInt32(tb_pRivalPrevButton.Text);
-            pButtonGIW = Convert.ToInt32(tb_pToggleGIW.Text);
+            pButton1 = ParseIntOr(tb_pButton1.Text, pButton1);
+            pButton2 = ParseIntOr(tb_pButton2.Text, pButton2);
+            pButtonRivalNext = ParseIntOr(tb_pRivalNextButton.Text, pButtonRivalNext);
+            pButtonRivalPrev = ParseIntOr(tb_pRivalPrevButton.Text, pButtonRivalPrev);
+            pButtonGIW = ParseIntOr(tb_pToggleGIW.Text, pButtonGIW);
 
             windowRace4.Hide();
             windowRaceSpeedo_V1.Hide();
@@ -231,9 +246,8 @@ namespace TeamTelemetry_F1_2023
             }
 
             udp_copy_address1 = teamtelemetry1;
-            // Port text must be an integer from 0 to 65535. Otherwise Convert or the IPEndPoint
-            // constructor throws, and nothing after this line runs.
-            udp_copy_port1 = Convert.ToInt32(tb_copyUDPPort1.Text);
+            // Port text must be an integer from 0 to 65535. Otherwise the previous port is kept.
+            udp_copy_port1 = ParsePortOr(tb_copyUDPPort1.Text, udp_copy_port1);
             udp_copy_active1 = (bool)ckb_copyUDP1.IsChecked;
             SendIPAdress1 = IPAddress.Parse(udp_copy_address1);
             ip1 = new IPEndPoint(SendIPAdress1, udp_copy_port1);
@@ -242,18 +256,18 @@ namespace TeamTelemetry_F1_2023
             udp_copy_active2Fanalab = (bool)ckb_copyUDP2Fanalab.IsChecked;
             udp_copy_address2 = teamtelemetry2;
             udp_copy_address2Fanalab = fanalabTelemetry;
-            udp_copy_port2 = Convert.ToInt32(tb_copyUDPPort2.Text);
-            udp_copy_port2Fanalab = Convert.ToInt32(tb_copyUDPPort2Fanalab.Text);
+            udp_copy_port2 = ParsePortOr(tb_copyUDPPort2.Text, udp_copy_port2);
+            udp_copy_port2Fanalab = ParsePortOr(tb_copyUDPPort2Fanalab.Text, udp_copy_port2Fanalab);
             SendIPAdress2 = IPAddress.Parse(udp_copy_address2);
             ip2 = new IPEndPoint(SendIPAdress2, udp_copy_port2);
 
             udp_copy_address1 = tb_copyUDPAdress1.Text;
             udp_copy_address2 = tb_copyUDPAdress2.Text;
             udp_copy_address2Fanalab = tb_copyUDPAdress2Fanalab.Text;
-            udp_copy_port1 = Convert.ToInt32(tb_copyUDPPort1.Text);
-            udp_copy_port2 = Convert.ToInt32(tb_copyUDPPort2.Text);
-            udp_copy_port2Fanalab = Convert.ToInt32(tb_copyUDPPort2Fanalab.Text);
-            udp_copy_port2Fanalab = Convert.ToInt32(tb_copyUDPPort2Fanalab.Text);
+            udp_copy_port1 = ParsePortOr(tb_copyUDPPort1.Text, udp_copy_port1);
+            udp_copy_port2 = ParsePortOr(tb_copyUDPPort2.Text, udp_copy_port2);
+            udp_copy_port2Fanalab = ParsePortOr(tb_copyUDPPort2Fanalab.Text, udp_copy_port2Fanalab);
+            udp_copy_port2Fanalab = ParsePortOr(tb_copyUDPPort2Fanalab.Text, udp_copy_port2Fanalab);
 
         }
 
