@@ -51,8 +51,8 @@ namespace TeamTelemetry_F1_2023
             double prozentRebound = 0;
             double prozentBump = 0;
 
-            // This loop is bounded by distance, and the other three wheels use laengeMessung1.
-            for (int indexFL = 0; indexFL < distance; indexFL++)
+            // This loop is bounded by laengeMessung1, like the other three wheels.
+            for (int indexFL = 0; indexFL < laengeMessung1; indexFL++)
             {
                 var nextPositionFL = mR_susFL[indexFL + 1];
                 var positionFL = mR_susFL[indexFL];
