@@ -394,12 +394,13 @@ namespace TeamTelemetry_F1_2023
                                 // The loop bound comes from the Ballast row's cell count, not the
                                 // Fuel Load row, so the two rows are expected to have the same
                                 // number of cells.
+                                // m_SetupTxt keeps the comment row and m_FLOAD gets its own
+                                // array, so writing "0" into m_FLOAD leaves the comment cells
+                                // intact.
+                                m_SetupTxt = m_FLOAD;
+                                m_FLOAD = new string[m_BALLAST.Count()];
                                 for (int i = 0; i < m_BALLAST.Count(); i++)
                                 {
-                                    // m_SetupTxt and m_FLOAD then refer to the same array, so
-                                    // writing "0" into m_FLOAD also overwrites the comment cells
-                                    // read into m_SetupTxt.
-                                    m_SetupTxt = m_FLOAD;
                                     m_FLOAD[i] = "0";
                                 }
                             }
