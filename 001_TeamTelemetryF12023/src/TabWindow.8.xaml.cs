@@ -452,12 +452,12 @@ namespace TeamTelemetry_F1_2023
                             mR_gVer[laengeMessung] = double.Parse(xyz[20], CultureInfo.InvariantCulture);
                             // This is the root of the sum of squares of the two stored components,
                             // e.g. 3 and 4 give 5.
-                            mR_gGes[laengeMessung] = Math.Sqrt((mR_gLat[laengeMessung] * mR_gLat[laengeMessung]) + (mR_gVer[laengeMessung] * mR_gVer[laengeMessung]));
+                            mR_gGes[laengeMessung] = Math.Sqrt((mR_gLat[laengeMessung] * mR_gLat[laengeMessung]) + (mR_gLon[laengeMessung] * mR_gLon[laengeMessung]));
                             // Angles are stored in degrees: a raw π/2 becomes 90.
                             mR_yaw[laengeMessung] = double.Parse(xyz[21], CultureInfo.InvariantCulture) * 180 / Math.PI;
                             mR_pitch[laengeMessung] = double.Parse(xyz[22], CultureInfo.InvariantCulture) * 180 / Math.PI;
                             mR_roll[laengeMessung] = double.Parse(xyz[23], CultureInfo.InvariantCulture) * 180 / Math.PI;
-                            mR_rakeAngle[laengeMessung] = mR_pitch[laengeMessung] * 180 / Math.PI;
+                            mR_rakeAngle[laengeMessung] = mR_pitch[laengeMessung];
                             mR_tempSurfaceRL[laengeMessung] = double.Parse(xyz[24], CultureInfo.InvariantCulture);
                             mR_tempSurfaceRR[laengeMessung] = double.Parse(xyz[25], CultureInfo.InvariantCulture);
                             mR_tempSurfaceFL[laengeMessung] = double.Parse(xyz[26], CultureInfo.InvariantCulture);
@@ -504,11 +504,11 @@ namespace TeamTelemetry_F1_2023
                             mR_gLat[laengeMessung] = double.Parse(xyz[18], CultureInfo.InvariantCulture);
                             mR_gLon[laengeMessung] = double.Parse(xyz[19], CultureInfo.InvariantCulture);
                             mR_gVer[laengeMessung] = double.Parse(xyz[20], CultureInfo.InvariantCulture);
-                            mR_gGes[laengeMessung] = Math.Sqrt((mR_gLat[laengeMessung] * mR_gLat[laengeMessung]) + (mR_gVer[laengeMessung] * mR_gVer[laengeMessung]));
+                            mR_gGes[laengeMessung] = Math.Sqrt((mR_gLat[laengeMessung] * mR_gLat[laengeMessung]) + (mR_gLon[laengeMessung] * mR_gLon[laengeMessung]));
                             mR_yaw[laengeMessung] = double.Parse(xyz[21], CultureInfo.InvariantCulture) * 180 / Math.PI;
                             mR_pitch[laengeMessung] = double.Parse(xyz[22], CultureInfo.InvariantCulture) * 180 / Math.PI;
                             mR_roll[laengeMessung] = double.Parse(xyz[23], CultureInfo.InvariantCulture) * 180 / Math.PI;
-                            mR_rakeAngle[laengeMessung] = mR_pitch[laengeMessung] * 180 / Math.PI;
+                            mR_rakeAngle[laengeMessung] = mR_pitch[laengeMessung];
                             mR_tempSurfaceRL[laengeMessung] = double.Parse(xyz[24], CultureInfo.InvariantCulture);
                             mR_tempSurfaceRR[laengeMessung] = double.Parse(xyz[25], CultureInfo.InvariantCulture);
                             mR_tempSurfaceFL[laengeMessung] = double.Parse(xyz[26], CultureInfo.InvariantCulture);
