@@ -290,7 +290,7 @@ namespace TeamTelemetry_F1_2023
                             mC_yaw[j] = double.Parse(sp[21], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
                             mC_pitch[j] = double.Parse(sp[22], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
                             mC_roll[j] = double.Parse(sp[23], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
-                            mC_rakeAngle[j] = mR_pitch[j] * 180.0 / Math.PI;
+                            mC_rakeAngle[j] = mC_pitch[j];
                             mC_tempSurfaceRL[j] = double.Parse(sp[24], System.Globalization.CultureInfo.InvariantCulture);
                             mC_tempSurfaceRR[j] = double.Parse(sp[25], System.Globalization.CultureInfo.InvariantCulture);
                             mC_tempSurfaceFL[j] = double.Parse(sp[26], System.Globalization.CultureInfo.InvariantCulture);
@@ -343,7 +343,7 @@ namespace TeamTelemetry_F1_2023
                             mC_yaw[j] = double.Parse(sp[21], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
                             mC_pitch[j] = double.Parse(sp[22], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
                             mC_roll[j] = double.Parse(sp[23], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
-                            mC_rakeAngle[j] = mR_pitch[j] * 180.0 / Math.PI;
+                            mC_rakeAngle[j] = mC_pitch[j];
                             mC_tempSurfaceRL[j] = double.Parse(sp[24], System.Globalization.CultureInfo.InvariantCulture);
                             mC_tempSurfaceRR[j] = double.Parse(sp[25], System.Globalization.CultureInfo.InvariantCulture);
                             mC_tempSurfaceFL[j] = double.Parse(sp[26], System.Globalization.CultureInfo.InvariantCulture);
