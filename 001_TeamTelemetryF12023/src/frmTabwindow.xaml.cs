@@ -816,7 +816,7 @@ namespace TeamTelemetry_F1_2023
                 },
                 new LiveCharts.Wpf.LineSeries
                 {
-                    Title = "ES Wear",
+                    Title = "CE Wear",
                     ScalesYAt = 0,
                     Stroke = System.Windows.Media.Brushes.Pink,
                     Fill = System.Windows.Media.Brushes.Transparent,
