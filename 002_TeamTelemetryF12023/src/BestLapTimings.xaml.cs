@@ -47,14 +47,14 @@ namespace TeamTelemetry_F1_2023
 
         private void ListViewItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // Before any item is selected there is nothing to map.
-            if (LstBestLapTimings.SelectedItem == null)
+            // Without a clicked item there is nothing to map.
+            if ((sender as FrameworkElement)?.DataContext == null)
             {
                 return;
             }
 
-            // Map SelectedItem back to our original Driver
-            BestLapTimingsClass package = LstBestLapTimings.SelectedItem as BestLapTimingsClass;
+            // Map the clicked item back to our original Driver
+            BestLapTimingsClass package = (sender as FrameworkElement)?.DataContext as BestLapTimingsClass;
 
             // DriverPos indexes m_Platz to get the driver index; a non-BestLapTimingsClass item
             // keeps the previous drvIndex.
