@@ -128,8 +128,17 @@ namespace TeamTelemetry_F1_2023
             {
                 string requestUrl = "https://racinghub.io/Race/GetRaceByKey?key=" + tb_racingHubKey.Text;
 
-                HttpResponseMessage responseMessage = await client.GetAsync(requestUrl);
-                responseMessage.EnsureSuccessStatusCode();
+                HttpResponseMessage responseMessage;
+                try
+                {
+                    responseMessage = await client.GetAsync(requestUrl);
+                    responseMessage.EnsureSuccessStatusCode();
+                }
+                catch (Exception ex)
+                {
+                    lb_debugLog.Items.Add(DateTime.Now.ToString() + ": Loading drivers from RacingHub-server failed: " + ex.Message);
+                    return;
+                }
                 TelemetryRaceDriversViewModel telemetryRaceViewModel = JsonConvert.DeserializeObject<TelemetryRaceDriversViewModel>(await responseMessage.Content.ReadAsStringAsync());
 
                 foreach (Driver driver in telemetryRaceViewModel.Drivers)
@@ -167,6 +176,7 @@ namespace TeamTelemetry_F1_2023
                 cmb_Drv20.ItemsSource = UserList;
                 cmb_Drv21.ItemsSource = UserList;
                 cmb_Drv22.ItemsSource = UserList;
+                cmbUserListRefresh();
             }
         }
 
