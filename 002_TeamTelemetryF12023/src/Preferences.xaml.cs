@@ -130,7 +130,7 @@ namespace TeamTelemetry_F1_2023
             if (this.pChk_W2_PositionOnly.IsChecked.Value) MainWindow.pW2PositionOnly = true;
             else MainWindow.pW2PositionOnly = false;
 
-            MainWindow.pDrFactor1 = Convert.ToDouble(tb_DrFactor1.Text);
+            if (!string.IsNullOrEmpty(tb_DrFactor1.Text)) MainWindow.pDrFactor1 = Convert.ToDouble(tb_DrFactor1.Text);
             MainWindow.pWidget0X = Convert.ToDouble(tb_pGameInX0.Text);
             MainWindow.pWidget0Y = Convert.ToDouble(tb_pGameInY0.Text);
             MainWindow.pWidget1X = Convert.ToDouble(tb_pGameInX.Text);
