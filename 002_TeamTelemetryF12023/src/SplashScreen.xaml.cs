@@ -27,7 +27,7 @@ namespace TeamTelemetry_F1_2023
         public static List<string> changeLogLines = new List<string>();
         /// <summary>
         /// Set only when the changelog download succeeds; stays false while the request is still in
-        /// flight, so the final prompt can appear even on a slow but working connection.
+        /// flight.
         /// </summary>
         public static bool homepageConnectSuccess = false;
         public static string homepageConnectErrorMsg = "";
@@ -119,7 +119,7 @@ namespace TeamTelemetry_F1_2023
                             // Reads the 2022 settings into the shared fields, then writes them out
                             // as the 2023 ini. If the copy throws, the ini is not written here and
                             // the ini check below writes one instead.
-                            MainWindow.ReadIniFile(MainWindow.telemetryDirectory2022);
+                            MainWindow.ReadIniFile(Path.Combine(MainWindow.telemetryDirectory2022, "TeamTelemetry.ini"));
                             // File.Copy throws an IOException if the target already exists or the
                             // source is missing; either case skips the rest of the migration.
                             File.Copy(Path.Combine(MainWindow.telemetryDirectory2022, "Default_TT2022.ttSettings"), Path.Combine(MainWindow.telemetryDirectory, "Default_TT2023.ttSettings"));
@@ -341,7 +341,7 @@ namespace TeamTelemetry_F1_2023
             // The web version is cut from a fixed slot: characters 8 to 15 of the changelog. A
             // string shorter than 16 characters would make Substring throw. If the download has
             // not finished, the string is still empty and this step is skipped.
-            if (changeLogLinesString.Length > 8)
+            if (changeLogLinesString.Length >= 16)
             {
                 MainWindow.versionWeb = changeLogLinesString.Substring(8, 8);
                 MainWindow.changeLogText = changeLogLinesString;
@@ -351,7 +351,7 @@ namespace TeamTelemetry_F1_2023
 
             (sender as BackgroundWorker).ReportProgress(progress);
 
-            if (!homepageConnectSuccess)
+            if (!homepageConnectSuccess && homepageConnectErrorMsg != "")
             {
                 // Toggles between homepage entries 0 and 1; the change only takes effect on the
                 // next start, when the changelog URL is built again.
