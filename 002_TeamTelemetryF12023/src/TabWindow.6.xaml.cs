@@ -266,6 +266,8 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public static void LoadTrackSetup(int trackId)
         {
+            try
+            {
             using (StreamReader trackReader = new StreamReader(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tracks\\Track_" + trackId + ".csv"), Encoding.UTF8))
             {
                 string? line;
@@ -345,6 +347,10 @@ namespace TeamTelemetry_F1_2023
                 catch (Exception)
                 {
                 }
+            }
+            }
+            catch (Exception)
+            {
             }
             // Old descriptions are dropped even if the new settings file cannot be read.
             if (myTrackDescSetup.Count > 0)
