@@ -516,10 +516,13 @@ namespace TeamTelemetry_F1_2023
                 lbWeekendFuelConsCalc.Foreground = System.Windows.Media.Brushes.Yellow;
             }
             
-            // These two lines run on every path, including after the weekend figures were written,
-            // so the weekend labels always end up empty.
-            lbWeekendAvgFuelCons.Content = "";
-            lbWeekendFuelConsCalc.Content = "";
+            // These two lines run only when the database option is off, so the weekend figures
+            // written from the database stay visible.
+            if (!MainWindow.pDatabase)
+            {
+                lbWeekendAvgFuelCons.Content = "";
+                lbWeekendFuelConsCalc.Content = "";
+            }
         }
         #endregion
     }
