@@ -403,9 +403,9 @@ namespace TeamTelemetry_F1_2023 {
                                 }
                                 else
                                 {
+                                    setupCommentArray = (String[])fuelLoadArray.Clone();
                                     for (int i = 0; i < ballastArray.Length; i++)
                                     {
-                                        setupCommentArray = fuelLoadArray;
                                         fuelLoadArray[i] = "0";
                                     }
 
@@ -422,6 +422,7 @@ namespace TeamTelemetry_F1_2023 {
                     catch
                     {
                         System.Windows.MessageBox.Show("Can't read file. " + path2 + " Is it corrupt? Please delete it and try again");
+                        return;
                     }
                 }
 
