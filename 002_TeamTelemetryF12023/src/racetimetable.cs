@@ -113,11 +113,11 @@ namespace TeamTelemetry_F1_2023
 
         private void ListViewItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (LstNamesTemp.SelectedItem == null)
+            Object thingy = (sender as FrameworkElement)?.DataContext ?? LstNamesTemp.SelectedItem;
+            if (thingy == null)
             {
                 return;
             }
-            Object thingy = LstNamesTemp.SelectedItem;
             RaceData myData = thingy as RaceData;
             if (myData != null)
             {
