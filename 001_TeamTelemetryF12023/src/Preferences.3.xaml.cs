@@ -213,9 +213,9 @@ public partial class Preferences : Window
         tb_pToggleGIW.Text = MainWindow.pButtonGIW.ToString();
         ckb_streamLabs.IsChecked = MainWindow.pStreamLabs;
         tb_streamLabsCycle.Text = MainWindow.pStreamLabsCycle.ToString();
-        // The slider shows pW2Update divided by 31 and then doubled, so 62 gives 4. The division
-        // happens before the multiplication.
-        sld_W2_UpdateFreq.Value = MainWindow.pW2Update / 31 * 2;
+        // The slider shows pW2Update doubled and divided by 31, rounded, so 62 gives 4 and 47
+        // gives 3: the inverse of the slider's own ValueChanged.
+        sld_W2_UpdateFreq.Value = Math.Round(MainWindow.pW2Update * 2 / 31.0);
 
         ckb_jsonExport.IsChecked = MainWindow.pJsonExport;
 
@@ -315,7 +315,7 @@ public partial class Preferences : Window
 
         tb_pMultiPlayerCreator.Text = MainWindow.pMultiPlayerCreator;
         tb_streamLabsCycle.Text = MainWindow.pStreamLabsCycle.ToString();
-        sld_W2_UpdateFreq.Value = MainWindow.pW2Update / 31 * 2;
+        sld_W2_UpdateFreq.Value = Math.Round(MainWindow.pW2Update * 2 / 31.0);
 
         pChk_Database.IsChecked = MainWindow.pDatabase;
         pChk_Measurement.IsChecked = MainWindow.pMeasurement;
