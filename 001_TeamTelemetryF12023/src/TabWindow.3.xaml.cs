@@ -411,12 +411,12 @@ namespace TeamTelemetry_F1_2023
                     catch
                     {
                         System.Windows.MessageBox.Show("Can't read file. " + filepath + " Is it corrupt? Please delete it and try again");
+                        return;
                     }
                 }
 
                 // The writer opens with overwrite semantics, so the whole file is rebuilt from the
-                // rows read above plus the new column. If the read failed, counter is still 0 and
-                // only the new setup is written, dropping the earlier columns.
+                // rows read above plus the new column.
                 StreamWriter file2 = new System.IO.StreamWriter(filepath);
                 // Date and time are written as "dd.MM.yyyy HH:mm"; the format string " 00:" on the
                 // hour adds the space and the colon.
