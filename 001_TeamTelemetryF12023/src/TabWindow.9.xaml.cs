@@ -281,9 +281,9 @@ namespace TeamTelemetry_F1_2023
                             mC_gLat[j] = double.Parse(sp[18], System.Globalization.CultureInfo.InvariantCulture);
                             mC_gLon[j] = double.Parse(sp[19], System.Globalization.CultureInfo.InvariantCulture);
                             mC_gVer[j] = double.Parse(sp[20], System.Globalization.CultureInfo.InvariantCulture);
-                            // The combined g value uses only the lateral and vertical channels,
-                            // not gLon. For example, gLat 3 and gVer 4 give sqrt(9 + 16) = 5.
-                            mC_gGes[j] = Math.Sqrt(mC_gLat[j] * mC_gLat[j] + mC_gVer[j] * mC_gVer[j]);
+                            // The combined g value is taken from the lateral and longitudinal
+                            // channels. For example, gLat 3 and gLon 4 give sqrt(9 + 16) = 5.
+                            mC_gGes[j] = Math.Sqrt(mC_gLat[j] * mC_gLat[j] + mC_gLon[j] * mC_gLon[j]);
                             // Yaw, pitch and roll are stored in radians and converted to degrees
                             // here, so 1.5708 rad becomes about 90.0°. The values therefore reach
                             // PrepareOptimizer already in degrees.
@@ -339,7 +339,7 @@ namespace TeamTelemetry_F1_2023
                             mC_gLat[j] = double.Parse(sp[18], System.Globalization.CultureInfo.InvariantCulture);
                             mC_gLon[j] = double.Parse(sp[19], System.Globalization.CultureInfo.InvariantCulture);
                             mC_gVer[j] = double.Parse(sp[20], System.Globalization.CultureInfo.InvariantCulture);
-                            mC_gGes[j] = Math.Sqrt(mC_gLat[j] * mC_gLat[j] + mC_gVer[j] * mC_gVer[j]);
+                            mC_gGes[j] = Math.Sqrt(mC_gLat[j] * mC_gLat[j] + mC_gLon[j] * mC_gLon[j]);
                             mC_yaw[j] = double.Parse(sp[21], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
                             mC_pitch[j] = double.Parse(sp[22], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
                             mC_roll[j] = double.Parse(sp[23], System.Globalization.CultureInfo.InvariantCulture) * 180.0 / Math.PI;
