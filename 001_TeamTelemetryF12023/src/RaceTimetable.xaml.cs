@@ -36,14 +36,15 @@ namespace TeamTelemetry_F1_2023
         private void ListViewItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             //Choose driver by click on drivername
-            if (LstNamesTemp.SelectedItem == null)
+            // The clicked row, not SelectedItem: the selection changes only after this preview.
+            if ((sender as FrameworkElement)?.DataContext == null)
             {
                 return;
             }
 
             // Only RaceData rows carry a position; for any other item the previously chosen driver
             // index is reused below.
-            if (LstNamesTemp.SelectedItem is RaceData item)
+            if ((sender as FrameworkElement).DataContext is RaceData item)
             {
                 // The row's DriverPos is the index into m_Platz, so DriverPos must be set to the
                 // position that m_Platz is keyed by.

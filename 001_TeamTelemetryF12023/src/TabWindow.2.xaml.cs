@@ -537,11 +537,11 @@ namespace TeamTelemetry_F1_2023
         {
 
 
-            // A click can arrive before any row is selected, so nothing happens in that case.
-            if (lst_BestLapTimings.SelectedItem == null)
+            // The row under the click, not SelectedItem: the selection changes only after this
+            // preview. A click beside the rows does nothing.
+            var myvar = (e.OriginalSource as FrameworkElement)?.DataContext as BestLapTimingsClass;
+            if (myvar == null)
                 return;
-
-            var myvar = lst_BestLapTimings.SelectedItem as BestLapTimingsClass;
 
             // DriverPos is treated as a race position and mapped through m_Platz to a car index
             // before the stats view is refreshed.
@@ -554,10 +554,9 @@ namespace TeamTelemetry_F1_2023
         {
 
 
-            if (lstNames_temp.SelectedItem == null)
+            var myvar = (e.OriginalSource as FrameworkElement)?.DataContext as RaceData;
+            if (myvar == null)
                 return;
-
-            var myvar = lstNames_temp.SelectedItem as RaceData;
 
             // Same position-to-car mapping as in the best-lap list.
             MainWindow.drvIndex = MainWindow.m_Platz[myvar.DriverPos];
