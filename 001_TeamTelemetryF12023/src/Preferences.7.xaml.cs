@@ -284,6 +284,7 @@ namespace TeamTelemetry_F1_2023
             // Empties the previous race's names first, so repeated loads do not append duplicates
             // to the combo boxes.
             if (UserList.Count > 0) UserList.Clear();
+            UserListOrig.Clear();
 
             using (HttpClient client = new HttpClient())
             {
@@ -335,6 +336,7 @@ namespace TeamTelemetry_F1_2023
                 cmb_Drv20.ItemsSource = UserList;
                 cmb_Drv21.ItemsSource = UserList;
                 cmb_Drv22.ItemsSource = UserList;
+                cmbUserListRefresh();
             }
         }
 
