@@ -478,8 +478,9 @@ namespace TeamTelemetry_F1_2023
             Thread.Sleep(100);
 
             // versionWeb is the 8 characters starting at index 8 of the changelog text. The text
-            // may still be empty here if the download has not finished.
-            if (changeLogLinesString.Length > 8)
+            // may still be empty here if the download has not finished; a text shorter than 16
+            // characters gives none.
+            if (changeLogLinesString.Length >= 16)
             {
                 MainWindow.versionWeb = changeLogLinesString.Substring(8, 8);
                 MainWindow.changeLogText = changeLogLinesString;
@@ -489,8 +490,8 @@ namespace TeamTelemetry_F1_2023
             (sender as BackgroundWorker).ReportProgress(progress);
 
             // homepageConnectSuccess is set by any successful download. The question is asked only
-            // when none has succeeded and the app is online.
-            if (homepageConnectSuccess == false && MainWindow.pOffline == false)
+            // when a download has failed, none has succeeded and the app is online.
+            if (homepageConnectSuccess == false && homepageConnectErrorMsg != "" && MainWindow.pOffline == false)
             {
                 if (System.Windows.MessageBox.Show("Error: " + homepageConnectErrorMsg + "\n\nYou have no access to information for Updates, ChangeLogs, etc." + "\n\nShall I switch to an alternative homepage for next start?" + "\n\n(You have to restart TeamTelmetry by yourself)", "TeamTelemetry", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
