@@ -18,7 +18,6 @@ public partial class TabWindow : Window
         {
             string path2 = "Tracks\\Track_" + trackId + ".csv";
             string text = "";
-            using StreamReader streamReader = new(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path2), Encoding.UTF8);
             // Only the distances are reset. The X, Z and sector arrays are overwritten row by row,
             // so slots past the new row count keep values from an earlier track.
             for (int i = 0; i < setupdist1.Length; i++)
@@ -34,10 +33,12 @@ public partial class TabWindow : Window
             posx_max = -9999.9;
             posy_max = -9999.9;
             int num3 = 0;
-            // Any exception, whether from a parse error, a short row or more rows than the arrays
-            // hold, ends reading quietly. Rows read before the failure stay in the arrays.
+            // Any exception, whether from a missing file, a parse error, a short row or more rows
+            // than the arrays hold, ends reading quietly. Rows read before the failure stay in the
+            // arrays.
             try
             {
+                using StreamReader streamReader = new(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path2), Encoding.UTF8);
                 while ((text = streamReader.ReadLine()) != null)
                 {
                     text = text.Replace(',', '.');
