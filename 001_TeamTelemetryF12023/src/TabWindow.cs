@@ -555,10 +555,13 @@ public partial class TabWindow : Window
             lbWeekendAvgFuelCons.Foreground = Brushes.Yellow;
             lbWeekendFuelConsCalc.Foreground = Brushes.Yellow;
         }
-        // The weekend labels are blanked here after every branch, so the weekend fuel text written
-        // above, or the database-off notice, never stays visible once this method returns.
-        lbWeekendAvgFuelCons.Content = "";
-        lbWeekendFuelConsCalc.Content = "";
+        // The weekend labels are blanked only when the database option is off, so the weekend
+        // figures written from the database stay visible.
+        if (!MainWindow.pDatabase)
+        {
+            lbWeekendAvgFuelCons.Content = "";
+            lbWeekendFuelConsCalc.Content = "";
+        }
         UpdateRaceStart();
     }
 }
