@@ -394,12 +394,13 @@ namespace TeamTelemetry_F1_2023
                                 // The loop bound comes from the Ballast row's cell count, not the
                                 // Fuel Load row, so the two rows are expected to have the same
                                 // number of cells.
+                                // m_SetupTxt keeps the comment row and m_FLOAD gets its own
+                                // array, so writing "0" into m_FLOAD leaves the comment cells
+                                // intact.
+                                m_SetupTxt = m_FLOAD;
+                                m_FLOAD = new string[m_BALLAST.Count()];
                                 for (int i = 0; i < m_BALLAST.Count(); i++)
                                 {
-                                    // m_SetupTxt and m_FLOAD then refer to the same array, so
-                                    // writing "0" into m_FLOAD also overwrites the comment cells
-                                    // read into m_SetupTxt.
-                                    m_SetupTxt = m_FLOAD;
                                     m_FLOAD[i] = "0";
                                 }
                             }
@@ -410,12 +411,12 @@ namespace TeamTelemetry_F1_2023
                     catch
                     {
                         System.Windows.MessageBox.Show("Can't read file. " + filepath + " Is it corrupt? Please delete it and try again");
+                        return;
                     }
                 }
 
                 // The writer opens with overwrite semantics, so the whole file is rebuilt from the
-                // rows read above plus the new column. If the read failed, counter is still 0 and
-                // only the new setup is written, dropping the earlier columns.
+                // rows read above plus the new column.
                 StreamWriter file2 = new System.IO.StreamWriter(filepath);
                 // Date and time are written as "dd.MM.yyyy HH:mm"; the format string " 00:" on the
                 // hour adds the space and the colon.
