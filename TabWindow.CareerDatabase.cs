@@ -107,7 +107,7 @@ namespace TeamTelemetry_F1_2023
             }
         }
         /// <summary>
-        /// Runs the career query and rebuilds the history list, the seven tyre-wear chart series
+        /// Runs the career query and rebuilds the history list, the seven component-wear chart series
         /// and all statistic labels. Columns are read by fixed position, so the SELECT must return
         /// the table's columns in the expected order.
         /// </summary>
@@ -186,7 +186,7 @@ namespace TeamTelemetry_F1_2023
                     careerHistoryData.Clear();
 
                     // Indices 0 to 6 must exist in SeriesCollectionCareerHistory. They match the
-                    // seven tyre-wear values added further down.
+                    // seven component-wear values added further down.
                     if (SeriesCollectionCareerHistory[0].Values.Count > 0) SeriesCollectionCareerHistory[0].Values.Clear();
                     if (SeriesCollectionCareerHistory[1].Values.Count > 0) SeriesCollectionCareerHistory[1].Values.Clear();
                     if (SeriesCollectionCareerHistory[2].Values.Count > 0) SeriesCollectionCareerHistory[2].Values.Clear();
@@ -241,13 +241,13 @@ namespace TeamTelemetry_F1_2023
 
                         string DriverStatus = MainWindow.sqlite_datareader.GetString(36);
 
-                        double TyreWearAverageFL = Math.Round(MainWindow.sqlite_datareader.GetDouble(15), 4);
-                        double TyreWearAverageFR = Math.Round(MainWindow.sqlite_datareader.GetDouble(16), 4);
-                        double TyreWearAverageRL = Math.Round(MainWindow.sqlite_datareader.GetDouble(17), 4);
-                        double TyreWearAverageRR = Math.Round(MainWindow.sqlite_datareader.GetDouble(18), 4);
-                        double TyreWearAverageTread = Math.Round(MainWindow.sqlite_datareader.GetDouble(19), 4);
-                        double TyreWearAverageCarcass = Math.Round(MainWindow.sqlite_datareader.GetDouble(20), 4);
-                        double TreadCarcass = Math.Round(MainWindow.sqlite_datareader.GetDouble(57), 4);
+                        double iceWear = Math.Round(MainWindow.sqlite_datareader.GetDouble(15), 4);
+                        double mguhWear = Math.Round(MainWindow.sqlite_datareader.GetDouble(16), 4);
+                        double esWear = Math.Round(MainWindow.sqlite_datareader.GetDouble(17), 4);
+                        double ceWear = Math.Round(MainWindow.sqlite_datareader.GetDouble(18), 4);
+                        double mgukWear = Math.Round(MainWindow.sqlite_datareader.GetDouble(19), 4);
+                        double tcWear = Math.Round(MainWindow.sqlite_datareader.GetDouble(20), 4);
+                        double gearboxWear = Math.Round(MainWindow.sqlite_datareader.GetDouble(57), 4);
                         double TyreWear1 = MainWindow.sqlite_datareader.GetDouble(21);
                         double TyreWear2 = MainWindow.sqlite_datareader.GetDouble(22);
                         double TyreWear3 = MainWindow.sqlite_datareader.GetDouble(23);
@@ -325,24 +325,24 @@ namespace TeamTelemetry_F1_2023
 
                         // Values outside 0 to 1 are set to 0 before charting, so out-of-range data
                         // cannot stretch the axis.
-                        if (TyreWearAverageFL < 0 || TyreWearAverageFL > 1) TyreWearAverageFL = 0;
-                        if (TyreWearAverageRL < 0 || TyreWearAverageRL > 1) TyreWearAverageRL = 0;
-                        if (TyreWearAverageFR < 0 || TyreWearAverageFR > 1) TyreWearAverageFR = 0;
-                        if (TyreWearAverageRR < 0 || TyreWearAverageRR > 1) TyreWearAverageRR = 0;
-                        if (TyreWearAverageTread < 0 || TyreWearAverageTread > 1) TyreWearAverageTread = 0;
-                        if (TyreWearAverageCarcass < 0 || TyreWearAverageCarcass > 1) TyreWearAverageCarcass = 0;
-                        if (TreadCarcass < 0 || TreadCarcass > 1) TreadCarcass = 0;
+                        if (iceWear < 0 || iceWear > 1) iceWear = 0;
+                        if (esWear < 0 || esWear > 1) esWear = 0;
+                        if (mguhWear < 0 || mguhWear > 1) mguhWear = 0;
+                        if (ceWear < 0 || ceWear > 1) ceWear = 0;
+                        if (mgukWear < 0 || mgukWear > 1) mgukWear = 0;
+                        if (tcWear < 0 || tcWear > 1) tcWear = 0;
+                        if (gearboxWear < 0 || gearboxWear > 1) gearboxWear = 0;
 
-                        // Only races longer than 10 laps go into the tyre-wear charts.
+                        // Only races longer than 10 laps go into the component-wear charts.
                         if ((SessionType >= 15) && NumLaps > 10)
                         {
-                            SeriesCollectionCareerHistory[0].Values.Add(System.Convert.ToDouble(TyreWearAverageFL));
-                            SeriesCollectionCareerHistory[1].Values.Add(System.Convert.ToDouble(TyreWearAverageTread));
-                            SeriesCollectionCareerHistory[2].Values.Add(System.Convert.ToDouble(TyreWearAverageFR));
-                            SeriesCollectionCareerHistory[3].Values.Add(System.Convert.ToDouble(TyreWearAverageRL));
-                            SeriesCollectionCareerHistory[4].Values.Add(System.Convert.ToDouble(TyreWearAverageCarcass));
-                            SeriesCollectionCareerHistory[5].Values.Add(System.Convert.ToDouble(TyreWearAverageRR));
-                            SeriesCollectionCareerHistory[6].Values.Add(System.Convert.ToDouble(TreadCarcass));
+                            SeriesCollectionCareerHistory[0].Values.Add(System.Convert.ToDouble(iceWear));
+                            SeriesCollectionCareerHistory[1].Values.Add(System.Convert.ToDouble(mgukWear));
+                            SeriesCollectionCareerHistory[2].Values.Add(System.Convert.ToDouble(mguhWear));
+                            SeriesCollectionCareerHistory[3].Values.Add(System.Convert.ToDouble(esWear));
+                            SeriesCollectionCareerHistory[4].Values.Add(System.Convert.ToDouble(tcWear));
+                            SeriesCollectionCareerHistory[5].Values.Add(System.Convert.ToDouble(ceWear));
+                            SeriesCollectionCareerHistory[6].Values.Add(System.Convert.ToDouble(gearboxWear));
                         }
 
                         if (NumLaps >= 15 && DriverStatus == "finished")
