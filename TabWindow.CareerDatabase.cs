@@ -141,8 +141,8 @@ namespace TeamTelemetry_F1_2023
             double avgStartReaction = 0;
             int startReactionCounter = 0;
             double startReactionSum = 0;
-            int lapDistance = 0;
-            int leadTime = 0;
+            int leadLapsSum = 0;
+            int leadDistanceSum = 0;
 
             try
             {
@@ -266,10 +266,10 @@ namespace TeamTelemetry_F1_2023
                         int NumPitStops = MainWindow.sqlite_datareader.GetInt16(34);
                         int Points = MainWindow.sqlite_datareader.GetInt16(35);
                         int driverOvertakes = MainWindow.sqlite_datareader.GetInt16(39);
-                        int driverFastestLap = MainWindow.sqlite_datareader.GetInt16(40);
-                        leadTime = leadTime + driverFastestLap;
-                        int driverLeadingLap = MainWindow.sqlite_datareader.GetInt16(41);
-                        lapDistance = lapDistance + driverLeadingLap;
+                        int leadDistance = MainWindow.sqlite_datareader.GetInt16(40);
+                        leadDistanceSum = leadDistanceSum + leadDistance;
+                        int leadLaps = MainWindow.sqlite_datareader.GetInt16(41);
+                        leadLapsSum = leadLapsSum + leadLaps;
                         numOvertakes = numOvertakes + driverOvertakes;
 
                         double startReaction = MainWindow.sqlite_datareader.GetDouble(47);
@@ -428,9 +428,8 @@ namespace TeamTelemetry_F1_2023
             lb_Disqualifications.Content = MainWindow.langOptionsTabWindowCareer[22, MainWindow.pLanguage] + " " + DQs.ToString("0");
             lb_PenSum.Content = MainWindow.langOptionsTabWindowCareer[23, MainWindow.pLanguage] + " " + penSum.ToString("0");
 
-            // leadTime holds the sum of column 40, and lapDistance holds the sum of column 41.
-            lb_LeadershipDistance.Content = MainWindow.langOptionsTabWindowCareer[24, MainWindow.pLanguage] + " " + leadTime.ToString("0") + " km";
-            lb_LeadershipLaps.Content = MainWindow.langOptionsTabWindowCareer[25, MainWindow.pLanguage] + " " + lapDistance.ToString("0") + " " + MainWindow.langOptionsTabWindowCareer[49, MainWindow.pLanguage];
+            lb_LeadershipDistance.Content = MainWindow.langOptionsTabWindowCareer[24, MainWindow.pLanguage] + " " + leadDistanceSum.ToString("0") + " km";
+            lb_LeadershipLaps.Content = MainWindow.langOptionsTabWindowCareer[25, MainWindow.pLanguage] + " " + leadLapsSum.ToString("0") + " " + MainWindow.langOptionsTabWindowCareer[49, MainWindow.pLanguage];
 
             lb_LapsDriven.Content = MainWindow.langOptionsTabWindowCareer[27, MainWindow.pLanguage] + " " + driverLaps.ToString("0");
         }
