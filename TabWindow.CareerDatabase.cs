@@ -130,7 +130,7 @@ namespace TeamTelemetry_F1_2023
             // label shows 22.
             int bestres = 22;
             int racesum = 0;
-            int fasteslaps = 0;
+            int fastestLaps = 0;
             int retirements = 0;
             int DQs = 0;
             int penSum = 0;
@@ -256,7 +256,7 @@ namespace TeamTelemetry_F1_2023
 
                         if (SessionType >= 15)
                         {
-                            if (FastestLapTime == BestLapTime) fasteslaps++;
+                            if (FastestLapTime == BestLapTime) fastestLaps++;
                         }
 
                         int NumLaps = MainWindow.sqlite_datareader.GetInt16(31);
@@ -349,11 +349,11 @@ namespace TeamTelemetry_F1_2023
                         {
                             string trackCode = Track;
                             var key = MainWindow.trackDictOld.FirstOrDefault(x => x.Value == trackCode).Key;
-                            int LapNr = (byte)key;
+                            int trackIndex = (byte)key;
 
                             int LapTotalComplete = NumLaps;
 
-                            int lapTotal2 = int.Parse(MainWindow.trackInformation[LapNr, 0]);
+                            int lapTotal2 = int.Parse(MainWindow.trackInformation[trackIndex, 0]);
                         }
 
 
@@ -420,7 +420,7 @@ namespace TeamTelemetry_F1_2023
             lb_Podiums.Content = MainWindow.langOptionsTabWindowCareer[14, MainWindow.pLanguage] + " " + numberPodiums.ToString("0");
             lb_AvgRacePos.Content = MainWindow.langOptionsTabWindowCareer[15, MainWindow.pLanguage] + " " + avgRace.ToString("0");
             lb_BestResult.Content = MainWindow.langOptionsTabWindowCareer[16, MainWindow.pLanguage] + " " + bestres.ToString();
-            lb_FastestLaps.Content = MainWindow.langOptionsTabWindowCareer[17, MainWindow.pLanguage] + " " + fasteslaps.ToString();
+            lb_FastestLaps.Content = MainWindow.langOptionsTabWindowCareer[17, MainWindow.pLanguage] + " " + fastestLaps.ToString();
             lb_Starts.Content = MainWindow.langOptionsTabWindowCareer[19, MainWindow.pLanguage] + " " + aktRaces.ToString("0");
             lb_Points.Content = MainWindow.langOptionsTabWindowCareer[26, MainWindow.pLanguage] + " " + points.ToString("0");
             lb_DnF.Content = MainWindow.langOptionsTabWindowCareer[20, MainWindow.pLanguage] + " " + numDnf.ToString("0");
