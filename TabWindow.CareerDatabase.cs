@@ -287,7 +287,7 @@ namespace TeamTelemetry_F1_2023
                         // "n.a.".
                         try
                         {
-                            network = (int)MainWindow.sqlite_datareader.GetInt16(53);
+                            network = MainWindow.sqlite_datareader.GetInt16(53);
                         }
                         catch (Exception)
                         {
@@ -336,13 +336,13 @@ namespace TeamTelemetry_F1_2023
                         // Only races longer than 10 laps go into the component-wear charts.
                         if ((SessionType >= 15) && NumLaps > 10)
                         {
-                            SeriesCollectionCareerHistory[0].Values.Add(System.Convert.ToDouble(iceWear));
-                            SeriesCollectionCareerHistory[1].Values.Add(System.Convert.ToDouble(mgukWear));
-                            SeriesCollectionCareerHistory[2].Values.Add(System.Convert.ToDouble(mguhWear));
-                            SeriesCollectionCareerHistory[3].Values.Add(System.Convert.ToDouble(esWear));
-                            SeriesCollectionCareerHistory[4].Values.Add(System.Convert.ToDouble(tcWear));
-                            SeriesCollectionCareerHistory[5].Values.Add(System.Convert.ToDouble(ceWear));
-                            SeriesCollectionCareerHistory[6].Values.Add(System.Convert.ToDouble(gearboxWear));
+                            SeriesCollectionCareerHistory[0].Values.Add(iceWear);
+                            SeriesCollectionCareerHistory[1].Values.Add(mgukWear);
+                            SeriesCollectionCareerHistory[2].Values.Add(mguhWear);
+                            SeriesCollectionCareerHistory[3].Values.Add(esWear);
+                            SeriesCollectionCareerHistory[4].Values.Add(tcWear);
+                            SeriesCollectionCareerHistory[5].Values.Add(ceWear);
+                            SeriesCollectionCareerHistory[6].Values.Add(gearboxWear);
                         }
 
                         if (NumLaps >= 15 && DriverStatus == "finished")
