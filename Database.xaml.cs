@@ -732,9 +732,9 @@ namespace TeamTelemetry_F1_2023
                                 var s1 = "";
                                 var s2 = "";
                                 var s3 = "";
-                                var fileName = "";
+                                var car = "";
 
-                                var mWeather = "";
+                                var rowFile = "";
                                 var mSessionValue = "";
                                 var mS1 = "";
                                 var mS2 = "";
@@ -743,7 +743,7 @@ namespace TeamTelemetry_F1_2023
                                 var gameYear = "";
                                 var mSessionEra = "";
 
-                                var fileNameHelper = "";
+                                var bestLapFile = "";
                                 
                                 while (MainWindow.sqlite_datareader.Read())
                                 {
@@ -754,8 +754,8 @@ namespace TeamTelemetry_F1_2023
                                     mS1 = MainWindow.sqlite_datareader.GetDouble(7).ToString("#0.###", _culture);
                                     mS2 = MainWindow.sqlite_datareader.GetDouble(8).ToString("#0.###", _culture);
                                     mS3 = MainWindow.sqlite_datareader.GetDouble(9).ToString("#0.###", _culture);
-                                    mWeather = MainWindow.sqlite_datareader.GetString(10);
-                                    var file = MainWindow.sqlite_datareader.GetString(11);
+                                    rowFile = MainWindow.sqlite_datareader.GetString(10);
+                                    var validText = MainWindow.sqlite_datareader.GetString(11);
                                     var gameYearInt = MainWindow.sqlite_datareader.GetInt16(29); 
                                     gameYear = gameYearInt.ToString();
 
@@ -763,19 +763,19 @@ namespace TeamTelemetry_F1_2023
                                     mSessionEra = MainWindow.mSessionEra[sessionEra];
 
                                     var myLap1 = lTime;
-                                    int myFile = int.Parse(file);
-                                    if (myLap1 < lapTime && myFile == 0)
+                                    int valid = int.Parse(validText);
+                                    if (myLap1 < lapTime && valid == 0)
                                     {
                                         Console.WriteLine(track);
                                         lapTime = myLap1;
-                                        fileName = MainWindow.sqlite_datareader.GetString(15);
+                                        car = MainWindow.sqlite_datareader.GetString(15);
                                         myDate = MainWindow.sqlite_datareader.GetString(1);
                                         s1 = mS1;
                                         s2 = mS2;
                                         s3 = mS3;
                                         mSessionValue = MainWindow.mSession3[MainWindow.sqlite_datareader.GetInt16(5)];
 
-                                        fileNameHelper = mWeather;
+                                        bestLapFile = rowFile;
 
                                     }
 
@@ -785,14 +785,14 @@ namespace TeamTelemetry_F1_2023
                                 {
                                     i++;
 
-                                    InsertLaptime(conn, myDate, track, mSessionValue, fileName, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
+                                    InsertLaptime(conn, myDate, track, mSessionValue, car, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
 
                                     MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
 
                                     sql = @"UPDATE Database SET BestQR = 'True' where File like @file";
 
                                     MainWindow.sqlite_cmd.CommandText = sql;
-                                    MainWindow.sqlite_cmd.Parameters.AddWithValue("@file", "%" + fileNameHelper);
+                                    MainWindow.sqlite_cmd.Parameters.AddWithValue("@file", "%" + bestLapFile);
                                     MainWindow.sqlite_cmd.ExecuteNonQuery();
                                 }
 
@@ -816,8 +816,8 @@ namespace TeamTelemetry_F1_2023
                                 var s1 = "";
                                 var s2 = "";
                                 var s3 = "";
-                                var fileName = "";
-                                var mWeather = "";
+                                var car = "";
+                                var rowFile = "";
                                 var mSessionValue = "";
 
                                 var mS1 = "";
@@ -827,7 +827,7 @@ namespace TeamTelemetry_F1_2023
                                 var gameYear = "";
                                 var mSessionEra = "";
 
-                                var fileNameHelper = "";
+                                var bestLapFile = "";
 
                                 while (MainWindow.sqlite_datareader.Read())
                                 {
@@ -837,8 +837,8 @@ namespace TeamTelemetry_F1_2023
                                     mS1 = MainWindow.sqlite_datareader.GetDouble(7).ToString("#0.###", _culture);
                                     mS2 = MainWindow.sqlite_datareader.GetDouble(8).ToString("#0.###", _culture);
                                     mS3 = MainWindow.sqlite_datareader.GetDouble(9).ToString("#0.###", _culture);
-                                    mWeather = MainWindow.sqlite_datareader.GetString(10);
-                                    var file = MainWindow.sqlite_datareader.GetString(11);
+                                    rowFile = MainWindow.sqlite_datareader.GetString(10);
+                                    var validText = MainWindow.sqlite_datareader.GetString(11);
                                     var gameYearInt = MainWindow.sqlite_datareader.GetInt16(29);
                                     gameYear = gameYearInt.ToString();
 
@@ -846,18 +846,18 @@ namespace TeamTelemetry_F1_2023
                                     mSessionEra = MainWindow.mSessionEra[sessionEra];
 
                                     var myLap1 = lTime;
-                                    int myFile = int.Parse(file);
-                                    if (myLap1 < lapTime && myFile == 0)
+                                    int valid = int.Parse(validText);
+                                    if (myLap1 < lapTime && valid == 0)
                                     {
                                         lapTime = myLap1;
-                                        fileName = MainWindow.sqlite_datareader.GetString(15);
+                                        car = MainWindow.sqlite_datareader.GetString(15);
                                         myDate = MainWindow.sqlite_datareader.GetString(1);
                                         s1 = mS1;
                                         s2 = mS2;
                                         s3 = mS3;
                                         mSessionValue = MainWindow.mSession3[MainWindow.sqlite_datareader.GetInt16(5)];
                                         
-                                        fileNameHelper = MainWindow.sqlite_datareader.GetString(10);
+                                        bestLapFile = MainWindow.sqlite_datareader.GetString(10);
                                     }
 
                                 }
@@ -865,15 +865,15 @@ namespace TeamTelemetry_F1_2023
                                 if (lapTime != 999.9)
                                 {
                                     i++;
-                                    InsertLaptime(conn, myDate, track, mSessionValue, fileName, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
+                                    InsertLaptime(conn, myDate, track, mSessionValue, car, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
 
-                                    Console.WriteLine("Messung: " + fileNameHelper);
+                                    Console.WriteLine("Messung: " + bestLapFile);
                                     MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
 
                                     sql = @"UPDATE Database SET BestQR = 'True' where File like @file";
 
                                     MainWindow.sqlite_cmd.CommandText = sql;
-                                    MainWindow.sqlite_cmd.Parameters.AddWithValue("@file", "%" + fileNameHelper);
+                                    MainWindow.sqlite_cmd.Parameters.AddWithValue("@file", "%" + bestLapFile);
                                     MainWindow.sqlite_cmd.ExecuteNonQuery();
                                 }
                             }
@@ -898,8 +898,8 @@ namespace TeamTelemetry_F1_2023
                                 var s1 = "";
                                 var s2 = "";
                                 var s3 = "";
-                                var fileName = "";
-                                var mWeather = "";
+                                var car = "";
+                                var rowFile = "";
                                 var mSessionValue = "";
 
                                 var mS1 = "";
@@ -908,7 +908,7 @@ namespace TeamTelemetry_F1_2023
 
                                 var gameYear = "";
                                 var mSessionEra = "";
-                                var fileNameHelper = "";
+                                var bestLapFile = "";
 
                                 while (MainWindow.sqlite_datareader.Read())
                                 {
@@ -917,8 +917,8 @@ namespace TeamTelemetry_F1_2023
                                     mS1 = MainWindow.sqlite_datareader.GetDouble(7).ToString("#0.###", _culture);
                                     mS2 = MainWindow.sqlite_datareader.GetDouble(8).ToString("#0.###", _culture);
                                     mS3 = MainWindow.sqlite_datareader.GetDouble(9).ToString("#0.###", _culture);
-                                    mWeather = MainWindow.sqlite_datareader.GetString(10);
-                                    var file = MainWindow.sqlite_datareader.GetString(11);
+                                    rowFile = MainWindow.sqlite_datareader.GetString(10);
+                                    var validText = MainWindow.sqlite_datareader.GetString(11);
                                     var gameYearInt = MainWindow.sqlite_datareader.GetInt16(29);
                                     gameYear = gameYearInt.ToString();
 
@@ -926,32 +926,32 @@ namespace TeamTelemetry_F1_2023
                                     mSessionEra = MainWindow.mSessionEra[sessionEra];
 
                                     var myLap1 = lTime;
-                                    int myFile = int.Parse(file);
-                                    if (myLap1 < lapTime && myFile == 0)
+                                    int valid = int.Parse(validText);
+                                    if (myLap1 < lapTime && valid == 0)
                                     {
                                         lapTime = myLap1;
-                                        fileName = MainWindow.sqlite_datareader.GetString(15);
+                                        car = MainWindow.sqlite_datareader.GetString(15);
                                         myDate = MainWindow.sqlite_datareader.GetString(1);
                                         s1 = mS1;
                                         s2 = mS2;
                                         s3 = mS3;
                                         mSessionValue = MainWindow.mSession3[MainWindow.sqlite_datareader.GetInt16(5)];
                                         
-                                        fileNameHelper = MainWindow.sqlite_datareader.GetString(10);
+                                        bestLapFile = MainWindow.sqlite_datareader.GetString(10);
                                     }
                                 }
 
                                 if (lapTime != 999.9)
                                 {
                                     i++;
-                                    InsertLaptime(conn, myDate, track, mSessionValue, fileName, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
+                                    InsertLaptime(conn, myDate, track, mSessionValue, car, lapTime.ToString("#0.###", _culture), s1, s2, s3, mSessionEra, gameYear);
 
                                     MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
 
                                     sql = @"UPDATE Database SET BestQR = 'True' where File like @file";
 
                                     MainWindow.sqlite_cmd.CommandText = sql;
-                                    MainWindow.sqlite_cmd.Parameters.AddWithValue("@file", "%" + fileNameHelper);
+                                    MainWindow.sqlite_cmd.Parameters.AddWithValue("@file", "%" + bestLapFile);
                                     MainWindow.sqlite_cmd.ExecuteNonQuery();
                                 }
 
