@@ -762,12 +762,11 @@ namespace TeamTelemetry_F1_2023
                                     var sessionEra = MainWindow.sqlite_datareader.GetInt16(30);
                                     mSessionEra = MainWindow.mSessionEra[sessionEra];
 
-                                    var myLap1 = lTime;
                                     int valid = int.Parse(validText);
-                                    if (myLap1 < lapTime && valid == 0)
+                                    if (lTime < lapTime && valid == 0)
                                     {
                                         Console.WriteLine(track);
-                                        lapTime = myLap1;
+                                        lapTime = lTime;
                                         car = MainWindow.sqlite_datareader.GetString(15);
                                         myDate = MainWindow.sqlite_datareader.GetString(1);
                                         s1 = mS1;
@@ -845,11 +844,10 @@ namespace TeamTelemetry_F1_2023
                                     var sessionEra = MainWindow.sqlite_datareader.GetInt16(30);
                                     mSessionEra = MainWindow.mSessionEra[sessionEra];
 
-                                    var myLap1 = lTime;
                                     int valid = int.Parse(validText);
-                                    if (myLap1 < lapTime && valid == 0)
+                                    if (lTime < lapTime && valid == 0)
                                     {
-                                        lapTime = myLap1;
+                                        lapTime = lTime;
                                         car = MainWindow.sqlite_datareader.GetString(15);
                                         myDate = MainWindow.sqlite_datareader.GetString(1);
                                         s1 = mS1;
@@ -925,11 +923,10 @@ namespace TeamTelemetry_F1_2023
                                     var sessionEra = MainWindow.sqlite_datareader.GetInt16(30);
                                     mSessionEra = MainWindow.mSessionEra[sessionEra];
 
-                                    var myLap1 = lTime;
                                     int valid = int.Parse(validText);
-                                    if (myLap1 < lapTime && valid == 0)
+                                    if (lTime < lapTime && valid == 0)
                                     {
-                                        lapTime = myLap1;
+                                        lapTime = lTime;
                                         car = MainWindow.sqlite_datareader.GetString(15);
                                         myDate = MainWindow.sqlite_datareader.GetString(1);
                                         s1 = mS1;
