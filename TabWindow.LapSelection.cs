@@ -188,17 +188,17 @@ namespace TeamTelemetry_F1_2023
                             while (sqlite_datareader.Read())
                             {
                                 double lapTime = sqlite_datareader.GetDouble(6);
-                                string lapCommentValue = sqlite_datareader.GetString(11);
-                                bool lapCommentBool = true;
-                                if (lapCommentValue == "0")
+                                string validText = sqlite_datareader.GetString(11);
+                                bool lapValid = true;
+                                if (validText == "0")
                                 {
-                                    lapCommentBool = true;
+                                    lapValid = true;
                                 }
                                 else
                                 {
-                                    lapCommentBool = false;
+                                    lapValid = false;
                                 }
-                                if (lapTime < minLap && lapCommentBool == true)
+                                if (lapTime < minLap && lapValid == true)
                                 {
                                     minLap = lapTime;
                                 }
@@ -223,15 +223,15 @@ namespace TeamTelemetry_F1_2023
                                 while (sqlite_datareader.Read())
                                 {
                                     double lapTime = sqlite_datareader.GetDouble(6);
-                                    string lapCommentValue = sqlite_datareader.GetString(11);
-                                    bool lapCommentBool = true;
-                                    if (lapCommentValue == "0")
+                                    string validText = sqlite_datareader.GetString(11);
+                                    bool lapValid = true;
+                                    if (validText == "0")
                                     {
-                                        lapCommentBool = true;
+                                        lapValid = true;
                                     }
                                     else
                                     {
-                                        lapCommentBool = false;
+                                        lapValid = false;
                                     }
 
                                     string timestampString = sqlite_datareader.GetString(1);
@@ -308,8 +308,8 @@ namespace TeamTelemetry_F1_2023
                                     // lap is then painted LimeGreen. The check uses exact double
                                     // equality with the first pass, which holds because both
                                     // passes read the same stored value.
-                                    labelLapValid1.Foreground = lapCommentBool ? System.Windows.Media.Brushes.White : System.Windows.Media.Brushes.Red;
-                                    if ((minLap == lapTime) && lapCommentBool)
+                                    labelLapValid1.Foreground = lapValid ? System.Windows.Media.Brushes.White : System.Windows.Media.Brushes.Red;
+                                    if ((minLap == lapTime) && lapValid)
                                     {
                                         labelLapValid1.Foreground = System.Windows.Media.Brushes.LimeGreen;
                                     }
