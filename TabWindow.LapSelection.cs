@@ -65,12 +65,8 @@ namespace TeamTelemetry_F1_2023
         {
             if (showGrSetupSetup)
             {
-                double width = 0.0;
-                double width1 = 420.0;
-                DoubleAnimation doubleanimation = new DoubleAnimation(width, new Duration(TimeSpan.FromMilliseconds(100.0)));
-                DoubleAnimation doubleanimation1 = new DoubleAnimation(width1, new Duration(TimeSpan.FromMilliseconds(100.0)));
-                grSetupInfo.BeginAnimation(WidthProperty, doubleanimation);
-                grSetupData.BeginAnimation(WidthProperty, doubleanimation1);
+                grSetupInfo.BeginAnimation(WidthProperty, new DoubleAnimation(0.0, new Duration(TimeSpan.FromMilliseconds(100.0))));
+                grSetupData.BeginAnimation(WidthProperty, new DoubleAnimation(420.0, new Duration(TimeSpan.FromMilliseconds(100.0))));
                 FocusManager.SetFocusedElement(this, grSetupData);
                 showGrSetupSetup = false;
                 // The list is rebuilt only after the flag is flipped, so a click while the data
