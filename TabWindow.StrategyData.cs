@@ -81,45 +81,45 @@ public partial class TabWindow : Window
                     // gives 15.1.
                     double tyresWearMax = Math.Max(Math.Max(Math.Max(wear0, wear1), wear2), wear3);
                     var timeDeltaMs = MainWindow.sqlite_datareader.GetInt32(43);
-                    String isRace = MainWindow.sqlite_datareader.GetString(11);
+                    String validText = MainWindow.sqlite_datareader.GetString(11);
                     int era = MainWindow.sqlite_datareader.GetInt32(30);
-                    int tempCarNo = MainWindow.sqlite_datareader.GetInt32(5);
-                    long tempLinkId = MainWindow.sqlite_datareader.GetInt64(32);
+                    int sessionType = MainWindow.sqlite_datareader.GetInt32(5);
+                    long weekendId = MainWindow.sqlite_datareader.GetInt64(32);
                     laptime = MainWindow.sqlite_datareader.GetDouble(6);
                     // A stint is accepted only when column 11 holds exactly the string "0". Any
                     // other value, including an empty string, rejects the row.
-                    Boolean tempGoodStint = true;
-                    if (isRace == "0")
+                    Boolean validStint = true;
+                    if (validText == "0")
                     {
-                        tempGoodStint = true;
+                        validStint = true;
                     }
                     else
                     {
-                        tempGoodStint = false;
+                        validStint = false;
                     }
 
                     // Rows need positive wear, a "0" flag in column 11, and an era equal to
                     // MainWindow.m_era. A row with zero wear is skipped and does not use an array
                     // slot.
-                    if (pTyresWear > 0 & tempGoodStint && era == MainWindow.m_era)
+                    if (pTyresWear > 0 & validStint && era == MainWindow.m_era)
                     {
                         // Codes 16 and 20 both fill the Soft arrays. Each compound block below is
                         // matched independently on pVisualTyreCompound.
                         if (pVisualTyreCompound == 16 || pVisualTyreCompound == 20)
                         {
-                            // Car numbers 15, 16 and 17 are accepted (the upper bound is
+                            // Session types 15, 16 and 17 are accepted (the upper bound is
                             // exclusive).
-                            if (tempCarNo >= 15 && tempCarNo < 18)
+                            if (sessionType >= 15 && sessionType < 18)
                             {
                                 tyreWearDataSoft[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstSoft[counterPitStopStrategy] = tyresWearMax;
                                 tyreWearTimeDeltaSoft[counterPitStopStrategy] = timeDeltaMs;
                             }
 
-                            // A row from the current weekend link is accepted regardless of car
-                            // number. If it also matches the car range, the same values are
+                            // A row from the current weekend link is accepted regardless of session
+                            // type. If it also matches the session-type range, the same values are
                             // written twice to the same slot, which leaves the result unchanged.
-                            if (tempLinkId == MainWindow.m_weekendLinkIdentifier)
+                            if (weekendId == MainWindow.m_weekendLinkIdentifier)
                             {
                                 tyreWearDataSoft[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstSoft[counterPitStopStrategy] = tyresWearMax;
@@ -130,14 +130,14 @@ public partial class TabWindow : Window
                         // Codes 17 and 21 fill the Medium arrays.
                         if (pVisualTyreCompound == 17 || pVisualTyreCompound == 21)
                         {
-                            if (tempCarNo >= 15 && tempCarNo < 18)
+                            if (sessionType >= 15 && sessionType < 18)
                             {
                                 tyreWearDataMedium[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstMedium[counterPitStopStrategy] = tyresWearMax;
                                 tyreWearTimeDeltaMedium[counterPitStopStrategy] = timeDeltaMs;
                             }
 
-                            if (tempLinkId == MainWindow.m_weekendLinkIdentifier)
+                            if (weekendId == MainWindow.m_weekendLinkIdentifier)
                             {
                                 tyreWearDataMedium[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstMedium[counterPitStopStrategy] = tyresWearMax;
@@ -148,14 +148,14 @@ public partial class TabWindow : Window
                         // Codes 18 and 22 fill the Hard arrays.
                         if (pVisualTyreCompound == 18 || pVisualTyreCompound == 22)
                         {
-                            if (tempCarNo >= 15 && tempCarNo < 18)
+                            if (sessionType >= 15 && sessionType < 18)
                             {
                                 tyreWearDataHard[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstHard[counterPitStopStrategy] = tyresWearMax;
                                 tyreWearTimeDeltaHard[counterPitStopStrategy] = timeDeltaMs;
                             }
 
-                            if (tempLinkId == MainWindow.m_weekendLinkIdentifier)
+                            if (weekendId == MainWindow.m_weekendLinkIdentifier)
                             {
                                 tyreWearDataHard[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstHard[counterPitStopStrategy] = tyresWearMax;
@@ -166,14 +166,14 @@ public partial class TabWindow : Window
                         // Code 7 fills the Inter arrays.
                         if (pVisualTyreCompound == 7)
                         {
-                            if (tempCarNo >= 15 && tempCarNo < 18)
+                            if (sessionType >= 15 && sessionType < 18)
                             {
                                 tyreWearDataInter[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstInter[counterPitStopStrategy] = tyresWearMax;
                                 tyreWearTimeDeltaInter[counterPitStopStrategy] = timeDeltaMs;
                             }
 
-                            if (tempLinkId == MainWindow.m_weekendLinkIdentifier)
+                            if (weekendId == MainWindow.m_weekendLinkIdentifier)
                             {
                                 tyreWearDataInter[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstInter[counterPitStopStrategy] = tyresWearMax;
@@ -184,14 +184,14 @@ public partial class TabWindow : Window
                         // Code 8 fills the Wet arrays.
                         if (pVisualTyreCompound == 8)
                         {
-                            if (tempCarNo >= 15 && tempCarNo < 18)
+                            if (sessionType >= 15 && sessionType < 18)
                             {
                                 tyreWearDataWet[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstWet[counterPitStopStrategy] = tyresWearMax;
                                 tyreWearTimeDeltaWet[counterPitStopStrategy] = timeDeltaMs;
                             }
 
-                            if (tempLinkId == MainWindow.m_weekendLinkIdentifier)
+                            if (weekendId == MainWindow.m_weekendLinkIdentifier)
                             {
                                 tyreWearDataWet[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstWet[counterPitStopStrategy] = tyresWearMax;
@@ -202,14 +202,14 @@ public partial class TabWindow : Window
                         // Code 19 fills the SS arrays.
                         if (pVisualTyreCompound == 19)
                         {
-                            if (tempCarNo >= 15 && tempCarNo < 18)
+                            if (sessionType >= 15 && sessionType < 18)
                             {
                                 tyreWearDataSS[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstSS[counterPitStopStrategy] = tyresWearMax;
                                 tyreWearTimeDeltaSS[counterPitStopStrategy] = timeDeltaMs;
                             }
 
-                            if (tempLinkId == MainWindow.m_weekendLinkIdentifier)
+                            if (weekendId == MainWindow.m_weekendLinkIdentifier)
                             {
                                 tyreWearDataSS[counterPitStopStrategy] = pTyresWear;
                                 tyreWearWorstSS[counterPitStopStrategy] = tyresWearMax;
@@ -217,7 +217,7 @@ public partial class TabWindow : Window
                             }
                         }
 
-                        // Advances for every accepted row, even if the compound code or car/link
+                        // Advances for every accepted row, even if the compound code or session/weekend
                         // check wrote nothing. Such rows leave a 0.0 slot in every compound array.
                         // All compound arrays share this one index, so at a given index only the
                         // array for that row's compound holds data.
