@@ -111,8 +111,8 @@ namespace TeamTelemetry_F1_2023
                         sqlite_cmd.ExecuteNonQuery();
                         sqlite_datareader = sqlite_cmd.ExecuteReader();
 
-                        double fr = 0;
-                        double fw = 0;
+                        double raceFuelSum = 0;
+                        double weekendFuelSum = 0;
 
                         // First pass over the rows only sums fuel and counts rows, and that row
                         // count sizes the per-compound arrays before the second pass fills them.
@@ -132,12 +132,12 @@ namespace TeamTelemetry_F1_2023
                             if (dataValid == "0") boolDataCheck = true; else boolDataCheck = false; //Datavalid
                             if ((dataFuelInLap > 0 && dataFuelInLap < 10) && boolDataCheck && dataSessionType >= 15 && dataSessionType < 18)
                             {
-                                fr += dataFuelInLap;
+                                raceFuelSum += dataFuelInLap;
                                 fuelRaceCounter++;
                             }
                             if ((dataLinkId == m_weekendLinkIdentifier && dataFuelInLap > 0 && dataFuelInLap < 10) && boolDataCheck)
                             {
-                                fw += dataFuelInLap;
+                                weekendFuelSum += dataFuelInLap;
                                 fuelWeekendCounter++;
                             }
                             counterPitStopStrategy++;
@@ -146,8 +146,8 @@ namespace TeamTelemetry_F1_2023
                         // These are double divisions, so when no row matched, 0 / 0 gives NaN
                         // rather than throwing. The NaN checks further down rely on that to fall
                         // back from race data to weekend data.
-                        avgFuelCons = fr / fuelRaceCounter;
-                        avgFuelConsWeekend = fw / fuelWeekendCounter;
+                        avgFuelCons = raceFuelSum / fuelRaceCounter;
+                        avgFuelConsWeekend = weekendFuelSum / fuelWeekendCounter;
 
                         sqlite_datareader.Close();
 
