@@ -199,12 +199,12 @@ namespace TeamTelemetry_F1_2023
                                 int visualTyre = sqlite_datareader.GetInt32(13); //VisualTyre
                                 double dataTyreWear = sqlite_datareader.GetDouble(27); //PrevLapTyreWear
                                 string dataId1 = sqlite_datareader.GetString(37); //MotionArrayUID
-                                double posLF = sqlite_datareader.GetDouble(38);
-                                double posRF = sqlite_datareader.GetDouble(39);
-                                double posLR = sqlite_datareader.GetDouble(40);
-                                double posRR = sqlite_datareader.GetDouble(41);
+                                double wearFL = sqlite_datareader.GetDouble(38);
+                                double wearFR = sqlite_datareader.GetDouble(39);
+                                double wearRL = sqlite_datareader.GetDouble(40);
+                                double wearRR = sqlite_datareader.GetDouble(41);
                                 // The worst corner value is the largest of the four wheel columns.
-                                double posMax = Math.Max(Math.Max(Math.Max(posLF, posRF), posLR), posRR);
+                                double wearMax = Math.Max(Math.Max(Math.Max(wearFL, wearFR), wearRL), wearRR);
                                 int dataTimeDelta = sqlite_datareader.GetInt32(43); //TimeDeltaToWeekendBest
                                 string dataValid = sqlite_datareader.GetString(11); //Datavalid
                                 int dataEra = sqlite_datareader.GetInt32(30); //Era
@@ -243,7 +243,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataSessionType >= 15 && dataSessionType < 18)
                                         {
                                             tyreWearDataSoft[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstSoft[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstSoft[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaSoft[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearRaceCounterSoft += dataTyreWear;
                                             rDcounterSoft++;
@@ -256,7 +256,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataLinkId == m_weekendLinkIdentifier)
                                         {
                                             tyreWearDataSoft[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstSoft[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstSoft[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaSoft[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearWeekendCounterSoft += dataTyreWear;
                                             rWcounterSoft++;
@@ -269,7 +269,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataSessionType >= 15 && dataSessionType < 18)
                                         {
                                             tyreWearDataMedium[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstMedium[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstMedium[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaMedium[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearRaceCounterMedium += dataTyreWear;
                                             rDcounterMedium++;
@@ -279,7 +279,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataLinkId == m_weekendLinkIdentifier)
                                         {
                                             tyreWearDataMedium[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstMedium[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstMedium[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaMedium[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearWeekendCounterMedium += dataTyreWear;
                                             rWcounterMedium++;
@@ -292,7 +292,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataSessionType >= 15 && dataSessionType < 18)
                                         {
                                             tyreWearDataHard[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstHard[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstHard[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaHard[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearRaceCounterHard += dataTyreWear;
                                             rDcounterHard++;
@@ -302,7 +302,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataLinkId == m_weekendLinkIdentifier)
                                         {
                                             tyreWearDataHard[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstHard[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstHard[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaHard[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearWeekendCounterHard += dataTyreWear;
                                             rWcounterHard++;
@@ -315,7 +315,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataSessionType >= 15 && dataSessionType < 18)
                                         {
                                             tyreWearDataInter[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstInter[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstInter[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaInter[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearRaceCounterInter += dataTyreWear;
                                             rDcounterInter++;
@@ -325,7 +325,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataLinkId == m_weekendLinkIdentifier)
                                         {
                                             tyreWearDataInter[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstInter[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstInter[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaInter[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearWeekendCounterInter += dataTyreWear;
                                             rWcounterInter++;
@@ -338,7 +338,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataSessionType >= 15 && dataSessionType < 18)
                                         {
                                             tyreWearDataWet[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstWet[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstWet[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaWet[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearRaceCounterWet += dataTyreWear;
                                             rDcounterWet++;
@@ -348,7 +348,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataLinkId == m_weekendLinkIdentifier)
                                         {
                                             tyreWearDataWet[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstWet[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstWet[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaWet[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearWeekendCounterWet += dataTyreWear;
                                             rWcounterWet++;
@@ -361,7 +361,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataSessionType >= 15 && dataSessionType < 18)
                                         {
                                             tyreWearDataSS[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstSS[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstSS[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaSS[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearRaceCounterSS += dataTyreWear;
                                             rDcounterSS++;
@@ -371,7 +371,7 @@ namespace TeamTelemetry_F1_2023
                                         if (dataLinkId == m_weekendLinkIdentifier)
                                         {
                                             tyreWearDataSS[counterPitStopStrategy] = dataTyreWear;
-                                            tyreWearWorstSS[counterPitStopStrategy] = posMax;
+                                            tyreWearWorstSS[counterPitStopStrategy] = wearMax;
                                             tyreWearTimeDeltaSS[counterPitStopStrategy] = dataTimeDelta;
                                             tyreWearWeekendCounterSS += dataTyreWear;
                                             rWcounterSS++;
