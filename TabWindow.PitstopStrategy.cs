@@ -760,7 +760,7 @@ namespace TeamTelemetry_F1_2023
             // same number and leaves it unchanged, so the loop ends there.
             if (int.TryParse(tb_PrepRaceLength.Text, out int value))
             {
-                raceLapLength = Convert.ToInt32(value);
+                raceLapLength = value;
                 // Lengths are clamped to at most 99. Values below 1 become 3, not 1.
                 if (raceLapLength > 99) raceLapLength = 99;
                 if (raceLapLength < 1) raceLapLength = 3;
