@@ -422,8 +422,8 @@ namespace TeamTelemetry_F1_2023
                 // hour adds the space and the colon.
                 date = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00");
 
-                filename = MainWindow.mTrack[(int)MainWindow.m_trackId];
-                file2.WriteLine(filename);
+                string line = MainWindow.mTrack[(int)MainWindow.m_trackId];
+                file2.WriteLine(line);
 
                 string m_SetupNo1 = "";
                 string m_Setup1 = "";
@@ -494,43 +494,43 @@ namespace TeamTelemetry_F1_2023
                 // The new setup is numbered counter + 1 and appended as the last column of every
                 // row. The row order below must match the read order above, or the next export
                 // will load values into the wrong rows.
-                filename = "Setup No;" + m_SetupNo1 + (counter + 1).ToString(); file2.WriteLine(filename);
+                line = "Setup No;" + m_SetupNo1 + (counter + 1).ToString(); file2.WriteLine(line);
 
-                filename = "Setup Name;" + m_Setup1 + (MainWindow.setupName); file2.WriteLine(filename);
-                filename = "Date; " + m_Date1 + date; file2.WriteLine(filename);    //Datum
+                line = "Setup Name;" + m_Setup1 + (MainWindow.setupName); file2.WriteLine(line);
+                line = "Date; " + m_Date1 + date; file2.WriteLine(line);    //Datum
                 // This empty row is skipped by the bare sr.ReadLine() during reading; removing it
                 // shifts every following row by one.
-                filename = ";"; file2.WriteLine(filename);
+                line = ";"; file2.WriteLine(line);
 
-                filename = "Front Wing Aero;" + m_FWA1 + (MainWindow.frontWing[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Rear Wing Aero;" + m_RWA1 + (MainWindow.rearWing[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Differential Adjustment On Throttle;" + m_ONTHR1 + (MainWindow.onThrottle[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Differential Adjustment Off Throttle;" + m_OFFTHR1 + (MainWindow.offThrottle[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Engine Braking;" + m_ENGBRK1 + (MainWindow.engineBraking[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Front Camber;" + m_FCAMB1 + (MainWindow.frontCamber[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(filename);
-                filename = "Rear Camber;" + m_RCAMB1 + (MainWindow.rearCamber[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(filename);
-                filename = "Front Toe;" + m_FTOE1 + (MainWindow.frontToe[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(filename);
-                filename = "Rear Toe;" + m_RTOE1 + (MainWindow.rearToe[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(filename);
-                filename = "Front Suspension;" + m_FSUSP1 + (MainWindow.frontSuspension[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Rear Suspension;" + m_RSUSP1 + (MainWindow.rearSuspension[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Front Anti-Roll Bar;" + m_FARB1 + (MainWindow.frontAntiRollBar[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Rear Anti-Roll Bar;" + m_RARB1 + (MainWindow.rearAntiRollBar[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Front Ride Height;" + m_FRIDE1 + (MainWindow.frontSuspensionHeight[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Rear Ride Height;" + m_RRIDE1 + (MainWindow.rearSuspensionHeight[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Brake Pressure;" + m_BRAKPRESS1 + (MainWindow.brakePressure[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Front Brake Bias;" + m_FBBIAS1 + (MainWindow.brakeBias[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Front Right Tyre Pressure;" + m_FRTPRESS1 + (MainWindow.frontRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(filename);
-                filename = "Front Left Tyre Pressure;" + m_FLTPRESS1 + (MainWindow.frontLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(filename);
-                filename = "Rear Right Tyre Pressure;" + m_RRTPRESS1 + (MainWindow.rearRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(filename);
-                filename = "Rear Left Tyre Pressure;" + m_RLTPRESS1 + (MainWindow.rearLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(filename);
-                filename = "Ballast;" + m_BALLAST1 + (MainWindow.ballast[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
-                filename = "Fuel Load;" + m_FLOAD1 + (MainWindow.fuelLoad[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(filename);
+                line = "Front Wing Aero;" + m_FWA1 + (MainWindow.frontWing[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Rear Wing Aero;" + m_RWA1 + (MainWindow.rearWing[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Differential Adjustment On Throttle;" + m_ONTHR1 + (MainWindow.onThrottle[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Differential Adjustment Off Throttle;" + m_OFFTHR1 + (MainWindow.offThrottle[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Engine Braking;" + m_ENGBRK1 + (MainWindow.engineBraking[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Front Camber;" + m_FCAMB1 + (MainWindow.frontCamber[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(line);
+                line = "Rear Camber;" + m_RCAMB1 + (MainWindow.rearCamber[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(line);
+                line = "Front Toe;" + m_FTOE1 + (MainWindow.frontToe[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(line);
+                line = "Rear Toe;" + m_RTOE1 + (MainWindow.rearToe[(int)MainWindow.m_playerCarIndex]).ToString("##.00"); file2.WriteLine(line);
+                line = "Front Suspension;" + m_FSUSP1 + (MainWindow.frontSuspension[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Rear Suspension;" + m_RSUSP1 + (MainWindow.rearSuspension[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Front Anti-Roll Bar;" + m_FARB1 + (MainWindow.frontAntiRollBar[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Rear Anti-Roll Bar;" + m_RARB1 + (MainWindow.rearAntiRollBar[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Front Ride Height;" + m_FRIDE1 + (MainWindow.frontSuspensionHeight[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Rear Ride Height;" + m_RRIDE1 + (MainWindow.rearSuspensionHeight[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Brake Pressure;" + m_BRAKPRESS1 + (MainWindow.brakePressure[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Front Brake Bias;" + m_FBBIAS1 + (MainWindow.brakeBias[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Front Right Tyre Pressure;" + m_FRTPRESS1 + (MainWindow.frontRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
+                line = "Front Left Tyre Pressure;" + m_FLTPRESS1 + (MainWindow.frontLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
+                line = "Rear Right Tyre Pressure;" + m_RRTPRESS1 + (MainWindow.rearRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
+                line = "Rear Left Tyre Pressure;" + m_RLTPRESS1 + (MainWindow.rearLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
+                line = "Ballast;" + m_BALLAST1 + (MainWindow.ballast[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
+                line = "Fuel Load;" + m_FLOAD1 + (MainWindow.fuelLoad[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
                 // Tabs and line breaks are removed from the comment so it stays on one row; a line
                 // break would split it and push the row layout out of step for the next read.
                 // Semicolons are not removed, so a semicolon in the comment adds extra columns.
-                filename = ";" + m_SetupTxt1 + Regex.Replace(tb_setupComment.Text, @"\t|\n|\r", "");
+                line = ";" + m_SetupTxt1 + Regex.Replace(tb_setupComment.Text, @"\t|\n|\r", "");
 
-                file2.WriteLine(filename);
+                file2.WriteLine(line);
                 file2.Close();
                 MessageBox.Show("Export to " + filepath + ".");
             }
