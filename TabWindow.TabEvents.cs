@@ -151,8 +151,8 @@ namespace TeamTelemetry_F1_2023
             {
                 // The same value goes to both the main window threshold and the tab window copy so
                 // that both stay in step.
-                MainWindow.tyreThres1 = Convert.ToInt32(wear);
-                MainWindow.tyreThresTabWindow = Convert.ToInt32(wear);
+                MainWindow.tyreThres1 = wear;
+                MainWindow.tyreThresTabWindow = wear;
             }
         }
 
@@ -161,8 +161,8 @@ namespace TeamTelemetry_F1_2023
             int wear;
             if (int.TryParse(tb_TyreLapThresTabWindow.Text, out wear))
             {
-                MainWindow.tyreThresLap1 = Convert.ToInt32(wear);
-                MainWindow.tyreThresLapTabWindow = Convert.ToInt32(wear);
+                MainWindow.tyreThresLap1 = wear;
+                MainWindow.tyreThresLapTabWindow = wear;
             }
         }
 
