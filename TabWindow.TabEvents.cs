@@ -519,10 +519,10 @@ namespace TeamTelemetry_F1_2023
                 line = "Rear Ride Height;" + m_RRIDE1 + (MainWindow.rearSuspensionHeight[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
                 line = "Brake Pressure;" + m_BRAKPRESS1 + (MainWindow.brakePressure[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
                 line = "Front Brake Bias;" + m_FBBIAS1 + (MainWindow.brakeBias[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
-                line = "Front Right Tyre Pressure;" + m_FRTPRESS1 + (MainWindow.frontRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
-                line = "Front Left Tyre Pressure;" + m_FLTPRESS1 + (MainWindow.frontLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
-                line = "Rear Right Tyre Pressure;" + m_RRTPRESS1 + (MainWindow.rearRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
-                line = "Rear Left Tyre Pressure;" + m_RLTPRESS1 + (MainWindow.rearLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(V); file2.WriteLine(line);
+                line = "Front Right Tyre Pressure;" + m_FRTPRESS1 + (MainWindow.frontRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(OneDecimalFormat); file2.WriteLine(line);
+                line = "Front Left Tyre Pressure;" + m_FLTPRESS1 + (MainWindow.frontLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(OneDecimalFormat); file2.WriteLine(line);
+                line = "Rear Right Tyre Pressure;" + m_RRTPRESS1 + (MainWindow.rearRightTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(OneDecimalFormat); file2.WriteLine(line);
+                line = "Rear Left Tyre Pressure;" + m_RLTPRESS1 + (MainWindow.rearLeftTyrePressure[(int)MainWindow.m_playerCarIndex]).ToString(OneDecimalFormat); file2.WriteLine(line);
                 line = "Ballast;" + m_BALLAST1 + (MainWindow.ballast[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
                 line = "Fuel Load;" + m_FLOAD1 + (MainWindow.fuelLoad[(int)MainWindow.m_playerCarIndex]).ToString(); file2.WriteLine(line);
                 // Tabs and line breaks are removed from the comment so it stays on one row; a line

@@ -46,7 +46,7 @@ namespace TeamTelemetry_F1_2023
 		/// Custom numeric format with one fixed decimal and no forced leading digit, so 12.34
 		/// renders as "12.3" and 0.5 as ".5".
 		/// </summary>
-		private const string V = "##.0";
+		private const string OneDecimalFormat = "##.0";
 		public static System.Windows.Media.SolidColorBrush temp_bestS1Color;
 		public static System.Windows.Media.SolidColorBrush temp_bestS2Color;
 		public static System.Windows.Media.SolidColorBrush temp_bestS3Color;
