@@ -16,7 +16,7 @@ public partial class TabWindow : Window
 {
         public static void LoadTrackSetup(int trackId)
         {
-            string path2 = "Tracks\\Track_" + trackId + ".csv";
+            string outlinePath = "Tracks\\Track_" + trackId + ".csv";
             string text = "";
             // Only the distances are reset. The X, Z and sector arrays are overwritten row by row,
             // so slots past the new row count keep values from an earlier track.
@@ -24,74 +24,74 @@ public partial class TabWindow : Window
             {
                 setupdist1[i] = 0.0;
             }
-            int num = 0;
-            int num2 = 0;
+            int sector = 0;
+            int prevSector = 0;
             // The ±9999.9 starting values only work if every coordinate, after dividing by 100,
             // lies inside that range.
             posx_min = 9999.9;
             posy_min = 9999.9;
             posx_max = -9999.9;
             posy_max = -9999.9;
-            int num3 = 0;
+            int row = 0;
             // Any exception, whether from a missing file, a parse error, a short row or more rows
             // than the arrays hold, ends reading quietly. Rows read before the failure stay in the
             // arrays.
             try
             {
-                using StreamReader streamReader = new(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path2), Encoding.UTF8);
+                using StreamReader streamReader = new(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, outlinePath), Encoding.UTF8);
                 while ((text = streamReader.ReadLine()) != null)
                 {
                     text = text.Replace(',', '.');
-                    string[] text2 = text.Split(';');
+                    string[] fields = text.Split(';');
                     // Distances and coordinates are stored times 100: a stored 123456 becomes
                     // 1234.56.
-                    setupdist1[num3] = Convert.ToDouble(text2[0]) / 100.0;
-                    setuptrackX1[num3] = Convert.ToDouble(text2[1]) / 100.0;
-                    setuptrackZ1[num3] = Convert.ToDouble(text2[2]) / 100.0;
-                    setupsector1[num3] = Convert.ToDouble(text2[3]);
-                    if (setuptrackX1[num3] < posx_min)
+                    setupdist1[row] = Convert.ToDouble(fields[0]) / 100.0;
+                    setuptrackX1[row] = Convert.ToDouble(fields[1]) / 100.0;
+                    setuptrackZ1[row] = Convert.ToDouble(fields[2]) / 100.0;
+                    setupsector1[row] = Convert.ToDouble(fields[3]);
+                    if (setuptrackX1[row] < posx_min)
                     {
-                        posx_min = setuptrackX1[num3];
+                        posx_min = setuptrackX1[row];
                     }
 
-                    if (setuptrackX1[num3] > posx_max)
+                    if (setuptrackX1[row] > posx_max)
                     {
-                        posx_max = setuptrackX1[num3];
+                        posx_max = setuptrackX1[row];
                     }
 
-                    if (setuptrackZ1[num3] < posy_min)
+                    if (setuptrackZ1[row] < posy_min)
                     {
-                        posy_min = setuptrackZ1[num3];
+                        posy_min = setuptrackZ1[row];
                     }
 
-                    if (setuptrackZ1[num3] > posy_max)
+                    if (setuptrackZ1[row] > posy_max)
                     {
-                        posy_max = setuptrackZ1[num3];
+                        posy_max = setuptrackZ1[row];
                     }
 
                     // Sectors are numbered 0, 1, 2. The first row where the number switches to 1
                     // gives the end of sector 0, and the switch to 2 gives the end of sector 1.
                     // Convert.ToInt32 rounds: a distance of 1850.3 is stored as 1850.
-                    num = Convert.ToInt32(setupsector1[num3]);
-                    if ((num != num2) & (num == 1))
+                    sector = Convert.ToInt32(setupsector1[row]);
+                    if ((sector != prevSector) & (sector == 1))
                     {
-                        setupm1_s1 = Convert.ToInt32(setupdist1[num3]);
+                        setupm1_s1 = Convert.ToInt32(setupdist1[row]);
 
                         System.Console.WriteLine("S1 length: {0}", TeamTelemetry_F1_2023.MainWindow.m1_s1);
                     }
 
-                    if ((num != num2) & (num == 2))
+                    if ((sector != prevSector) & (sector == 2))
                     {
-                        setupm1_s2 = Convert.ToInt32(setupdist1[num3]);
+                        setupm1_s2 = Convert.ToInt32(setupdist1[row]);
 
                         System.Console.WriteLine("S2 length: {0}", TeamTelemetry_F1_2023.MainWindow.m1_s2);
                     }
 
-                    num2 = num;
-                    num3++;
+                    prevSector = sector;
+                    row++;
                     // This holds the index of the last row read, not the count. Loops bounded by
                     // it with "<" stop before that row.
-                    setup1_mgesamt1 = num3 - 1;
+                    setup1_mgesamt1 = row - 1;
                 }
 
                 streamReader.Close();
@@ -112,7 +112,7 @@ public partial class TabWindow : Window
             // directory.
             string fileName = "Track_Settings_" + trackId + "_" + TeamTelemetry_F1_2023.MainWindow.mTrack[trackId] + ".csv";
             string path = Path.Combine(TeamTelemetry_F1_2023.MainWindow.pathTracks, fileName);
-            bool flag = false;
+            bool inDescriptions = false;
 
             try
             {
@@ -129,50 +129,50 @@ public partial class TabWindow : Window
                     {
                         break;
                     }
-                    string[] array10 = text.Split(';');
+                    string[] fields = text.Split(';');
                     // Once a "TrackDescription" key row has been seen, every later row is a
                     // description with five fields: position, text, alignment, offset X and offset
                     // Y.
-                    if (flag)
+                    if (inDescriptions)
                     {
                         myTrackDescSetup.Add(new RaceTrackDescription
                         {
-                            descPos = Convert.ToInt32(array10[0]),
-                            descText = array10[1],
-                            descAllignment = Convert.ToString(array10[2]),
-                            descOffsetX = Convert.ToDouble(array10[3]),
-                            descOffsetY = Convert.ToDouble(array10[4])
+                            descPos = Convert.ToInt32(fields[0]),
+                            descText = fields[1],
+                            descAllignment = fields[2],
+                            descOffsetX = Convert.ToDouble(fields[3]),
+                            descOffsetY = Convert.ToDouble(fields[4])
                         });
                     }
                     else
                     {
 
                         // The other rows are key/value pairs, and unknown keys are ignored.
-                        if (array10[0] == "Rotate")
+                        if (fields[0] == "Rotate")
                         {
-                            rotateSetup = Convert.ToDouble(array10[1]);
+                            rotateSetup = Convert.ToDouble(fields[1]);
                         }
-                        if (array10[0] == "Scale")
+                        if (fields[0] == "Scale")
                         {
                             // Scale is kept times ten as Int16: "1.5" becomes 15. A value above
                             // 3276.7 overflows and ends reading through the catch.
-                            TeamTelemetry_F1_2023.MainWindow.track_scale[trackId] = Convert.ToInt16(Convert.ToDouble(array10[1]) * 10.0);
+                            TeamTelemetry_F1_2023.MainWindow.track_scale[trackId] = Convert.ToInt16(Convert.ToDouble(fields[1]) * 10.0);
                         }
-                        if (array10[0] == "X_delta")
+                        if (fields[0] == "X_delta")
                         {
-                            TeamTelemetry_F1_2023.MainWindow.track_x[trackId] = Convert.ToInt16(array10[1]);
+                            TeamTelemetry_F1_2023.MainWindow.track_x[trackId] = Convert.ToInt16(fields[1]);
                         }
-                        if (array10[0] == "Y_delta")
+                        if (fields[0] == "Y_delta")
                         {
-                            TeamTelemetry_F1_2023.MainWindow.track_y[trackId] = Convert.ToInt16(array10[1]);
+                            TeamTelemetry_F1_2023.MainWindow.track_y[trackId] = Convert.ToInt16(fields[1]);
                         }
-                        if (array10[0] == "ShowTrackDescription")
+                        if (fields[0] == "ShowTrackDescription")
                         {
-                            TeamTelemetry_F1_2023.MainWindow.showTrackDesc = Convert.ToBoolean(array10[1]);
+                            TeamTelemetry_F1_2023.MainWindow.showTrackDesc = Convert.ToBoolean(fields[1]);
                         }
-                        if (array10[0] == "TrackDescription")
+                        if (fields[0] == "TrackDescription")
                         {
-                            flag = true;
+                            inDescriptions = true;
                         }
                     }
                 }
