@@ -225,87 +225,86 @@ public partial class TabWindow : Window
             myPointCollection = new PointCollection();
             if (setup1_mgesamt1 > 0)
             {
-                int num = 0;
-                int num4 = 0;
-                int num5 = 0;
+                int row = 0;
+                int px = 0;
+                int py = 0;
                 fscaleSetup = (double)(Convert.ToInt32(MainWindow.track_scale[TeamTelemetry_F1_2023.MainWindow.setupTrackId]) / 100f) * 3.0;
                 // Raster step: only every n-th stored point is drawn.
-                int num6 = MainWindow.track_raster[TeamTelemetry_F1_2023.MainWindow.setupTrackId];
-                double yaw = 9999.9;
-                double yaw2 = 9999.9;
-                double yaw3 = -9999.9;
-                double yaw4 = -9999.9;
-                double y = 0.0;
-                double x = 0.0;
-                double num7 = 20.0;
-                double num8 = 20.0;
+                int raster = MainWindow.track_raster[TeamTelemetry_F1_2023.MainWindow.setupTrackId];
+                double minX = 9999.9;
+                double minZ = 9999.9;
+                double maxX = -9999.9;
+                double maxZ = -9999.9;
+                double spanX = 0.0;
+                double spanZ = 0.0;
+                double marginX = 20.0;
+                double marginY = 20.0;
                 // A do-while reads index 0 before checking the count. The enclosing "> 0" check
                 // keeps this within the loaded rows.
-                int num9 = 0;
+                int i = 0;
                 do
                 {
-                    if (setuptrackX1d[num9] < yaw)
+                    if (setuptrackX1d[i] < minX)
                     {
-                        yaw = setuptrackX1d[num9];
+                        minX = setuptrackX1d[i];
                     }
-                    if (setuptrackX1d[num9] > yaw3)
+                    if (setuptrackX1d[i] > maxX)
                     {
-                        yaw3 = setuptrackX1d[num9];
+                        maxX = setuptrackX1d[i];
                     }
-                    if (setuptrackZ1d[num9] < yaw2)
+                    if (setuptrackZ1d[i] < minZ)
                     {
-                        yaw2 = setuptrackZ1d[num9];
+                        minZ = setuptrackZ1d[i];
                     }
-                    if (setuptrackZ1d[num9] > yaw4)
+                    if (setuptrackZ1d[i] > maxZ)
                     {
-                        yaw4 = setuptrackZ1d[num9];
+                        maxZ = setuptrackZ1d[i];
                     }
-                    num9++;
+                    i++;
                 }
-                while (num9 < setup1_mgesamt1);
-                // Names are swapped against their meaning: y holds the X span and x holds the Z
-                // span. Without flip the X span is fitted to the 420 px axis and the Z span to the
-                // 300 px axis, each less a 20 px margin per side.
-                y = yaw3 - yaw;
-                x = yaw4 - yaw2;
+                while (i < setup1_mgesamt1);
+                // Without flip the X span is fitted to the 420 px axis and the Z span to the 300 px
+                // axis, each less a 20 px margin per side.
+                spanX = maxX - minX;
+                spanZ = maxZ - minZ;
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[TeamTelemetry_F1_2023.MainWindow.setupTrackId])
                 {
                     // fscaleSetup is world units per pixel, and the larger ratio wins so both
                     // spans fit. Example: X span 760, Z span 200 gives 760/380 = 2.0 against
                     // 200/260 ≈ 0.77, so the scale is 2.0. The Z extent then uses 100 px and is
                     // centred with margin (300 - 100) / 2 = 100.
-                    double num10 = x / (300.0 - num8 * 2.0);
-                    double num11 = y / (420.0 - num7 * 2.0);
-                    if (num11 > num10)
+                    double scaleY = spanZ / (300.0 - marginY * 2.0);
+                    double scaleX = spanX / (420.0 - marginX * 2.0);
+                    if (scaleX > scaleY)
                     {
-                        fscaleSetup = num11;
-                        num7 = 20.0;
-                        num8 = Math.Max(20.0, (300.0 - x / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleX;
+                        marginX = 20.0;
+                        marginY = Math.Max(20.0, (300.0 - spanZ / fscaleSetup) / 2.0);
                     }
                     else
                     {
-                        fscaleSetup = num10;
-                        num8 = 20.0;
-                        num7 = Math.Max(20.0, (420.0 - y / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleY;
+                        marginY = 20.0;
+                        marginX = Math.Max(20.0, (420.0 - spanX / fscaleSetup) / 2.0);
                     }
                 }
                 else
                 {
                     // With flip the axes swap: the Z span goes on the 420 px axis and the X span
                     // on the 300 px axis.
-                    double num12 = x / (420.0 - num7 * 2.0);
-                    double num13 = y / (300.0 - num8 * 2.0);
-                    if (num12 > num13)
+                    double scaleX = spanZ / (420.0 - marginX * 2.0);
+                    double scaleY = spanX / (300.0 - marginY * 2.0);
+                    if (scaleX > scaleY)
                     {
-                        fscaleSetup = num12;
-                        num7 = 20.0;
-                        num8 = Math.Max(20.0, (300.0 - y / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleX;
+                        marginX = 20.0;
+                        marginY = Math.Max(20.0, (300.0 - spanX / fscaleSetup) / 2.0);
                     }
                     else
                     {
-                        fscaleSetup = num13;
-                        num8 = 20.0;
-                        num7 = Math.Max(20.0, (420.0 - x / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleY;
+                        marginY = 20.0;
+                        marginX = Math.Max(20.0, (420.0 - spanZ / fscaleSetup) / 2.0);
                     }
                 }
                 // Unflipped, a point lands at margin + (X - minX) / scale across and margin + (Z -
@@ -314,94 +313,94 @@ public partial class TabWindow : Window
                 // separately, so points can be off by up to a pixel.
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[TeamTelemetry_F1_2023.MainWindow.setupTrackId])
                 {
-                    zx_startSetup = (int)(0.0 - yaw / fscaleSetup) + (int)num7;
-                    zy_startSetup = (int)(0.0 - yaw2 / fscaleSetup) + (int)num8;
+                    zx_startSetup = (int)(0.0 - minX / fscaleSetup) + (int)marginX;
+                    zy_startSetup = (int)(0.0 - minZ / fscaleSetup) + (int)marginY;
                 }
                 else
                 {
-                    zx_startSetup = (int)(yaw4 / fscaleSetup) + (int)num7;
-                    zy_startSetup = (int)(0.0 - yaw / fscaleSetup) + (int)num8;
+                    zx_startSetup = (int)(maxZ / fscaleSetup) + (int)marginX;
+                    zy_startSetup = (int)(0.0 - minX / fscaleSetup) + (int)marginY;
                 }
-                yaw = setuptrackX1d[1];
-                yaw2 = setuptrackZ1d[1];
-                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((yaw2 + (double)zx_startSetup) * -1.0 / fscaleSetup);
-                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((yaw + (double)zy_startSetup) * -1.0 / fscaleSetup);
+                double pointX = setuptrackX1d[1];
+                double pointZ = setuptrackZ1d[1];
+                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((pointZ + (double)zx_startSetup) * -1.0 / fscaleSetup);
+                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((pointX + (double)zy_startSetup) * -1.0 / fscaleSetup);
                 // posx_old/posy_old become the projected point at index 1. This point is appended
                 // last to the sector 2 line, so the outline closes back near the start.
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[TeamTelemetry_F1_2023.MainWindow.setupTrackId])
                 {
-                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                 }
                 else
                 {
-                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                 }
                 // Rows are taken as ordered by sector 0, then 1, then 2. Each loop walks on while
                 // the sector number is unchanged, stepping by the raster, so the raster must be
                 // above zero for the loop to advance.
-                while ((setupsector1[num] == 0.0) & (num < setup1_mgesamt1))
+                while ((setupsector1[row] == 0.0) & (row < setup1_mgesamt1))
                 {
-                    yaw = setuptrackX1d[num];
-                    yaw2 = setuptrackZ1d[num];
+                    pointX = setuptrackX1d[row];
+                    pointZ = setuptrackZ1d[row];
                     if (!TeamTelemetry_F1_2023.MainWindow.track_flip[TeamTelemetry_F1_2023.MainWindow.setupTrackId])
                     {
-                        num4 = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                        num5 = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                        px = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                     }
                     else
                     {
-                        num4 = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                        num5 = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                        px = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                     }
-                    myPoint = new Point(num4, num5);
+                    myPoint = new Point(px, py);
                     myPointCollection1.Add(myPoint);
-                    num += num6;
+                    row += raster;
                 }
                 // The last point of the previous sector also starts the next polyline, so the
                 // coloured segments join without a gap.
-                myPoint = new Point(num4, num5);
+                myPoint = new Point(px, py);
                 myPointCollection2.Add(myPoint);
-                while ((setupsector1[num] == 1.0) & (num < setup1_mgesamt1))
+                while ((setupsector1[row] == 1.0) & (row < setup1_mgesamt1))
                 {
-                    yaw = setuptrackX1d[num];
-                    yaw2 = setuptrackZ1d[num];
+                    pointX = setuptrackX1d[row];
+                    pointZ = setuptrackZ1d[row];
                     if (!TeamTelemetry_F1_2023.MainWindow.track_flip[TeamTelemetry_F1_2023.MainWindow.setupTrackId])
                     {
-                        num4 = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                        num5 = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                        px = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                     }
                     else
                     {
-                        num4 = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                        num5 = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                        px = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                     }
-                    myPoint = new Point(num4, num5);
+                    myPoint = new Point(px, py);
                     myPointCollection2.Add(myPoint);
-                    num += num6;
+                    row += raster;
                 }
-                myPoint = new Point(num4, num5);
+                myPoint = new Point(px, py);
                 myPointCollection3.Add(myPoint);
-                while ((setupsector1[num] == 2.0) & (num < setup1_mgesamt1))
+                while ((setupsector1[row] == 2.0) & (row < setup1_mgesamt1))
                 {
-                    yaw = setuptrackX1d[num];
-                    yaw2 = setuptrackZ1d[num];
+                    pointX = setuptrackX1d[row];
+                    pointZ = setuptrackZ1d[row];
                     if (!TeamTelemetry_F1_2023.MainWindow.track_flip[TeamTelemetry_F1_2023.MainWindow.setupTrackId])
                     {
-                        num4 = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                        num5 = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                        px = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                     }
                     else
                     {
-                        num4 = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                        num5 = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                        px = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                     }
-                    myPoint = new Point(num4, num5);
+                    myPoint = new Point(px, py);
                     myPointCollection3.Add(myPoint);
                     // Sector 2 steps by half the raster, using integer division: a raster of 5
                     // gives a step of 2, and a raster of 1 a step of 1.
-                    num += Math.Max(1, num6 / 2);
+                    row += Math.Max(1, raster / 2);
                 }
                 if (measurementLoaded)
                 {
@@ -446,179 +445,179 @@ public partial class TabWindow : Window
             myPointCollection = new PointCollection();
             if (TeamTelemetry_F1_2023.MainWindow.m1_gesamt1 > 0)
             {
-                int num = 0;
-                int num2 = 0;
-                int num3 = 0;
+                int row = 0;
+                int px = 0;
+                int py = 0;
                 fscaleSetup = (double)(Convert.ToInt32(TeamTelemetry_F1_2023.MainWindow.track_scale[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId]) / 100f) * 3.0;
-                int num4 = TeamTelemetry_F1_2023.MainWindow.track_raster[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId];
-                double yaw = 9999.9;
-                double yaw2 = 9999.9;
-                double yaw3 = -9999.9;
-                double yaw4 = -9999.9;
-                double y = 0.0;
-                double x = 0.0;
-                double num5 = 20.0;
-                double num6 = 20.0;
-                int num7 = 0;
+                int raster = TeamTelemetry_F1_2023.MainWindow.track_raster[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId];
+                double minX = 9999.9;
+                double minZ = 9999.9;
+                double maxX = -9999.9;
+                double maxZ = -9999.9;
+                double spanX = 0.0;
+                double spanZ = 0.0;
+                double marginX = 20.0;
+                double marginY = 20.0;
+                int i = 0;
                 do
                 {
-                    if (TeamTelemetry_F1_2023.MainWindow.trackX1d[num7] < yaw)
+                    if (TeamTelemetry_F1_2023.MainWindow.trackX1d[i] < minX)
                     {
-                        yaw = TeamTelemetry_F1_2023.MainWindow.trackX1d[num7];
+                        minX = TeamTelemetry_F1_2023.MainWindow.trackX1d[i];
                     }
-                    if (TeamTelemetry_F1_2023.MainWindow.trackX1d[num7] > yaw3)
+                    if (TeamTelemetry_F1_2023.MainWindow.trackX1d[i] > maxX)
                     {
-                        yaw3 = TeamTelemetry_F1_2023.MainWindow.trackX1d[num7];
+                        maxX = TeamTelemetry_F1_2023.MainWindow.trackX1d[i];
                     }
-                    if (TeamTelemetry_F1_2023.MainWindow.trackZ1d[num7] < yaw2)
+                    if (TeamTelemetry_F1_2023.MainWindow.trackZ1d[i] < minZ)
                     {
-                        yaw2 = TeamTelemetry_F1_2023.MainWindow.trackZ1d[num7];
+                        minZ = TeamTelemetry_F1_2023.MainWindow.trackZ1d[i];
                     }
-                    if (TeamTelemetry_F1_2023.MainWindow.trackZ1d[num7] > yaw4)
+                    if (TeamTelemetry_F1_2023.MainWindow.trackZ1d[i] > maxZ)
                     {
-                        yaw4 = TeamTelemetry_F1_2023.MainWindow.trackZ1d[num7];
+                        maxZ = TeamTelemetry_F1_2023.MainWindow.trackZ1d[i];
                     }
-                    num7++;
+                    i++;
                 }
-                while (num7 < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1);
-                y = yaw3 - yaw;
-                x = yaw4 - yaw2;
+                while (i < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1);
+                spanX = maxX - minX;
+                spanZ = maxZ - minZ;
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                 {
-                    double num8 = x / (200.0 - num6 * 2.0);
-                    double num9 = y / (320.0 - num5 * 2.0);
-                    if (num9 > num8)
+                    double scaleY = spanZ / (200.0 - marginY * 2.0);
+                    double scaleX = spanX / (320.0 - marginX * 2.0);
+                    if (scaleX > scaleY)
                     {
-                        fscaleSetup = num9;
-                        num5 = 20.0;
-                        num6 = Math.Max(20.0, (200.0 - x / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleX;
+                        marginX = 20.0;
+                        marginY = Math.Max(20.0, (200.0 - spanZ / fscaleSetup) / 2.0);
                     }
                     else
                     {
-                        fscaleSetup = num8;
-                        num6 = 20.0;
-                        num5 = Math.Max(20.0, (320.0 - y / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleY;
+                        marginY = 20.0;
+                        marginX = Math.Max(20.0, (320.0 - spanX / fscaleSetup) / 2.0);
                     }
                 }
                 else
                 {
-                    double num10 = x / (320.0 - num5 * 2.0);
-                    double num11 = y / (200.0 - num6 * 2.0);
-                    if (num10 > num11)
+                    double scaleX = spanZ / (320.0 - marginX * 2.0);
+                    double scaleY = spanX / (200.0 - marginY * 2.0);
+                    if (scaleX > scaleY)
                     {
-                        fscaleSetup = num10;
-                        num5 = 20.0;
-                        num6 = Math.Max(20.0, (200.0 - y / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleX;
+                        marginX = 20.0;
+                        marginY = Math.Max(20.0, (200.0 - spanX / fscaleSetup) / 2.0);
                     }
                     else
                     {
-                        fscaleSetup = num11;
-                        num6 = 20.0;
-                        num5 = Math.Max(20.0, (320.0 - x / fscaleSetup) / 2.0);
+                        fscaleSetup = scaleY;
+                        marginY = 20.0;
+                        marginX = Math.Max(20.0, (320.0 - spanZ / fscaleSetup) / 2.0);
                     }
                 }
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                 {
-                    zx_startSetup = (int)(0.0 - yaw / fscaleSetup) + (int)num5;
-                    zy_startSetup = (int)(0.0 - yaw2 / fscaleSetup) + (int)num6;
+                    zx_startSetup = (int)(0.0 - minX / fscaleSetup) + (int)marginX;
+                    zy_startSetup = (int)(0.0 - minZ / fscaleSetup) + (int)marginY;
                 }
                 else
                 {
-                    zx_startSetup = (int)(yaw4 / fscaleSetup) + (int)num5;
-                    zy_startSetup = (int)(0.0 - yaw / fscaleSetup) + (int)num6;
+                    zx_startSetup = (int)(maxZ / fscaleSetup) + (int)marginX;
+                    zy_startSetup = (int)(0.0 - minX / fscaleSetup) + (int)marginY;
                 }
-                yaw = TeamTelemetry_F1_2023.MainWindow.trackX1d[1];
-                yaw2 = TeamTelemetry_F1_2023.MainWindow.trackZ1d[1];
-                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((yaw2 + (double)zx_startSetup) * -1.0 / fscaleSetup);
-                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((yaw + (double)zy_startSetup) * -1.0 / fscaleSetup);
+                double pointX = TeamTelemetry_F1_2023.MainWindow.trackX1d[1];
+                double pointZ = TeamTelemetry_F1_2023.MainWindow.trackZ1d[1];
+                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((pointZ + (double)zx_startSetup) * -1.0 / fscaleSetup);
+                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((pointX + (double)zy_startSetup) * -1.0 / fscaleSetup);
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                 {
-                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                 }
                 else
                 {
-                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                    TeamTelemetry_F1_2023.MainWindow.posy_old = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                 }
-                while ((TeamTelemetry_F1_2023.MainWindow.sector1[num] == 0.0) & (num < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1))
+                while ((TeamTelemetry_F1_2023.MainWindow.sector1[row] == 0.0) & (row < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1))
                 {
-                    yaw = TeamTelemetry_F1_2023.MainWindow.trackX1d[num];
-                    yaw2 = TeamTelemetry_F1_2023.MainWindow.trackZ1d[num];
+                    pointX = TeamTelemetry_F1_2023.MainWindow.trackX1d[row];
+                    pointZ = TeamTelemetry_F1_2023.MainWindow.trackZ1d[row];
                     if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                     {
-                        num2 = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                        px = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                     }
                     else
                     {
-                        num2 = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                        px = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                     }
-                    myPoint = new Point(num2, num3);
+                    myPoint = new Point(px, py);
                     myPointCollection1.Add(myPoint);
-                    num += num4;
+                    row += raster;
                 }
-                myPoint = new Point(num2, num3);
+                myPoint = new Point(px, py);
                 myPointCollection2.Add(myPoint);
-                while ((TeamTelemetry_F1_2023.MainWindow.sector1[num] == 1.0) & (num < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1))
+                while ((TeamTelemetry_F1_2023.MainWindow.sector1[row] == 1.0) & (row < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1))
                 {
-                    yaw = TeamTelemetry_F1_2023.MainWindow.trackX1d[num];
-                    yaw2 = TeamTelemetry_F1_2023.MainWindow.trackZ1d[num];
+                    pointX = TeamTelemetry_F1_2023.MainWindow.trackX1d[row];
+                    pointZ = TeamTelemetry_F1_2023.MainWindow.trackZ1d[row];
                     if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                     {
-                        num2 = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                        px = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                     }
                     else
                     {
-                        num2 = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                        px = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                     }
-                    myPoint = new Point(num2, num3);
+                    myPoint = new Point(px, py);
                     myPointCollection2.Add(myPoint);
-                    num += num4;
+                    row += raster;
                 }
-                myPoint = new Point(num2, num3);
+                myPoint = new Point(px, py);
                 myPointCollection3.Add(myPoint);
-                while ((TeamTelemetry_F1_2023.MainWindow.sector1[num] == 2.0) & (num < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1))
+                while ((TeamTelemetry_F1_2023.MainWindow.sector1[row] == 2.0) & (row < TeamTelemetry_F1_2023.MainWindow.m1_gesamt1))
                 {
-                    yaw = TeamTelemetry_F1_2023.MainWindow.trackX1d[num];
-                    yaw2 = TeamTelemetry_F1_2023.MainWindow.trackZ1d[num];
+                    pointX = TeamTelemetry_F1_2023.MainWindow.trackX1d[row];
+                    pointZ = TeamTelemetry_F1_2023.MainWindow.trackZ1d[row];
                     if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                     {
-                        num2 = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                        px = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                     }
                     else
                     {
-                        num2 = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                        px = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                     }
-                    myPoint = new Point(num2, num3);
+                    myPoint = new Point(px, py);
                     myPointCollection3.Add(myPoint);
-                    num += Math.Max(1, num4 / 2);
+                    row += Math.Max(1, raster / 2);
                 }
                 // Pit lane points use the same projection and raster step as the track, so they
                 // line up with the outline.
-                num = 0;
-                while (num < TeamTelemetry_F1_2023.MainWindow.m1_gesamtBox)
+                row = 0;
+                while (row < TeamTelemetry_F1_2023.MainWindow.m1_gesamtBox)
                 {
-                    yaw = TeamTelemetry_F1_2023.MainWindow.trackBoxXd[num];
-                    yaw2 = TeamTelemetry_F1_2023.MainWindow.trackBoxYd[num];
+                    pointX = TeamTelemetry_F1_2023.MainWindow.trackBoxXd[row];
+                    pointZ = TeamTelemetry_F1_2023.MainWindow.trackBoxYd[row];
                     if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                     {
-                        num2 = zx_startSetup - (int)(yaw * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw2 * -1.0 / fscaleSetup);
+                        px = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointZ * -1.0 / fscaleSetup);
                     }
                     else
                     {
-                        num2 = zx_startSetup + (int)(yaw2 * -1.0 / fscaleSetup);
-                        num3 = zy_startSetup - (int)(yaw * -1.0 / fscaleSetup);
+                        px = zx_startSetup + (int)(pointZ * -1.0 / fscaleSetup);
+                        py = zy_startSetup - (int)(pointX * -1.0 / fscaleSetup);
                     }
-                    myPoint = new Point(num2, num3);
+                    myPoint = new Point(px, py);
                     myPointCollectionBox.Add(myPoint);
-                    num += num4;
+                    row += raster;
                 }
                 myPoint = new Point(TeamTelemetry_F1_2023.MainWindow.posx_old, TeamTelemetry_F1_2023.MainWindow.posy_old);
                 myPointCollection3.Add(myPoint);
