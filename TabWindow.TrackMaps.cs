@@ -323,8 +323,8 @@ public partial class TabWindow : Window
                 }
                 double pointX = setuptrackX1d[1];
                 double pointZ = setuptrackZ1d[1];
-                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((pointZ + (double)zx_startSetup) * -1.0 / fscaleSetup);
-                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((pointX + (double)zy_startSetup) * -1.0 / fscaleSetup);
+                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((pointZ + zx_startSetup) * -1.0 / fscaleSetup);
+                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((pointX + zy_startSetup) * -1.0 / fscaleSetup);
                 // posx_old/posy_old become the projected point at index 1. This point is appended
                 // last to the sector 2 line, so the outline closes back near the start.
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[TeamTelemetry_F1_2023.MainWindow.setupTrackId])
@@ -528,8 +528,8 @@ public partial class TabWindow : Window
                 }
                 double pointX = TeamTelemetry_F1_2023.MainWindow.trackX1d[1];
                 double pointZ = TeamTelemetry_F1_2023.MainWindow.trackZ1d[1];
-                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((pointZ + (double)zx_startSetup) * -1.0 / fscaleSetup);
-                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((pointX + (double)zy_startSetup) * -1.0 / fscaleSetup);
+                TeamTelemetry_F1_2023.MainWindow.posx_old = (int)((pointZ + zx_startSetup) * -1.0 / fscaleSetup);
+                TeamTelemetry_F1_2023.MainWindow.posy_old = (int)((pointX + zy_startSetup) * -1.0 / fscaleSetup);
                 if (!TeamTelemetry_F1_2023.MainWindow.track_flip[(int)TeamTelemetry_F1_2023.MainWindow.m_trackId])
                 {
                     TeamTelemetry_F1_2023.MainWindow.posx_old = zx_startSetup - (int)(pointX * -1.0 / fscaleSetup);
