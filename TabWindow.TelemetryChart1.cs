@@ -31,37 +31,37 @@ namespace TeamTelemetry_F1_2023
             // Every series is emptied before refilling, so the new range replaces the old points
             // instead of being appended to them. Only series 0 to 7 are cleared, so any series
             // beyond those keeps its points.
-            if (((ICollection)SeriesCollectionTelemetry1[0].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[0].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[0].Values).Clear();
+                SeriesCollectionTelemetry1[0].Values.Clear();
             }
-            if (((ICollection)SeriesCollectionTelemetry1[1].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[1].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[1].Values).Clear();
+                SeriesCollectionTelemetry1[1].Values.Clear();
             }
-            if (((ICollection)SeriesCollectionTelemetry1[2].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[2].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[2].Values).Clear();
+                SeriesCollectionTelemetry1[2].Values.Clear();
             }
-            if (((ICollection)SeriesCollectionTelemetry1[3].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[3].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[3].Values).Clear();
+                SeriesCollectionTelemetry1[3].Values.Clear();
             }
-            if (((ICollection)SeriesCollectionTelemetry1[4].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[4].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[4].Values).Clear();
+                SeriesCollectionTelemetry1[4].Values.Clear();
             }
-            if (((ICollection)SeriesCollectionTelemetry1[5].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[5].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[5].Values).Clear();
+                SeriesCollectionTelemetry1[5].Values.Clear();
             }
-            if (((ICollection)SeriesCollectionTelemetry1[6].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[6].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[6].Values).Clear();
+                SeriesCollectionTelemetry1[6].Values.Clear();
             }
-            if (((ICollection)SeriesCollectionTelemetry1[7].Values).Count > 0)
+            if (SeriesCollectionTelemetry1[7].Values.Count > 0)
             {
-                ((IList)SeriesCollectionTelemetry1[7].Values).Clear();
+                SeriesCollectionTelemetry1[7].Values.Clear();
             }
             // 99999 stands for "to the end of the recorded data" and is replaced by the current
             // distance.
@@ -86,10 +86,10 @@ namespace TeamTelemetry_F1_2023
                 myTelemetry1.Width = 964.0;
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_susRL[i]);
-                    ((IList)SeriesCollectionTelemetry1[1].Values).Add((double)mR_susRR[i]);
-                    ((IList)SeriesCollectionTelemetry1[2].Values).Add((double)mR_susFL[i]);
-                    ((IList)SeriesCollectionTelemetry1[3].Values).Add((double)mR_susFR[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_susRL[i]);
+                    SeriesCollectionTelemetry1[1].Values.Add(mR_susRR[i]);
+                    SeriesCollectionTelemetry1[2].Values.Add(mR_susFL[i]);
+                    SeriesCollectionTelemetry1[3].Values.Add(mR_susFR[i]);
                     sum += mR_susRL[i];
                     sum += mR_susRR[i];
                     sum += mR_susFL[i];
@@ -132,10 +132,10 @@ namespace TeamTelemetry_F1_2023
                 underBand = 0.0;
                 for (int j = begin; j < end; j++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_tempSurfaceRL[j]);
-                    ((IList)SeriesCollectionTelemetry1[1].Values).Add((double)mR_tempSurfaceRR[j]);
-                    ((IList)SeriesCollectionTelemetry1[2].Values).Add((double)mR_tempSurfaceFL[j]);
-                    ((IList)SeriesCollectionTelemetry1[3].Values).Add((double)mR_tempSurfaceFR[j]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_tempSurfaceRL[j]);
+                    SeriesCollectionTelemetry1[1].Values.Add(mR_tempSurfaceRR[j]);
+                    SeriesCollectionTelemetry1[2].Values.Add(mR_tempSurfaceFL[j]);
+                    SeriesCollectionTelemetry1[3].Values.Add(mR_tempSurfaceFR[j]);
                     // The maximum is taken before the zero filter, so every reading, including
                     // zeros, takes part in it.
                     max = Max(max, mR_tempSurfaceRL[j]);
@@ -152,7 +152,7 @@ namespace TeamTelemetry_F1_2023
                         min = Min(min, mR_tempSurfaceRL[j]);
                         // A reading counts as under the band only if it is positive and below
                         // optTyreTempAreaMin.
-                        if (mR_tempSurfaceRL[j] < (double)optTyreTempAreaMin)
+                        if (mR_tempSurfaceRL[j] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
@@ -161,7 +161,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         sum += mR_tempSurfaceRR[j];
                         min = Min(min, mR_tempSurfaceRR[j]);
-                        if (mR_tempSurfaceRR[j] < (double)optTyreTempAreaMin)
+                        if (mR_tempSurfaceRR[j] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
@@ -170,7 +170,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         sum += mR_tempSurfaceFL[j];
                         min = Min(min, mR_tempSurfaceFL[j]);
-                        if (mR_tempSurfaceFL[j] < (double)optTyreTempAreaMin)
+                        if (mR_tempSurfaceFL[j] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
@@ -179,7 +179,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         sum += mR_tempSurfaceFR[j];
                         min = Min(min, mR_tempSurfaceFR[j]);
-                        if (mR_tempSurfaceFR[j] < (double)optTyreTempAreaMin)
+                        if (mR_tempSurfaceFR[j] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
@@ -187,19 +187,19 @@ namespace TeamTelemetry_F1_2023
                     // The over-band count has no positive check, since any value above
                     // optTyreTempAreaMax is already above zero whenever that option is
                     // non-negative.
-                    if (mR_tempSurfaceRL[j] > (double)optTyreTempAreaMax)
+                    if (mR_tempSurfaceRL[j] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
-                    if (mR_tempSurfaceRR[j] > (double)optTyreTempAreaMax)
+                    if (mR_tempSurfaceRR[j] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
-                    if (mR_tempSurfaceFL[j] > (double)optTyreTempAreaMax)
+                    if (mR_tempSurfaceFL[j] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
-                    if (mR_tempSurfaceFR[j] > (double)optTyreTempAreaMax)
+                    if (mR_tempSurfaceFR[j] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
@@ -235,10 +235,10 @@ namespace TeamTelemetry_F1_2023
                 myTelemetry1.AxisY[0].Title = "Inner Tyre Temp in °C";
                 for (int k = begin; k < end; k++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_tempInnerRL[k]);
-                    ((IList)SeriesCollectionTelemetry1[1].Values).Add((double)mR_tempInnerRR[k]);
-                    ((IList)SeriesCollectionTelemetry1[2].Values).Add((double)mR_tempInnerFL[k]);
-                    ((IList)SeriesCollectionTelemetry1[3].Values).Add((double)mR_tempInnerFR[k]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_tempInnerRL[k]);
+                    SeriesCollectionTelemetry1[1].Values.Add(mR_tempInnerRR[k]);
+                    SeriesCollectionTelemetry1[2].Values.Add(mR_tempInnerFL[k]);
+                    SeriesCollectionTelemetry1[3].Values.Add(mR_tempInnerFR[k]);
                     max = Max(max, mR_tempInnerRL[k]);
                     max = Max(max, mR_tempInnerRR[k]);
                     max = Max(max, mR_tempInnerFL[k]);
@@ -247,7 +247,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         sum += mR_tempInnerRL[k];
                         min = Min(min, mR_tempInnerRL[k]);
-                        if (mR_tempInnerRL[k] < (double)optTyreTempAreaMin)
+                        if (mR_tempInnerRL[k] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
@@ -256,7 +256,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         sum += mR_tempInnerRR[k];
                         min = Min(min, mR_tempInnerRR[k]);
-                        if (mR_tempInnerRR[k] < (double)optTyreTempAreaMin)
+                        if (mR_tempInnerRR[k] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
@@ -265,7 +265,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         sum += mR_tempInnerFL[k];
                         min = Min(min, mR_tempInnerFL[k]);
-                        if (mR_tempInnerFL[k] < (double)optTyreTempAreaMin)
+                        if (mR_tempInnerFL[k] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
@@ -274,24 +274,24 @@ namespace TeamTelemetry_F1_2023
                     {
                         sum += mR_tempInnerFR[k];
                         min = Min(min, mR_tempInnerFR[k]);
-                        if (mR_tempInnerFR[k] < (double)optTyreTempAreaMin)
+                        if (mR_tempInnerFR[k] < optTyreTempAreaMin)
                         {
                             underBand += 1.0;
                         }
                     }
-                    if (mR_tempInnerRL[k] > (double)optTyreTempAreaMax)
+                    if (mR_tempInnerRL[k] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
-                    if (mR_tempInnerRR[k] > (double)optTyreTempAreaMax)
+                    if (mR_tempInnerRR[k] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
-                    if (mR_tempInnerFL[k] > (double)optTyreTempAreaMax)
+                    if (mR_tempInnerFL[k] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
-                    if (mR_tempInnerFR[k] > (double)optTyreTempAreaMax)
+                    if (mR_tempInnerFR[k] > optTyreTempAreaMax)
                     {
                         overBand += 1.0;
                     }
@@ -321,10 +321,10 @@ namespace TeamTelemetry_F1_2023
                 myTelemetry1.AxisY[0].Title = "Brake Temp in °C";
                 for (int l = begin; l < end; l++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_brakeRL[l]);
-                    ((IList)SeriesCollectionTelemetry1[1].Values).Add((double)mR_brakeRR[l]);
-                    ((IList)SeriesCollectionTelemetry1[2].Values).Add((double)mR_brakeFL[l]);
-                    ((IList)SeriesCollectionTelemetry1[3].Values).Add((double)mR_brakeFR[l]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_brakeRL[l]);
+                    SeriesCollectionTelemetry1[1].Values.Add(mR_brakeRR[l]);
+                    SeriesCollectionTelemetry1[2].Values.Add(mR_brakeFL[l]);
+                    SeriesCollectionTelemetry1[3].Values.Add(mR_brakeFR[l]);
                     // Brake temperatures are summed with no zero filter, while the minimum below
                     // ignores zero readings.
                     sum += mR_brakeRL[l];
@@ -391,10 +391,10 @@ namespace TeamTelemetry_F1_2023
                     {
                         frontSlipCount++;
                     }
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_wheelSlipRL[m]);
-                    ((IList)SeriesCollectionTelemetry1[1].Values).Add((double)mR_wheelSlipRR[m]);
-                    ((IList)SeriesCollectionTelemetry1[2].Values).Add((double)mR_wheelSlipFL[m]);
-                    ((IList)SeriesCollectionTelemetry1[3].Values).Add((double)mR_wheelSlipFR[m]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_wheelSlipRL[m]);
+                    SeriesCollectionTelemetry1[1].Values.Add(mR_wheelSlipRR[m]);
+                    SeriesCollectionTelemetry1[2].Values.Add(mR_wheelSlipFL[m]);
+                    SeriesCollectionTelemetry1[3].Values.Add(mR_wheelSlipFR[m]);
                     sum += mR_wheelSlipRL[m];
                     sum += mR_wheelSlipRR[m];
                     sum += mR_wheelSlipFL[m];
@@ -454,10 +454,10 @@ namespace TeamTelemetry_F1_2023
                 myTelemetry1.AxisY[0].Title = "Wheel Speed";
                 for (int n = begin; n < end; n++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_wheelSpeedRL[n]);
-                    ((IList)SeriesCollectionTelemetry1[1].Values).Add((double)mR_wheelSpeedRR[n]);
-                    ((IList)SeriesCollectionTelemetry1[2].Values).Add((double)mR_wheelSpeedFL[n]);
-                    ((IList)SeriesCollectionTelemetry1[3].Values).Add((double)mR_wheelSpeedFR[n]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_wheelSpeedRL[n]);
+                    SeriesCollectionTelemetry1[1].Values.Add(mR_wheelSpeedRR[n]);
+                    SeriesCollectionTelemetry1[2].Values.Add(mR_wheelSpeedFL[n]);
+                    SeriesCollectionTelemetry1[3].Values.Add(mR_wheelSpeedFR[n]);
                     sum += mR_wheelSpeedRL[n];
                     sum += mR_wheelSpeedRR[n];
                     sum += mR_wheelSpeedFL[n];
@@ -517,7 +517,7 @@ namespace TeamTelemetry_F1_2023
                         // The delta is this lap minus the comparison lap at the same sample index,
                         // scaled by 1000. A positive value means this lap is behind.
                         double lapDelta = (mR_Lap_t[i] - mC_Lap_t[i]) * 1000.0;
-                        ((IList)SeriesCollectionTelemetry1[5].Values).Add(lapDelta);
+                        SeriesCollectionTelemetry1[5].Values.Add(lapDelta);
                         // The delta goes into the axis extents only when both laps have a positive
                         // time. Points where either lap has no time are still plotted, but they do
                         // not stretch the axis.
@@ -532,7 +532,7 @@ namespace TeamTelemetry_F1_2023
                     }
                     else
                     {
-                        ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_Lap_t[i]);
+                        SeriesCollectionTelemetry1[0].Values.Add(mR_Lap_t[i]);
                         // Without a comparison lap the minimum starts at 200, so lap times above
                         // 200 leave it at 200.
                         max = Max(max, mR_Lap_t[i]);
@@ -580,10 +580,10 @@ namespace TeamTelemetry_F1_2023
                 myTelemetry1.AxisY[0].Title = "Tyre pressures in PSI";
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_tyrePressureRL[i]);
-                    ((IList)SeriesCollectionTelemetry1[1].Values).Add((double)mR_tyrePressureRR[i]);
-                    ((IList)SeriesCollectionTelemetry1[2].Values).Add((double)mR_tyrePressureFL[i]);
-                    ((IList)SeriesCollectionTelemetry1[3].Values).Add((double)mR_tyrePressureFR[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_tyrePressureRL[i]);
+                    SeriesCollectionTelemetry1[1].Values.Add(mR_tyrePressureRR[i]);
+                    SeriesCollectionTelemetry1[2].Values.Add(mR_tyrePressureFL[i]);
+                    SeriesCollectionTelemetry1[3].Values.Add(mR_tyrePressureFR[i]);
                     // The pressure maximum includes zero readings. The minimum and sum skip them.
                     max = Max(max, mR_tyrePressureRL[i]);
                     max = Max(max, mR_tyrePressureRR[i]);
@@ -672,7 +672,7 @@ namespace TeamTelemetry_F1_2023
                 // left blank.
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_rakeAngle[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_rakeAngle[i]);
                     // Because the extents are seeded at 0 and 200, the axis always includes 0, and
                     // the minimum is at most 200.
                     max = Max(max, mR_rakeAngle[i]);
@@ -700,7 +700,7 @@ namespace TeamTelemetry_F1_2023
                 min = 200.0;
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_gLon[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_gLon[i]);
                     max = Max(max, mR_gLon[i]);
                     min = Min(min, mR_gLon[i]);
                     // Comparison values feed the same extents, so both traces fit on one axis.
@@ -708,7 +708,7 @@ namespace TeamTelemetry_F1_2023
                     {
                         max = Max(max, mC_gLon[i]);
                         min = Min(min, mC_gLon[i]);
-                        ((IList)SeriesCollectionTelemetry1[4].Values).Add((double)mC_gLon[i]);
+                        SeriesCollectionTelemetry1[4].Values.Add(mC_gLon[i]);
                     }
                 }
                 lbDiagr1_Avg.Content = "";
@@ -731,14 +731,14 @@ namespace TeamTelemetry_F1_2023
                 min = 200.0;
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_gLat[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_gLat[i]);
                     max = Max(max, mR_gLat[i]);
                     min = Min(min, mR_gLat[i]);
                     if (lapCompChecked)
                     {
                         max = Max(max, mC_gLat[i]);
                         min = Min(min, mC_gLat[i]);
-                        ((IList)SeriesCollectionTelemetry1[4].Values).Add((double)mC_gLat[i]);
+                        SeriesCollectionTelemetry1[4].Values.Add(mC_gLat[i]);
                     }
                 }
                 lbDiagr1_Avg.Content = "";
@@ -761,14 +761,14 @@ namespace TeamTelemetry_F1_2023
                 min = 200.0;
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_yaw[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_yaw[i]);
                     max = Max(max, mR_yaw[i]);
                     min = Min(min, mR_yaw[i]);
                     if (lapCompChecked)
                     {
                         max = Max(max, mC_yaw[i]);
                         min = Min(min, mC_yaw[i]);
-                        ((IList)SeriesCollectionTelemetry1[4].Values).Add((double)mC_yaw[i]);
+                        SeriesCollectionTelemetry1[4].Values.Add(mC_yaw[i]);
                     }
                 }
                 lbDiagr1_Avg.Content = "";
@@ -791,14 +791,14 @@ namespace TeamTelemetry_F1_2023
                 min = 200.0;
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_pitch[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_pitch[i]);
                     max = Max(max, mR_pitch[i]);
                     min = Min(min, mR_pitch[i]);
                     if (lapCompChecked)
                     {
                         max = Max(max, mC_pitch[i]);
                         min = Min(min, mC_pitch[i]);
-                        ((IList)SeriesCollectionTelemetry1[4].Values).Add((double)mC_pitch[i]);
+                        SeriesCollectionTelemetry1[4].Values.Add(mC_pitch[i]);
                     }
                 }
                 lbDiagr1_Avg.Content = "";
@@ -821,14 +821,14 @@ namespace TeamTelemetry_F1_2023
                 min = 200.0;
                 for (int i = begin; i < end; i++)
                 {
-                    ((IList)SeriesCollectionTelemetry1[0].Values).Add((double)mR_roll[i]);
+                    SeriesCollectionTelemetry1[0].Values.Add(mR_roll[i]);
                     max = Max(max, mR_roll[i]);
                     min = Min(min, mR_roll[i]);
                     if (lapCompChecked)
                     {
                         max = Max(max, mC_roll[i]);
                         min = Min(min, mC_roll[i]);
-                        ((IList)SeriesCollectionTelemetry1[4].Values).Add((double)mC_roll[i]);
+                        SeriesCollectionTelemetry1[4].Values.Add(mC_roll[i]);
                     }
                 }
                 lbDiagr1_Avg.Content = "";
