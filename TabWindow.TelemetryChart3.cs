@@ -91,28 +91,28 @@ namespace TeamTelemetry_F1_2023
                 // cursorX_offset is changed together with the width in some scenarios, so keep the
                 // two in step when changing either.
                 myTelemetry3.Width = 964;
-                ((Axis)myTelemetry3.AxisY[0]).Title = "App / Brake in %";
-                ((Axis)myTelemetry3.AxisY[0]).Separator.StrokeThickness = 1;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.Step = 50;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.IsEnabled = true;
+                myTelemetry3.AxisY[0].Title = "App / Brake in %";
+                myTelemetry3.AxisY[0].Separator.StrokeThickness = 1;
+                myTelemetry3.AxisY[0].Separator.Step = 50;
+                myTelemetry3.AxisY[0].Separator.IsEnabled = true;
 
                 // Both pedal traces share the single Y axis, scaled -10 to 110 so that 0 % and 100
                 // % are not drawn on the chart edge.
                 SeriesCollectionTelemetry3[0].ScalesYAt = 0; // app lap1,
                 SeriesCollectionTelemetry3[1].ScalesYAt = 0; // brake lap1,
 
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = -10;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = 110;
+                myTelemetry3.AxisY[0].MinValue = -10;
+                myTelemetry3.AxisY[0].MaxValue = 110;
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_app[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_brk[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_app[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_brk[i]);
                     // The reference lap is only appended when lap comparison is on, so series 2
                     // and 3 stay empty otherwise.
                     if (lapCompChecked == true)
                     {
-                        SeriesCollectionTelemetry3[2].Values.Add((double)mC_app[i]);
-                        SeriesCollectionTelemetry3[3].Values.Add((double)mC_brk[i]);
+                        SeriesCollectionTelemetry3[2].Values.Add(mC_app[i]);
+                        SeriesCollectionTelemetry3[3].Values.Add(mC_brk[i]);
                     }
                 }
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Yellow;
@@ -123,39 +123,39 @@ namespace TeamTelemetry_F1_2023
             else if (telemetryScenariosSelection3 == 1)
             {
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Engine Speed * 100";
+                myTelemetry3.AxisY[0].Title = "Engine Speed * 100";
 
                 cursorX_offset = 0;
                 myTelemetry3.Width = 966;
                 // performance curve: engineSpeed
                 SeriesCollectionTelemetry3[0].ScalesYAt = 0;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator.StrokeThickness = 1;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.Step = 50;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.IsEnabled = true;
+                myTelemetry3.AxisY[0].Separator.StrokeThickness = 1;
+                myTelemetry3.AxisY[0].Separator.Step = 50;
+                myTelemetry3.AxisY[0].Separator.IsEnabled = true;
 
                 for (int i = begin; i < end; ++i)
                 {
                     // RPM is divided by 100 so it fits the 0 to 180 axis. For example, 12000 rpm
                     // is plotted as 120.
-                    SeriesCollectionTelemetry3[0].Values.Add((double)(mR_engine[i] / 100d));
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_engine[i] / 100d);
                     if (lapCompChecked == true)
                     {
                         // In the single-trace scenarios the reference lap goes into series 3, not
                         // series 1. Series 1 and 2 stay empty, so the reference keeps the series-3
                         // style in every scenario.
-                        SeriesCollectionTelemetry3[3].Values.Add((double)(mC_engine[i] / 100d));
+                        SeriesCollectionTelemetry3[3].Values.Add(mC_engine[i] / 100d);
                     }
                 }
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = 0;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = 180;
+                myTelemetry3.AxisY[0].MinValue = 0;
+                myTelemetry3.AxisY[0].MaxValue = 180;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Orange;
             }
             else if (telemetryScenariosSelection3 == 2)
             {
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Gear";
+                myTelemetry3.AxisY[0].Title = "Gear";
 
                 // The gear scenario uses the narrowest width together with a -10 cursor offset,
                 // and the fixed 0 to 9 range leaves headroom above the top gear.
@@ -163,45 +163,45 @@ namespace TeamTelemetry_F1_2023
                 myTelemetry3.Width = 955;
                 SeriesCollectionTelemetry3[0].ScalesYAt = 0;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator.StrokeThickness = 1;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.Step = 2;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.IsEnabled = true;
+                myTelemetry3.AxisY[0].Separator.StrokeThickness = 1;
+                myTelemetry3.AxisY[0].Separator.Step = 2;
+                myTelemetry3.AxisY[0].Separator.IsEnabled = true;
                 // gear
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_gear[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_gear[i]);
                     if (lapCompChecked == true)
                     {
-                        SeriesCollectionTelemetry3[3].Values.Add((double)mC_gear[i]);
+                        SeriesCollectionTelemetry3[3].Values.Add(mC_gear[i]);
                     }
                 }
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = 0;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = 9;
+                myTelemetry3.AxisY[0].MinValue = 0;
+                myTelemetry3.AxisY[0].MaxValue = 9;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.CornflowerBlue;
             }
             else if (telemetryScenariosSelection3 == 3)
             {
                 // performance curve: speed vehicle
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Vehicle speed";
+                myTelemetry3.AxisY[0].Title = "Vehicle speed";
 
                 myTelemetry3.Width = 966;
                 SeriesCollectionTelemetry3[0].ScalesYAt = 0;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator.StrokeThickness = 1;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.Step = 100;
+                myTelemetry3.AxisY[0].Separator.StrokeThickness = 1;
+                myTelemetry3.AxisY[0].Separator.Step = 100;
 
                 // speed
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_veh[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_veh[i]);
                     if (lapCompChecked == true)
                     {
-                        SeriesCollectionTelemetry3[3].Values.Add((double)mC_veh[i]);
+                        SeriesCollectionTelemetry3[3].Values.Add(mC_veh[i]);
                     }
                 }
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = 0;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = 370;
+                myTelemetry3.AxisY[0].MinValue = 0;
+                myTelemetry3.AxisY[0].MaxValue = 370;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.OrangeRed;
 
@@ -210,28 +210,28 @@ namespace TeamTelemetry_F1_2023
             {
                 // ERS deployed
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "ERS deployed";
+                myTelemetry3.AxisY[0].Title = "ERS deployed";
 
                 myTelemetry3.Width = 971;
                 SeriesCollectionTelemetry3[0].ScalesYAt = 0;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator.StrokeThickness = 1;
-                ((Axis)myTelemetry3.AxisY[0]).Separator.Step = 100;
+                myTelemetry3.AxisY[0].Separator.StrokeThickness = 1;
+                myTelemetry3.AxisY[0].Separator.Step = 100;
 
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_ersDeployed[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_ersDeployed[i]);
                     if (lapCompChecked == true)
                     {
-                        SeriesCollectionTelemetry3[3].Values.Add((double)mC_ersDeployed[i]);
+                        SeriesCollectionTelemetry3[3].Values.Add(mC_ersDeployed[i]);
                     }
                 }
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = 0;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = 4000;
+                myTelemetry3.AxisY[0].MinValue = 0;
+                myTelemetry3.AxisY[0].MaxValue = 4000;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.OrangeRed;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator = new LiveCharts.Wpf.Separator { Step = 1000 };
+                myTelemetry3.AxisY[0].Separator = new LiveCharts.Wpf.Separator { Step = 1000 };
 
             }
             else if (telemetryScenariosSelection3 == 5)
@@ -247,15 +247,15 @@ namespace TeamTelemetry_F1_2023
                 count_val2 = 0;
 
                 myTelemetry3.Width = 964;
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Suspension in mm";
+                myTelemetry3.AxisY[0].Title = "Suspension in mm";
                 // The order of the series is RL, RR, FL, FR. The strokes set below follow the same
                 // order: green shades for the rear wheels and blue shades for the front wheels.
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_susRL[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_susRR[i]);
-                    SeriesCollectionTelemetry3[2].Values.Add((double)mR_susFL[i]);
-                    SeriesCollectionTelemetry3[3].Values.Add((double)mR_susFR[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_susRL[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_susRR[i]);
+                    SeriesCollectionTelemetry3[2].Values.Add(mR_susFL[i]);
+                    SeriesCollectionTelemetry3[3].Values.Add(mR_susFR[i]);
                     sum += mR_susRL[i];
                     sum += mR_susRR[i];
                     sum += mR_susFL[i];
@@ -271,21 +271,21 @@ namespace TeamTelemetry_F1_2023
                     min_val = Math.Min(min_val, mR_susFR[i]);
                 }
                 _ = sum / (end - begin) / 4;
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = min_val - 10;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = max_val + 10;
+                myTelemetry3.AxisY[0].MinValue = min_val - 10;
+                myTelemetry3.AxisY[0].MaxValue = max_val + 10;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Green;
                 ((LineSeries)myTelemetry3.Series[1]).Stroke = System.Windows.Media.Brushes.LightGreen;
                 ((LineSeries)myTelemetry3.Series[2]).Stroke = System.Windows.Media.Brushes.CornflowerBlue;
                 ((LineSeries)myTelemetry3.Series[3]).Stroke = System.Windows.Media.Brushes.LightBlue;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator = new LiveCharts.Wpf.Separator { Step = 20 };
+                myTelemetry3.AxisY[0].Separator = new LiveCharts.Wpf.Separator { Step = 20 };
             }
             else if (telemetryScenariosSelection3 == 6)
             {
                 // tyre surface temp
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Surface Tyre Temp in °C";
+                myTelemetry3.AxisY[0].Title = "Surface Tyre Temp in °C";
 
                 sum = 0;
                 // The max starts at 105 rather than 0, so the axis always reaches at least 115 °C
@@ -298,10 +298,10 @@ namespace TeamTelemetry_F1_2023
 
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_tempSurfaceRL[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_tempSurfaceRR[i]);
-                    SeriesCollectionTelemetry3[2].Values.Add((double)mR_tempSurfaceFL[i]);
-                    SeriesCollectionTelemetry3[3].Values.Add((double)mR_tempSurfaceFR[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_tempSurfaceRL[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_tempSurfaceRR[i]);
+                    SeriesCollectionTelemetry3[2].Values.Add(mR_tempSurfaceFL[i]);
+                    SeriesCollectionTelemetry3[3].Values.Add(mR_tempSurfaceFR[i]);
 
                     max_val = Math.Max(max_val, mR_tempSurfaceRL[i]);
                     max_val = Math.Max(max_val, mR_tempSurfaceRR[i]);
@@ -361,15 +361,15 @@ namespace TeamTelemetry_F1_2023
                 lbDiagr1_80.Content = "";
 
 
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = min_val - 10;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = max_val + 10;
+                myTelemetry3.AxisY[0].MinValue = min_val - 10;
+                myTelemetry3.AxisY[0].MaxValue = max_val + 10;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Green;
                 ((LineSeries)myTelemetry3.Series[1]).Stroke = System.Windows.Media.Brushes.LightGreen;
                 ((LineSeries)myTelemetry3.Series[2]).Stroke = System.Windows.Media.Brushes.CornflowerBlue;
                 ((LineSeries)myTelemetry3.Series[3]).Stroke = System.Windows.Media.Brushes.LightBlue;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator = new LiveCharts.Wpf.Separator { Step = 50 };
+                myTelemetry3.AxisY[0].Separator = new LiveCharts.Wpf.Separator { Step = 50 };
 
             }
             else if (telemetryScenariosSelection3 == 7)
@@ -382,14 +382,14 @@ namespace TeamTelemetry_F1_2023
                 count_val = 0;
                 count_val2 = 0;
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Inner Tyre Temp in °C";
+                myTelemetry3.AxisY[0].Title = "Inner Tyre Temp in °C";
 
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_tempInnerRL[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_tempInnerRR[i]);
-                    SeriesCollectionTelemetry3[2].Values.Add((double)mR_tempInnerFL[i]);
-                    SeriesCollectionTelemetry3[3].Values.Add((double)mR_tempInnerFR[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_tempInnerRL[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_tempInnerRR[i]);
+                    SeriesCollectionTelemetry3[2].Values.Add(mR_tempInnerFL[i]);
+                    SeriesCollectionTelemetry3[3].Values.Add(mR_tempInnerFR[i]);
                     max_val = Math.Max(max_val, mR_tempInnerRL[i]);
                     max_val = Math.Max(max_val, mR_tempInnerRR[i]);
                     max_val = Math.Max(max_val, mR_tempInnerFL[i]);
@@ -432,22 +432,22 @@ namespace TeamTelemetry_F1_2023
                 count_val = count_val / (end - begin) / 4 * 100;
                 count_val2 = count_val2 / (end - begin) / 4 * 100;
 
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = min_val - 15;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = max_val + 15;
+                myTelemetry3.AxisY[0].MinValue = min_val - 15;
+                myTelemetry3.AxisY[0].MaxValue = max_val + 15;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Green;
                 ((LineSeries)myTelemetry3.Series[1]).Stroke = System.Windows.Media.Brushes.LightGreen;
                 ((LineSeries)myTelemetry3.Series[2]).Stroke = System.Windows.Media.Brushes.CornflowerBlue;
                 ((LineSeries)myTelemetry3.Series[3]).Stroke = System.Windows.Media.Brushes.LightBlue;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator = new LiveCharts.Wpf.Separator { Step = 10 };
+                myTelemetry3.AxisY[0].Separator = new LiveCharts.Wpf.Separator { Step = 10 };
 
             }
             else if (telemetryScenariosSelection3 == 8)
             {
                 // brake temp
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Brake Temp in °C";
+                myTelemetry3.AxisY[0].Title = "Brake Temp in °C";
 
                 sum = 0;
                 max_val = 0;
@@ -459,10 +459,10 @@ namespace TeamTelemetry_F1_2023
 
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_brakeRL[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_brakeRR[i]);
-                    SeriesCollectionTelemetry3[2].Values.Add((double)mR_brakeFL[i]);
-                    SeriesCollectionTelemetry3[3].Values.Add((double)mR_brakeFR[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_brakeRL[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_brakeRR[i]);
+                    SeriesCollectionTelemetry3[2].Values.Add(mR_brakeFL[i]);
+                    SeriesCollectionTelemetry3[3].Values.Add(mR_brakeFR[i]);
                     sum += mR_brakeRL[i];
                     sum += mR_brakeRR[i];
                     sum += mR_brakeFL[i];
@@ -479,20 +479,20 @@ namespace TeamTelemetry_F1_2023
                     if (mR_brakeFR[i] > 0) min_val = Math.Min(min_val, mR_brakeFR[i]);
                 }
                 _ = sum / (end - begin) / 4;
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = min_val - 10;
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = max_val + 10;
+                myTelemetry3.AxisY[0].MinValue = min_val - 10;
+                myTelemetry3.AxisY[0].MaxValue = max_val + 10;
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Green;
                 ((LineSeries)myTelemetry3.Series[1]).Stroke = System.Windows.Media.Brushes.LightGreen;
                 ((LineSeries)myTelemetry3.Series[2]).Stroke = System.Windows.Media.Brushes.CornflowerBlue;
                 ((LineSeries)myTelemetry3.Series[3]).Stroke = System.Windows.Media.Brushes.LightBlue;
 
-                ((Axis)myTelemetry3.AxisY[0]).Separator = new LiveCharts.Wpf.Separator { Step = 300 };
+                myTelemetry3.AxisY[0].Separator = new LiveCharts.Wpf.Separator { Step = 300 };
             }
             else if (telemetryScenariosSelection3 == 9)
             {
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Wheel Slip";
+                myTelemetry3.AxisY[0].Title = "Wheel Slip";
 
                 myTelemetry3.Width = 969;
 
@@ -529,10 +529,10 @@ namespace TeamTelemetry_F1_2023
 
                     // The slip values are stored without scaling, so the Y axis below is fitted to
                     // them directly.
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_wheelSlipRL[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_wheelSlipRR[i]);
-                    SeriesCollectionTelemetry3[2].Values.Add((double)mR_wheelSlipFL[i]);
-                    SeriesCollectionTelemetry3[3].Values.Add((double)mR_wheelSlipFR[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_wheelSlipRL[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_wheelSlipRR[i]);
+                    SeriesCollectionTelemetry3[2].Values.Add(mR_wheelSlipFL[i]);
+                    SeriesCollectionTelemetry3[3].Values.Add(mR_wheelSlipFR[i]);
                     sum += mR_wheelSlipRL[i];
                     sum += mR_wheelSlipRR[i];
                     sum += mR_wheelSlipFL[i];
@@ -553,20 +553,20 @@ namespace TeamTelemetry_F1_2023
                 _ = (double)cntUndersteer / (double)(cntUndersteer + cntOversteer);
                 _ = (double)cntOversteer / (double)(cntUndersteer + cntOversteer);
 
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = min_val - (Math.Abs(min_val) * 0.5);
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = max_val + (Math.Abs(max_val) * 0.5);
+                myTelemetry3.AxisY[0].MinValue = min_val - (Math.Abs(min_val) * 0.5);
+                myTelemetry3.AxisY[0].MaxValue = max_val + (Math.Abs(max_val) * 0.5);
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Green;
                 ((LineSeries)myTelemetry3.Series[1]).Stroke = System.Windows.Media.Brushes.LightGreen;
                 ((LineSeries)myTelemetry3.Series[2]).Stroke = System.Windows.Media.Brushes.CornflowerBlue;
                 ((LineSeries)myTelemetry3.Series[3]).Stroke = System.Windows.Media.Brushes.LightBlue;
-                ((Axis)myTelemetry3.AxisY[0]).Separator = new LiveCharts.Wpf.Separator { Step = 500 };
+                myTelemetry3.AxisY[0].Separator = new LiveCharts.Wpf.Separator { Step = 500 };
             }
             else if (telemetryScenariosSelection3 == 10)
             {
                 // wheel speed
 
-                ((Axis)myTelemetry3.AxisY[0]).Title = "Wheel Speed";
+                myTelemetry3.AxisY[0].Title = "Wheel Speed";
 
                 myTelemetry3.Width = 961;
 
@@ -578,10 +578,10 @@ namespace TeamTelemetry_F1_2023
 
                 for (int i = begin; i < end; ++i)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_wheelSpeedRL[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_wheelSpeedRR[i]);
-                    SeriesCollectionTelemetry3[2].Values.Add((double)mR_wheelSpeedFL[i]);
-                    SeriesCollectionTelemetry3[3].Values.Add((double)mR_wheelSpeedFR[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_wheelSpeedRL[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_wheelSpeedRR[i]);
+                    SeriesCollectionTelemetry3[2].Values.Add(mR_wheelSpeedFL[i]);
+                    SeriesCollectionTelemetry3[3].Values.Add(mR_wheelSpeedFR[i]);
                     sum += mR_wheelSpeedRL[i];
                     sum += mR_wheelSpeedRR[i];
                     sum += mR_wheelSpeedFL[i];
@@ -600,14 +600,14 @@ namespace TeamTelemetry_F1_2023
                     if (mR_wheelSpeedFR[i] > 0) min_val = Math.Min(min_val, mR_wheelSpeedFR[i]);
                 }
                 _ = sum / (end - begin) / 4;
-                ((Axis)myTelemetry3.AxisY[0]).MinValue = min_val - (min_val * 0.1);
-                ((Axis)myTelemetry3.AxisY[0]).MaxValue = max_val + (max_val * 0.1);
+                myTelemetry3.AxisY[0].MinValue = min_val - (min_val * 0.1);
+                myTelemetry3.AxisY[0].MaxValue = max_val + (max_val * 0.1);
 
                 ((LineSeries)myTelemetry3.Series[0]).Stroke = System.Windows.Media.Brushes.Green;
                 ((LineSeries)myTelemetry3.Series[1]).Stroke = System.Windows.Media.Brushes.LightGreen;
                 ((LineSeries)myTelemetry3.Series[2]).Stroke = System.Windows.Media.Brushes.CornflowerBlue;
                 ((LineSeries)myTelemetry3.Series[3]).Stroke = System.Windows.Media.Brushes.LightBlue;
-                ((Axis)myTelemetry3.AxisY[0]).Separator = new LiveCharts.Wpf.Separator { Step = 20 };
+                myTelemetry3.AxisY[0].Separator = new LiveCharts.Wpf.Separator { Step = 20 };
             }
             // The chart is redrawn once, after all series, axis values and widths have been set.
             // Doing it last means the chart never draws a half-updated state. The two false
