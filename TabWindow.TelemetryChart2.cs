@@ -32,8 +32,8 @@ namespace TeamTelemetry_F1_2023
         {
             // These defaults go to drawScatter for the temperature views; the pressure views (9 to
             // 12) replace them with their own pair before calling drawScatterP.
-            int tempOptimalMin = 70;
-            int tempOptimalMax = 60;
+            int scatterStart = 70;
+            int scatterRange = 60;
 
             //Make sure everythink is deleted
             if(((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[0].Values.Count > 0)
@@ -127,7 +127,7 @@ namespace TeamTelemetry_F1_2023
                 // The last argument picks the wheel: 0 for FL, 1 for FR, 2 for RL, 3 for RR. The
                 // same mapping is used for the inner temperature views 5 to 8. drawScatter plots
                 // the points and its return value is shown as the best temperature.
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFL, mR_gGes, tempOptimalMin, tempOptimalMax, 0).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFL, mR_gGes, scatterStart, scatterRange, 0).ToString() + " °C";
 
                 // Both the legend's visibility and its location are cleared, so a legend switched
                 // on by the gear view does not carry over into this single-series view.
@@ -145,7 +145,7 @@ namespace TeamTelemetry_F1_2023
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Surface Temperature FR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFR, mR_gGes, tempOptimalMin, tempOptimalMax, 1).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFR, mR_gGes, scatterStart, scatterRange, 1).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -160,7 +160,7 @@ namespace TeamTelemetry_F1_2023
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Surface Temperature RL";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRL, mR_gGes, tempOptimalMin, tempOptimalMax, 2).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRL, mR_gGes, scatterStart, scatterRange, 2).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -175,7 +175,7 @@ namespace TeamTelemetry_F1_2023
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Surface Temperature RR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRR, mR_gGes, tempOptimalMin, tempOptimalMax, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -191,7 +191,7 @@ namespace TeamTelemetry_F1_2023
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature FL";
                 // Inner temperature views use a finer X step (2) than the surface views (5).
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFL, mR_gGes, tempOptimalMin, tempOptimalMax, 0).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFL, mR_gGes, scatterStart, scatterRange, 0).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -206,7 +206,7 @@ namespace TeamTelemetry_F1_2023
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature FR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFR, mR_gGes, tempOptimalMin, tempOptimalMax, 1).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFR, mR_gGes, scatterStart, scatterRange, 1).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -221,7 +221,7 @@ namespace TeamTelemetry_F1_2023
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature RL";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRL, mR_gGes, tempOptimalMin, tempOptimalMax, 2).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRL, mR_gGes, scatterStart, scatterRange, 2).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -236,7 +236,7 @@ namespace TeamTelemetry_F1_2023
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature RR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRR, mR_gGes, tempOptimalMin, tempOptimalMax, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -248,8 +248,8 @@ namespace TeamTelemetry_F1_2023
             else if (telemetryScenariosSelection2 == 9)
             {
                 // The pressure views pass this pair instead of the temperature defaults.
-                tempOptimalMin = 19;
-                tempOptimalMax = 10;
+                scatterStart = 19;
+                scatterRange = 10;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
@@ -257,7 +257,7 @@ namespace TeamTelemetry_F1_2023
                 // drawScatterP is called here for the points it plots. Its result goes into the
                 // label, but the label is set to empty a few lines later, so the pressure views
                 // show no hint text.
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureFL, mR_gGes, tempOptimalMin, tempOptimalMax, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureFL, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
@@ -269,15 +269,15 @@ namespace TeamTelemetry_F1_2023
             }
             else if (telemetryScenariosSelection2 == 10)
             {
-                tempOptimalMin = 19;
-                tempOptimalMax = 10;
+                scatterStart = 19;
+                scatterRange = 10;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Pressure FR";
                 // The order here differs from view 9, but the outcome is the same: the label ends
                 // up empty, with the legend hidden and a 0.1 X step.
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureFR, mR_gGes, tempOptimalMin, tempOptimalMax, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureFR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
 
                 lb_tyreTempBest.Content = "";
@@ -291,13 +291,13 @@ namespace TeamTelemetry_F1_2023
             }
             else if (telemetryScenariosSelection2 == 11)
             {
-                tempOptimalMin = 19;
-                tempOptimalMax = 10;
+                scatterStart = 19;
+                scatterRange = 10;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Pressure RL";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureRL, mR_gGes, tempOptimalMin, tempOptimalMax, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureRL, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 lb_tyreTempBest.Content = "";
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
@@ -309,13 +309,13 @@ namespace TeamTelemetry_F1_2023
             }
             else if (telemetryScenariosSelection2 == 12)
             {
-                tempOptimalMin = 19;
-                tempOptimalMax = 10;
+                scatterStart = 19;
+                scatterRange = 10;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
                 ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Pressure RR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureRR, mR_gGes, tempOptimalMin, tempOptimalMax, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureRR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 lb_tyreTempBest.Content = "";
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
