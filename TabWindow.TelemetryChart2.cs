@@ -36,25 +36,25 @@ namespace TeamTelemetry_F1_2023
             int scatterRange = 60;
 
             //Make sure everythink is deleted
-            if(((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[0].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[0].Values.Clear();
+            if(SeriesCollectionTelemetryEPMGear[0].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[0].Values.Clear();
             // All eight series are emptied on every call, whichever view is chosen, so points from
             // an earlier gear view never stay behind. The series collection must hold at least
             // eight entries, or these indexes throw.
-            if (((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[1].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[1].Values.Clear();
-            if (((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[2].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[2].Values.Clear();
-            if (((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[3].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[3].Values.Clear();
-            if (((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[4].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[4].Values.Clear();
-            if (((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[5].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[5].Values.Clear();
-            if (((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[6].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[6].Values.Clear();
-            if (((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[7].Values.Count > 0)
-                ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[7].Values.Clear();
+            if (SeriesCollectionTelemetryEPMGear[1].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[1].Values.Clear();
+            if (SeriesCollectionTelemetryEPMGear[2].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[2].Values.Clear();
+            if (SeriesCollectionTelemetryEPMGear[3].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[3].Values.Clear();
+            if (SeriesCollectionTelemetryEPMGear[4].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[4].Values.Clear();
+            if (SeriesCollectionTelemetryEPMGear[5].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[5].Values.Clear();
+            if (SeriesCollectionTelemetryEPMGear[6].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[6].Values.Clear();
+            if (SeriesCollectionTelemetryEPMGear[7].Values.Count > 0)
+                SeriesCollectionTelemetryEPMGear[7].Values.Clear();
 
             // The legend starts hidden and only the gear view (13) turns it back on, because only
             // that view has more than one named series.
@@ -68,13 +68,13 @@ namespace TeamTelemetry_F1_2023
             if (telemetryScenariosSelection2 == 13)
             {
                 lb_tyreTempBest.Content = "";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = 2000;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 15500;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].MinValue = 0;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].MaxValue = 350;
+                myTelemetryEPMGear.AxisY[0].MinValue = 2000;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 15500;
+                myTelemetryEPMGear.AxisX[0].MinValue = 0;
+                myTelemetryEPMGear.AxisX[0].MaxValue = 350;
 
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "RPM";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Vehicle Speed";
+                myTelemetryEPMGear.AxisY[0].Title = "RPM";
+                myTelemetryEPMGear.AxisX[0].Title = "Vehicle Speed";
                 // Visibility alone is not enough to show the legend; LegendLocation is also moved
                 // to Bottom after the loop.
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Visible;
@@ -87,43 +87,43 @@ namespace TeamTelemetry_F1_2023
                     // Series index is gear minus one, so gear 1 goes to series 0 and gear 8 to
                     // series 7. A gear value outside 1 to 8 matches no test and adds no point.
                     if (mR_gear[i] == 1)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[0].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[0].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
 
                     if (mR_gear[i] == 2)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[1].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[1].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
 
                     if (mR_gear[i] == 3)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[2].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[2].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
 
                     if (mR_gear[i] == 4)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[3].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[3].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
 
                     if (mR_gear[i] == 5)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[4].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[4].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
 
                     if (mR_gear[i] == 6)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[5].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[5].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
 
                     if (mR_gear[i] == 7)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[6].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[6].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
 
                     if (mR_gear[i] == 8)
-                        ((NoisyCollection<ISeriesView>)SeriesCollectionTelemetryEPMGear)[7].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[7].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                 }
                 // With an X range of 0 to 350 and a step of 20, the axis shows labels at 0, 20, …
                 // 340.
                 myTelemetryEPMGear.LegendLocation = LegendLocation.Bottom;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 20
                 };
             }
             else if (telemetryScenariosSelection2 == 1)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Surface Temperature FL";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Surface Temperature FL";
                 // The last argument picks the wheel: 0 for FL, 1 for FR, 2 for RL, 3 for RR. The
                 // same mapping is used for the inner temperature views 5 to 8. drawScatter plots
                 // the points and its return value is shown as the best temperature.
@@ -133,7 +133,7 @@ namespace TeamTelemetry_F1_2023
                 // on by the gear view does not carry over into this single-series view.
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 5
                 };
@@ -141,106 +141,106 @@ namespace TeamTelemetry_F1_2023
             }
             else if (telemetryScenariosSelection2 == 2)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Surface Temperature FR";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Surface Temperature FR";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFR, mR_gGes, scatterStart, scatterRange, 1).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 5
                 };
             }
             else if (telemetryScenariosSelection2 == 3)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Surface Temperature RL";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Surface Temperature RL";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRL, mR_gGes, scatterStart, scatterRange, 2).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 5
                 };
             }
             else if (telemetryScenariosSelection2 == 4)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Surface Temperature RR";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Surface Temperature RR";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 5
                 };
             }
             else if (telemetryScenariosSelection2 == 5)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature FL";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature FL";
                 // Inner temperature views use a finer X step (2) than the surface views (5).
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFL, mR_gGes, scatterStart, scatterRange, 0).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 2
                 };
             }
             else if (telemetryScenariosSelection2 == 6)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature FR";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature FR";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFR, mR_gGes, scatterStart, scatterRange, 1).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 2
                 };
             }
             else if (telemetryScenariosSelection2 == 7)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature RL";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature RL";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRL, mR_gGes, scatterStart, scatterRange, 2).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 2
                 };
             }
             else if (telemetryScenariosSelection2 == 8)
             {
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Inner Temperature RR";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature RR";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 2
                 };
@@ -250,10 +250,10 @@ namespace TeamTelemetry_F1_2023
                 // The pressure views pass this pair instead of the temperature defaults.
                 scatterStart = 19;
                 scatterRange = 10;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Pressure FL";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Pressure FL";
                 // drawScatterP is called here for the points it plots. Its result goes into the
                 // label, but the label is set to empty a few lines later, so the pressure views
                 // show no hint text.
@@ -262,7 +262,7 @@ namespace TeamTelemetry_F1_2023
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
                 lb_tyreTempBest.Content = "";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 0.1
                 };
@@ -271,17 +271,17 @@ namespace TeamTelemetry_F1_2023
             {
                 scatterStart = 19;
                 scatterRange = 10;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Pressure FR";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Pressure FR";
                 // The order here differs from view 9, but the outcome is the same: the label ends
                 // up empty, with the legend hidden and a 0.1 X step.
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureFR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
 
                 lb_tyreTempBest.Content = "";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 0.1
                 };
@@ -293,16 +293,16 @@ namespace TeamTelemetry_F1_2023
             {
                 scatterStart = 19;
                 scatterRange = 10;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Pressure RL";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Pressure RL";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureRL, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 lb_tyreTempBest.Content = "";
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 0.1
                 };
@@ -311,16 +311,16 @@ namespace TeamTelemetry_F1_2023
             {
                 scatterStart = 19;
                 scatterRange = 10;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MinValue = -3;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].MaxValue = 8;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisY)[0].Title = "g";
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Title = "Tyre Pressure RR";
+                myTelemetryEPMGear.AxisY[0].MinValue = -3;
+                myTelemetryEPMGear.AxisY[0].MaxValue = 8;
+                myTelemetryEPMGear.AxisY[0].Title = "g";
+                myTelemetryEPMGear.AxisX[0].Title = "Tyre Pressure RR";
                 lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatterP(mR_tyrePressureRR, mR_gGes, scatterStart, scatterRange, 3).ToString() + " °C";
 
                 lb_tyreTempBest.Content = "";
                 myTelemetryEPMGear.ChartLegend.Visibility = System.Windows.Visibility.Hidden;
                 myTelemetryEPMGear.LegendLocation = LegendLocation.None;
-                ((NoisyCollection<Axis>)myTelemetryEPMGear.AxisX)[0].Separator = new LiveCharts.Wpf.Separator
+                myTelemetryEPMGear.AxisX[0].Separator = new LiveCharts.Wpf.Separator
                 {
                     Step = 0.1
                 };
