@@ -21,7 +21,7 @@ namespace TeamTelemetry_F1_2023
         private int drawScatter(double[] xDataValues, double[] yDataValues, int tempStart, int tempRange, int posGraph)
         {
             //We return -1 if there are too few points to fit a trend.
-            int average = 0, end = 0, start=0, posMaxY=0;
+            int bestX = 0, end = 0, start=0, posMaxY=0;
             bool startFound = false;
 
             //an array that keeps track of the highest values of Y (gears) at every X position (brake pressure or throttle input).
@@ -53,7 +53,7 @@ namespace TeamTelemetry_F1_2023
                                 maxYValues[j] = yDataValues[i];
 
                             //add the point to the graph
-                            SeriesCollectionTelemetryEPMGear[posGraph].Values.Add(new ScatterPoint(Convert.ToDouble(xDataValues[i]), Convert.ToDouble(yDataValues[i])));
+                            SeriesCollectionTelemetryEPMGear[posGraph].Values.Add(new ScatterPoint(xDataValues[i], yDataValues[i]));
                         }
                     }
 
@@ -76,7 +76,7 @@ namespace TeamTelemetry_F1_2023
                         }
 
                         end = i;
-                        SeriesCollectionTelemetryEPMGear[5].Values.Add(new ScatterPoint(Convert.ToDouble(tempStart + i), Convert.ToDouble(maxYValues[tempStart + i])));
+                        SeriesCollectionTelemetryEPMGear[5].Values.Add(new ScatterPoint(tempStart + i, maxYValues[tempStart + i]));
 
                         //add this to the collections that represent the x values (brake),y values (current gear) of graphed points, used to make our trend function.
                         trendX.Add(i);
@@ -119,16 +119,16 @@ namespace TeamTelemetry_F1_2023
 
                         // tempStart is added back here so the trend lines up with the absolute x
                         // positions of the scatter points.
-                        SeriesCollectionTelemetryEPMGear[6].Values.Add(new ScatterPoint(Convert.ToDouble(tempStart + x), Convert.ToDouble(tempVal)));
+                        SeriesCollectionTelemetryEPMGear[6].Values.Add(new ScatterPoint(tempStart + x, tempVal));
                         }
                         // This is an absolute x position, e.g. tempStart 40 and posMaxY 12 give
                         // 52.
-                        average = tempStart + posMaxY;
+                        bestX = tempStart + posMaxY;
 
                     }
                     else
                     {
-                        average = -1;
+                        bestX = -1;
                     }
                 
             }
@@ -138,7 +138,7 @@ namespace TeamTelemetry_F1_2023
             myTelemetryEPMGear.AxisX[0].MinValue = (tempStart + start - 5);
             myTelemetryEPMGear.AxisX[0].MaxValue = (tempStart + end + 5);
 
-            return average;
+            return bestX;
         }
 
         private int drawScatterP(double[] xDataValues, double[] yDataValues, int tempStart, int tempRange, int posGraph)
