@@ -168,8 +168,8 @@ namespace TeamTelemetry_F1_2023
                 string recorded4 = (MainWindow.data_energy[MainWindow.m_Platz_ID[i + 1]]/ 40000.0f).ToString("0") + " %";
                 recorded4 = recorded4.PadRight(5, ' ');
                 string recorded5b = MainWindow.data_fuelAct[MainWindow.m_Platz[i + 1]].ToString("0.0").PadRight(5, ' ');
-                string FWWD_L = (MainWindow.data_frontWingDamageL[MainWindow.m_Platz_ID[i + 1]].ToString("0") + " %").PadRight(5, ' ');
-                string FWD_R = (MainWindow.data_frontWingDamageR[MainWindow.m_Platz_ID[i + 1]].ToString("0") + " %").PadRight(5, ' ');
+                string frontWingDamageL = (MainWindow.data_frontWingDamageL[MainWindow.m_Platz_ID[i + 1]].ToString("0") + " %").PadRight(5, ' ');
+                string frontWingDamageR = (MainWindow.data_frontWingDamageR[MainWindow.m_Platz_ID[i + 1]].ToString("0") + " %").PadRight(5, ' ');
                 string RWD = (MainWindow.data_rearWingDamage[MainWindow.m_Platz_ID[i + 1]].ToString("0") + " %").PadRight(5, ' ');
 
                 string pen_time_this = MainWindow.data_timePena[MainWindow.m_Platz_ID[i + 1]].ToString("0").PadRight(3, ' ');
@@ -180,7 +180,7 @@ namespace TeamTelemetry_F1_2023
 
                 // The spacer widths between fields match the header string character for
                 // character. Changing any PadRight or separator shifts every column after it.
-                Label10002.Content = (i + 1).ToString().PadRight(2, ' ') + "  " + driverAbr + "    " + recorded + "   " + recorded2 + "  " + stopsValue + "  " + recorded5 + " " + recorded3 + "  " + recorded4 + "   " + recorded5b + "  " + FWWD_L + "  " + FWD_R + "  " + RWD + " " + pen_time_this + " " + warnings + " " + CornerWarnings + " " + UnscerverdDTPenalties + "  " + UnscerverdSGPenalties;
+                Label10002.Content = (i + 1).ToString().PadRight(2, ' ') + "  " + driverAbr + "    " + recorded + "   " + recorded2 + "  " + stopsValue + "  " + recorded5 + " " + recorded3 + "  " + recorded4 + "   " + recorded5b + "  " + frontWingDamageL + "  " + frontWingDamageR + "  " + RWD + " " + pen_time_this + " " + warnings + " " + CornerWarnings + " " + UnscerverdDTPenalties + "  " + UnscerverdSGPenalties;
 
                 // Rows drawn in light green are cars whose driverTelemetry flag is 1. All others
                 // are yellow, like the header.
@@ -204,8 +204,8 @@ namespace TeamTelemetry_F1_2023
 
 
             //plot the graph - Start
-            double minY = 30.0;
-            double maxY = 300.0;
+            double maxY = 30.0;
+            double minY = 300.0;
             // The chart is rebuilt only when a new lap time has arrived for the player or the
             // rival. The trigger flags are cleared at the end of this block, so the next call
             // skips the rebuild until a new lap comes in.
@@ -222,14 +222,13 @@ namespace TeamTelemetry_F1_2023
                 for (int i = 1; i <= MainWindow.data_lap[tempPlayerIndex]; i++)
                 {
 
-                    // The names are swapped on purpose. minY collects the largest lap time,
-                    // starting from 30, and maxY collects the smallest, starting from 300. A lap
-                    // outside 30–300 only widens the range.
-                    if (MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i] > minY)
-                        minY = MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i];
-
-                    if (MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i] < maxY)
+                    // maxY collects the largest lap time, starting from 30, and minY collects
+                    // the smallest, starting from 300. A lap outside 30–300 only widens the range.
+                    if (MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i] > maxY)
                         maxY = MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i];
+
+                    if (MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i] < minY)
+                        minY = MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i];
                     
 
                     SeriesCollectionRivalLapTimes[1].Values.Add(MainWindow.data_lapTime[MainWindow.m_playerCarIndex, i]);
@@ -239,11 +238,11 @@ namespace TeamTelemetry_F1_2023
                 for (int i = 1; i <= MainWindow.data_lap[MainWindow.rivalPlayerIndex]; i++)
                 {
 
-                    if (MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i] > minY)
-                        minY = MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i];
-
-                    if (MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i] < maxY)
+                    if (MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i] > maxY)
                         maxY = MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i];
+
+                    if (MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i] < minY)
+                        minY = MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i];
                     
 
                     SeriesCollectionRivalLapTimes[0].Values.Add(MainWindow.data_lapTime[MainWindow.rivalPlayerIndex, i]);
@@ -251,8 +250,8 @@ namespace TeamTelemetry_F1_2023
 
                 // Sets the y-axis to the fastest lap minus 2 up to the slowest lap plus 2. For
                 // example, laps between 88.4 and 95.1 give an axis from 86.4 to 97.1.
-                myChartRivalLapTime.AxisY[0].MinValue = maxY - 2;
-                myChartRivalLapTime.AxisY[0].MaxValue = minY + 2;
+                myChartRivalLapTime.AxisY[0].MinValue = minY - 2;
+                myChartRivalLapTime.AxisY[0].MaxValue = maxY + 2;
 
                 // Marks every lap on the x-axis until the rival reaches 25 laps, then every fifth
                 // lap so the labels stay legible.
@@ -539,13 +538,13 @@ namespace TeamTelemetry_F1_2023
 
             // The row under the click, not SelectedItem: the selection changes only after this
             // preview. A click beside the rows does nothing.
-            var myvar = (e.OriginalSource as FrameworkElement)?.DataContext as BestLapTimingsClass;
-            if (myvar == null)
+            var row = (e.OriginalSource as FrameworkElement)?.DataContext as BestLapTimingsClass;
+            if (row == null)
                 return;
 
             // DriverPos is treated as a race position and mapped through m_Platz to a car index
             // before the stats view is refreshed.
-            MainWindow.drvIndex = MainWindow.m_Platz[myvar.DriverPos];
+            MainWindow.drvIndex = MainWindow.m_Platz[row.DriverPos];
 
             MainWindow.UpdateStats(MainWindow.drvIndex, 1);
         }
@@ -554,12 +553,12 @@ namespace TeamTelemetry_F1_2023
         {
 
 
-            var myvar = (e.OriginalSource as FrameworkElement)?.DataContext as RaceData;
-            if (myvar == null)
+            var row = (e.OriginalSource as FrameworkElement)?.DataContext as RaceData;
+            if (row == null)
                 return;
 
             // Same position-to-car mapping as in the best-lap list.
-            MainWindow.drvIndex = MainWindow.m_Platz[myvar.DriverPos];
+            MainWindow.drvIndex = MainWindow.m_Platz[row.DriverPos];
 
             MainWindow.UpdateStats(MainWindow.drvIndex, 1);
         }
