@@ -92,20 +92,20 @@ namespace TeamTelemetry_F1_2023
             }
             outputFile.WriteLine(line);
             line = "";
-            int str_laenge = 0;
-            // str_laenge becomes the highest lap count of any driver. Every driver is then written
+            int maxLaps = 0;
+            // maxLaps becomes the highest lap count of any driver. Every driver is then written
             // for that many rows, so drivers with fewer laps still get a cell in every row.
             for (int i = 1; i <= m_num_cars_calc; i++)
             {
                 int pos = m_Platz[i];
                 line += ";S1;S2;S3;Laptime;Tyre;Wear;Fuel;ERS deployed;FL;C;KPIs;Top Speed";
-                if (data_lap[pos] > str_laenge)
+                if (data_lap[pos] > maxLaps)
                 {
-                    str_laenge = data_lap[pos];
+                    maxLaps = data_lap[pos];
                 }
             }
             outputFile.WriteLine(line);
-            for (int l = 1; l <= str_laenge; l++)
+            for (int l = 1; l <= maxLaps; l++)
             {
                 line = l.ToString() + ";";
                 for (int i = 1; i <= m_num_cars_calc; i++)
@@ -267,9 +267,9 @@ namespace TeamTelemetry_F1_2023
         {                                    
             // Empty or unparsable text, such as a cleared box or pasted text, leaves the current
             // font size unchanged.
-            if (Int32.TryParse(((TextBox)sender).Text, out int cellWidth))
+            if (Int32.TryParse(((TextBox)sender).Text, out int fontSize))
             {
-                pStatFontSize = Convert.ToInt32(cellWidth);
+                pStatFontSize = fontSize;
             }                        
         }
     }
