@@ -304,7 +304,7 @@ namespace TeamTelemetry_F1_2023 {
 
             if (int.TryParse(TbTyreWearThres1.Text, out result))
             {
-                MainWindow.tyreThres1 = Convert.ToInt32(result);
+                MainWindow.tyreThres1 = result;
             }
         }
 
@@ -572,12 +572,12 @@ namespace TeamTelemetry_F1_2023 {
 
         private void Eval_Click(object sender, RoutedEventArgs e)
         {
-            int a = 0;
+            int lap = 0;
             int result = 0;
 
             if (int.TryParse(TbSamplesLap.Text, out result))
             {
-                a = Convert.ToInt16(result);
+                lap = Convert.ToInt16(result);
             }
 
             int d = 0, g = 0, i = 0, p = 0, s = 0, x = 0, xx = 0, xxx = 0, xxxx = 0;
@@ -588,23 +588,23 @@ namespace TeamTelemetry_F1_2023 {
             }
             for (var ii = 0; ii < MainWindow.m_s_TeleCntMax; ii++)
             {
-                SeriesCollection3[0].Values.Add((double)MainWindow.m_s_suspension3Velocity[a, ii]);
+                SeriesCollection3[0].Values.Add((double)MainWindow.m_s_suspension3Velocity[lap, ii]);
                 //Range
-                if (MainWindow.m_s_suspension3Velocity[a, ii] < -100)
+                if (MainWindow.m_s_suspension3Velocity[lap, ii] < -100)
                     d++;
-                else if (MainWindow.m_s_suspension3Velocity[a, ii] < -50)
+                else if (MainWindow.m_s_suspension3Velocity[lap, ii] < -50)
                     g++;
-                else if (MainWindow.m_s_suspension3Velocity[a, ii] < -25)
+                else if (MainWindow.m_s_suspension3Velocity[lap, ii] < -25)
                     i++;
-                else if (MainWindow.m_s_suspension3Velocity[a, ii] < -10)
+                else if (MainWindow.m_s_suspension3Velocity[lap, ii] < -10)
                     p++;
-                else if (MainWindow.m_s_suspension3Velocity[a, ii] < 10)
+                else if (MainWindow.m_s_suspension3Velocity[lap, ii] < 10)
                     s++;
-                else if (MainWindow.m_s_suspension3Velocity[a, ii] < 25)
+                else if (MainWindow.m_s_suspension3Velocity[lap, ii] < 25)
                     x++;
-                else if (MainWindow.m_s_suspension3Velocity[a, ii] < 50)
+                else if (MainWindow.m_s_suspension3Velocity[lap, ii] < 50)
                     xx++;
-                else if (MainWindow.m_s_suspension3Velocity[a, ii] < 100)
+                else if (MainWindow.m_s_suspension3Velocity[lap, ii] < 100)
                     xxx++;
                 else
                     xxxx++;
