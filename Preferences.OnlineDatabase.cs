@@ -189,13 +189,13 @@ namespace TeamTelemetry_F1_2023
         {
             if (tb_teamColor.Text.Length == 6)
             {
-                string aa = "#FF" + tb_teamColor.Text;
-                Console.WriteLine(aa);
-                var bc = (SolidColorBrush)new BrushConverter().ConvertFrom(aa);
-                rec_teamColor.Fill = bc;
+                string argbHex = "#FF" + tb_teamColor.Text;
+                Console.WriteLine(argbHex);
+                var brush = (SolidColorBrush)new BrushConverter().ConvertFrom(argbHex);
+                rec_teamColor.Fill = brush;
                 // Stored as the integer 0xRRGGBB, e.g. "FF0000" gives 16711680.
                 MainWindow.pTeamColorHEX = Convert.ToInt32(tb_teamColor.Text, 16);
-                cp_teamColor.Color = bc.Color;
+                cp_teamColor.Color = brush.Color;
 
                 return true;
             }
@@ -207,8 +207,8 @@ namespace TeamTelemetry_F1_2023
             // "x6" pads to six lowercase hex digits so small values still form a full colour, e.g.
             // 255 gives "0000ff" and then "#FF0000ff". This also replaces the shared
             // MainWindow.myTeamBrush.
-            string aa = "#FF" + MainWindow.pTeamColorHEX.ToString("x6");
-            MainWindow.myTeamBrush = (SolidColorBrush)new BrushConverter().ConvertFrom(aa);
+            string argbHex = "#FF" + MainWindow.pTeamColorHEX.ToString("x6");
+            MainWindow.myTeamBrush = (SolidColorBrush)new BrushConverter().ConvertFrom(argbHex);
             rec_teamColor.Fill = MainWindow.myTeamBrush;
             cp_teamColor.Color = MainWindow.myTeamBrush.Color;
         }
@@ -254,7 +254,7 @@ namespace TeamTelemetry_F1_2023
             int cycle = 0;
             if(int.TryParse(tb_streamLabsCycle.Text, out cycle))
             {
-                MainWindow.pStreamLabsCycle = Convert.ToInt32(cycle);
+                MainWindow.pStreamLabsCycle = cycle;
             }
             
             // Empty input resets the cycle to 900 and tells the user. Assigning Text re-enters
