@@ -10,24 +10,24 @@ namespace TeamTelemetry_F1_2023
     {
         void tb_pButton1_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string tmp;
-            int tempTmp = 0;
-            // If parsing fails, tempTmp is 0 and the stored button stays unchanged. The lookup
+            string buttonLabel;
+            int buttonKey = 0;
+            // If parsing fails, buttonKey is 0 and the stored button stays unchanged. The lookup
             // below still runs with key 0.
-            if (int.TryParse(tb_pButton1.Text, out tempTmp))
+            if (int.TryParse(tb_pButton1.Text, out buttonKey))
             {
-                MainWindow.pButton1 = Convert.ToInt32(tempTmp);
+                MainWindow.pButton1 = buttonKey;
             }
             // TextChanged can fire while the XAML is still loading, before the combo box exists.
             if (cmb_CycleInfoButton != null)
             {
                 try
                 {
-                    if (cycleInfoButtonDic.ContainsKey(tempTmp))
+                    if (cycleInfoButtonDic.ContainsKey(buttonKey))
                     {
-                        tmp = cycleInfoButtonDic[tempTmp];
+                        buttonLabel = cycleInfoButtonDic[buttonKey];
                         // Find item in list 'string with int' which is in dictionary value
-                        int index = cycleInfoButtonList.FindIndex(x => x == tmp);
+                        int index = cycleInfoButtonList.FindIndex(x => x == buttonLabel);
                         // FindIndex returns -1 for a value missing from the list, and that clears
                         // the selection.
                         cmb_CycleInfoButton.SelectedIndex = index;
@@ -35,7 +35,7 @@ namespace TeamTelemetry_F1_2023
                 }
                 catch
                 {
-                    tmp = "";
+                    buttonLabel = "";
                     cmb_CycleInfoButton.SelectedIndex = 0;
                 }
             }
@@ -44,29 +44,29 @@ namespace TeamTelemetry_F1_2023
 
         void tb_pTabButton2_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string tmp;
-            int tempTmp = 0;
-            // If parsing fails, tempTmp is 0 and the stored button stays unchanged. The lookup
+            string buttonLabel;
+            int buttonKey = 0;
+            // If parsing fails, buttonKey is 0 and the stored button stays unchanged. The lookup
             // below still runs with key 0.
-            if (int.TryParse(tb_pButton2.Text, out tempTmp))
+            if (int.TryParse(tb_pButton2.Text, out buttonKey))
             {
-                MainWindow.pButton2 = Convert.ToInt32(tempTmp);
+                MainWindow.pButton2 = buttonKey;
             }
             if (cmb_CycleInfoButton != null)
             {
                 try
                 {
-                    if (cycleInfoButtonDic.ContainsKey(tempTmp))
+                    if (cycleInfoButtonDic.ContainsKey(buttonKey))
                     {
-                        tmp = cycleInfoButtonDic[tempTmp];
+                        buttonLabel = cycleInfoButtonDic[buttonKey];
                         // Find item in list 'string with int' which is in dictionary value
-                        int index = cycleInfoButtonList.FindIndex(x => x == tmp);
+                        int index = cycleInfoButtonList.FindIndex(x => x == buttonLabel);
                         cmb_TabCycleInfoButton.SelectedIndex = index;
                     }
                 }
                 catch
                 {
-                    tmp = "";
+                    buttonLabel = "";
                     cmb_TabCycleInfoButton.SelectedIndex = 0;
                 }
             }
