@@ -447,11 +447,11 @@ namespace TeamTelemetry_F1_2023
 
         private void tb_pRivalNextButton_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string temp;
+            string buttonLabel;
             int value = 0;
             // TryParse leaves value at 0 on bad input, so MainWindow keeps its previous button.
             // The combo lookup below then runs with key 0.
-            if (int.TryParse(tb_pRivalNextButton.Text, out value)) { MainWindow.pButtonRivalNext = Convert.ToInt32(value); }
+            if (int.TryParse(tb_pRivalNextButton.Text, out value)) { MainWindow.pButtonRivalNext = value; }
             // The cmb_CycleInfoButton check stops this from running while the window is still
             // being built. FindIndex gives -1 when the label is not in cycleInfoButtonList, which
             // clears the combo selection.
@@ -460,29 +460,29 @@ namespace TeamTelemetry_F1_2023
                 {
                     if (cycleInfoButtonDic.ContainsKey(value))
                     {
-                        temp = cycleInfoButtonDic[value];
-                        int index = cycleInfoButtonList.FindIndex(x => x == temp);
+                        buttonLabel = cycleInfoButtonDic[value];
+                        int index = cycleInfoButtonList.FindIndex(x => x == buttonLabel);
                         cmb_TabRivalNextButton.SelectedIndex = index;
                     }
-                } catch { temp = ""; cmb_TabRivalNextButton.SelectedIndex = 0; }
+                } catch { buttonLabel = ""; cmb_TabRivalNextButton.SelectedIndex = 0; }
             }
         }
 
         private void tb_pRivalPrevButton_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string temp;
+            string buttonLabel;
             int value = 0;
-            if (int.TryParse(tb_pRivalPrevButton.Text, out value)) { MainWindow.pButtonRivalPrev = Convert.ToInt32(value); }
+            if (int.TryParse(tb_pRivalPrevButton.Text, out value)) { MainWindow.pButtonRivalPrev = value; }
             if (cmb_CycleInfoButton is not null) {
                 try
                 {
                     if (cycleInfoButtonDic.ContainsKey(value))
                     {
-                        temp = cycleInfoButtonDic[value];
-                        int index = cycleInfoButtonList.FindIndex(x => x == temp);
+                        buttonLabel = cycleInfoButtonDic[value];
+                        int index = cycleInfoButtonList.FindIndex(x => x == buttonLabel);
                         cmb_TabRivalPrevButton.SelectedIndex = index;
                     }
-                } catch { temp = ""; cmb_TabRivalPrevButton.SelectedIndex = 0; }
+                } catch { buttonLabel = ""; cmb_TabRivalPrevButton.SelectedIndex = 0; }
             }
         }
 
@@ -506,15 +506,15 @@ namespace TeamTelemetry_F1_2023
 
         private void tb_pButtonGIW_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string temp;
+            string buttonLabel;
             int value = 0;
-            if (int.TryParse(tb_pToggleGIW.Text, out value)) { MainWindow.pButtonGIW = Convert.ToInt32(value); }
+            if (int.TryParse(tb_pToggleGIW.Text, out value)) { MainWindow.pButtonGIW = value; }
             if (cmb_CycleInfoButton is not null)
             {
                 // Unlike the rival handlers, this one indexes the dictionary directly. An unknown
                 // or unparsable value throws KeyNotFoundException, and the catch resets the
                 // selection to the first entry.
-                try { temp = cycleInfoButtonDic[value]; int index = cycleInfoButtonList.FindIndex(x => x == temp);  cmb_ToggleGIW.SelectedIndex = index; } catch {  temp = ""; cmb_ToggleGIW.SelectedIndex = 0; }
+                try { buttonLabel = cycleInfoButtonDic[value]; int index = cycleInfoButtonList.FindIndex(x => x == buttonLabel);  cmb_ToggleGIW.SelectedIndex = index; } catch {  buttonLabel = ""; cmb_ToggleGIW.SelectedIndex = 0; }
             }
         }
 
