@@ -107,10 +107,10 @@ namespace TeamTelemetry_F1_2023
 
         private void cmb_track_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var dd = sender as ComboBox;
-            if (dd is not null)
+            var combo = sender as ComboBox;
+            if (combo is not null)
             {
-                String m_selectedTrackName = dd.SelectedItem as string;
+                String m_selectedTrackName = combo.SelectedItem as string;
                 // If no entry matches the selected name, FirstOrDefault yields a default pair
                 // whose key is 0.
                 int tNumber = MainWindow.mTrack.FirstOrDefault(x => x.Value == m_selectedTrackName).Key;
@@ -118,7 +118,7 @@ namespace TeamTelemetry_F1_2023
                 MainWindow.zx_start = MainWindow.track_x[tNumber];
                 MainWindow.zy_start = MainWindow.track_y[tNumber];
                 // The scale is stored as a percentage, e.g. 85 gives 0.85.
-                MainWindow.f_scale = Convert.ToDouble((float)(MainWindow.track_scale[tNumber] / 100.0F));
+                MainWindow.f_scale = Convert.ToDouble(MainWindow.track_scale[tNumber] / 100.0F);
                 MainWindow.f_raster = MainWindow.track_raster[tNumber];
                 MainWindow.m_trackId = (byte)tNumber;
 
@@ -130,8 +130,7 @@ namespace TeamTelemetry_F1_2023
 
         private void cmb_track_Loaded(object sender, RoutedEventArgs e)
         {
-            var oo = MainWindow.mTrack.Values.ToList();
-            (sender as ComboBox).ItemsSource = oo;
+            (sender as ComboBox).ItemsSource = MainWindow.mTrack.Values.ToList();
             ((ComboBox)sender).SelectedIndex = (0);
         }
     }
