@@ -45,8 +45,7 @@ namespace TeamTelemetry_F1_2023
             // The list is reloaded from the file even when the write failed, so the combo box
             // always reflects what is actually on disk.
             MainWindow.getDirectorySessionId();
-            List<String> bb = MainWindow.dirSessionId.Values.ToList();
-            MainWindow.windowPreferences.cmb_MultiPlayerSessionID.ItemsSource = bb;
+            MainWindow.windowPreferences.cmb_MultiPlayerSessionID.ItemsSource = MainWindow.dirSessionId.Values.ToList();
             Visibility = System.Windows.Visibility.Collapsed;
         }
 
