@@ -168,8 +168,8 @@ namespace TeamTelemetry_F1_2023
                 FriendsLapTimesRefresh(iTrack);
 
 
-                int countFlag = Convert.ToInt16(MainWindow.trackInformation[iTrack, 4]);
-                imgNation.Source = new System.Windows.Media.Imaging.BitmapImage(MainWindow.mFlag[countFlag]);
+                int nationIndex = Convert.ToInt16(MainWindow.trackInformation[iTrack, 4]);
+                imgNation.Source = new System.Windows.Media.Imaging.BitmapImage(MainWindow.mFlag[nationIndex]);
 
                 lb_HallTrack.Content = MainWindow.trackInformation[iTrack, 1];
                 MainWindow.windowHallOfFame.Width = 700;
@@ -268,7 +268,7 @@ namespace TeamTelemetry_F1_2023
                 {
                     if (MainWindow.trackInformation[i, 5] == "1")
                     {
-                        int countFlag = Convert.ToInt16(MainWindow.trackInformation[i, 4]);
+                        int nationIndex = Convert.ToInt16(MainWindow.trackInformation[i, 4]);
                         var key = MainWindow.LookupFastLap(i, 3);
                         // Entries for tracks the friend never drove stay null in the array.
                         string fTime = friendTrialTimes[i];
@@ -337,7 +337,7 @@ namespace TeamTelemetry_F1_2023
 
                             TrackName = MainWindow.trackInformation[i, 6],
                             TrackNameToolTip = MainWindow.trackInformation[i, 1],
-                            TrackNation = MainWindow.mFlag[countFlag],
+                            TrackNation = MainWindow.mFlag[nationIndex],
                             TrackLocation = MainWindow.trackInformation[i, 2],
                             TrackTime1 = key.Item1,
                             TrackTime2 = friendTrialTimes[i],
@@ -391,8 +391,8 @@ namespace TeamTelemetry_F1_2023
                     // Use the selected value to get the corresponding key
                     int key = MainWindow.mTrack.FirstOrDefault(x => x.Value == selectedValue).Key;
                     FriendsLapTimesRefresh(key);
-                    int countFlag = Convert.ToInt16(MainWindow.trackInformation[key, 4]);
-                    imgNation.Source = new System.Windows.Media.Imaging.BitmapImage(MainWindow.mFlag[countFlag]);
+                    int nationIndex = Convert.ToInt16(MainWindow.trackInformation[key, 4]);
+                    imgNation.Source = new System.Windows.Media.Imaging.BitmapImage(MainWindow.mFlag[nationIndex]);
 
                 }
             }
@@ -535,7 +535,6 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         private void Row_DoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            int test1 = TrackList.SelectedIndex;
             TrackList selectTrack = null;
             if (TrackList.SelectedItem != null)
             {
