@@ -160,8 +160,7 @@ namespace TeamTelemetry_F1_2023
             MainWindow.getDirectorySessionId();
             // The combo box shows the dictionary's values; the key is recovered later by reverse
             // lookup.
-            var myList = MainWindow.dirSessionId.Values.ToList();
-            (sender as ComboBox).ItemsSource = myList;
+            (sender as ComboBox).ItemsSource = MainWindow.dirSessionId.Values.ToList();
             (sender as ComboBox).SelectedIndex = 0;
         }
 
@@ -206,7 +205,6 @@ namespace TeamTelemetry_F1_2023
         /// </summary>
         public async void SendRacingHubResults()
         {
-            var testList = new List<Object>();
             List<RacingHubResults> resultsList = new List<RacingHubResults>();
             string racekey = "RACE_KEY_PLACEHOLDER";
             racekey = tb_racingHubKey.Text;
