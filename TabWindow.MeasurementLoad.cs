@@ -354,7 +354,7 @@ namespace TeamTelemetry_F1_2023
                     int laengeMessung = 0;
                     double vehicleMax = 0;
                     // Rows are read until ReadLine returns null at end of file. An empty line
-                    // splits into a single field and throws on xyz[1].
+                    // splits into a single field and throws on fields[1].
                     while (true)
                     {
                         tempLine = loadFile.ReadLine();
@@ -414,128 +414,128 @@ namespace TeamTelemetry_F1_2023
                         // 49: tyrePressureFR: front right wheel pressure in PSI
                         // 50: ersDeployement: in KJ
 
-                        string[] xyz = tempLine.Split(';');
+                        string[] fields = tempLine.Split(';');
 
                         // A row with exactly 46 fields carries no tyre pressure or ERS columns, so
                         // those arrays keep whatever they held before. Any other row must have at
-                        // least 51 fields, or indexing xyz[50] throws. Columns 40 and 41 are never
+                        // least 51 fields, or indexing fields[50] throws. Columns 40 and 41 are never
                         // read in either layout.
-                        if (xyz.Length == 46)
+                        if (fields.Length == 46)
                         {
                             // Samples are written at laengeMessung with no bound check. The
                             // preallocated array length caps how many rows a file may have, and
                             // one row too many throws IndexOutOfRangeException into the catch
                             // below.
-                            mR_lapDistance[laengeMessung] = double.Parse(xyz[0], CultureInfo.InvariantCulture);
-                            mR_Lap_t[laengeMessung] = double.Parse(xyz[1], CultureInfo.InvariantCulture);
-                            mR_engine[laengeMessung] = double.Parse(xyz[2], CultureInfo.InvariantCulture);
-                            mR_gear[laengeMessung] = double.Parse(xyz[3], CultureInfo.InvariantCulture);
-                            mR_veh[laengeMessung] = double.Parse(xyz[4], CultureInfo.InvariantCulture);
+                            mR_lapDistance[laengeMessung] = double.Parse(fields[0], CultureInfo.InvariantCulture);
+                            mR_Lap_t[laengeMessung] = double.Parse(fields[1], CultureInfo.InvariantCulture);
+                            mR_engine[laengeMessung] = double.Parse(fields[2], CultureInfo.InvariantCulture);
+                            mR_gear[laengeMessung] = double.Parse(fields[3], CultureInfo.InvariantCulture);
+                            mR_veh[laengeMessung] = double.Parse(fields[4], CultureInfo.InvariantCulture);
                             // The top speed is taken from raw samples before resampling.
                             if (mR_veh[laengeMessung] > vehicleMax)
                                 vehicleMax = mR_veh[laengeMessung];
-                            mR_app[laengeMessung] = double.Parse(xyz[5], CultureInfo.InvariantCulture);
-                            mR_brk[laengeMessung] = double.Parse(xyz[6], CultureInfo.InvariantCulture);
-                            m_world_x[laengeMessung] = double.Parse(xyz[7], CultureInfo.InvariantCulture);
-                            m_world_z[laengeMessung] = double.Parse(xyz[8], CultureInfo.InvariantCulture);
-                            mR_sector[laengeMessung] = double.Parse(xyz[9], CultureInfo.InvariantCulture);
-                            mR_susRL[laengeMessung] = double.Parse(xyz[10], CultureInfo.InvariantCulture);
-                            mR_susRR[laengeMessung] = double.Parse(xyz[11], CultureInfo.InvariantCulture);
-                            mR_susFL[laengeMessung] = double.Parse(xyz[12], CultureInfo.InvariantCulture);
-                            mR_susFR[laengeMessung] = double.Parse(xyz[13], CultureInfo.InvariantCulture);
-                            mR_susVelRL[laengeMessung] = double.Parse(xyz[14], CultureInfo.InvariantCulture);
-                            mR_susVelRR[laengeMessung] = double.Parse(xyz[15], CultureInfo.InvariantCulture);
-                            mR_susVelFL[laengeMessung] = double.Parse(xyz[16], CultureInfo.InvariantCulture);
-                            mR_susVelFR[laengeMessung] = double.Parse(xyz[17], CultureInfo.InvariantCulture);
-                            mR_gLat[laengeMessung] = double.Parse(xyz[18], CultureInfo.InvariantCulture);
-                            mR_gLon[laengeMessung] = double.Parse(xyz[19], CultureInfo.InvariantCulture);
-                            mR_gVer[laengeMessung] = double.Parse(xyz[20], CultureInfo.InvariantCulture);
+                            mR_app[laengeMessung] = double.Parse(fields[5], CultureInfo.InvariantCulture);
+                            mR_brk[laengeMessung] = double.Parse(fields[6], CultureInfo.InvariantCulture);
+                            m_world_x[laengeMessung] = double.Parse(fields[7], CultureInfo.InvariantCulture);
+                            m_world_z[laengeMessung] = double.Parse(fields[8], CultureInfo.InvariantCulture);
+                            mR_sector[laengeMessung] = double.Parse(fields[9], CultureInfo.InvariantCulture);
+                            mR_susRL[laengeMessung] = double.Parse(fields[10], CultureInfo.InvariantCulture);
+                            mR_susRR[laengeMessung] = double.Parse(fields[11], CultureInfo.InvariantCulture);
+                            mR_susFL[laengeMessung] = double.Parse(fields[12], CultureInfo.InvariantCulture);
+                            mR_susFR[laengeMessung] = double.Parse(fields[13], CultureInfo.InvariantCulture);
+                            mR_susVelRL[laengeMessung] = double.Parse(fields[14], CultureInfo.InvariantCulture);
+                            mR_susVelRR[laengeMessung] = double.Parse(fields[15], CultureInfo.InvariantCulture);
+                            mR_susVelFL[laengeMessung] = double.Parse(fields[16], CultureInfo.InvariantCulture);
+                            mR_susVelFR[laengeMessung] = double.Parse(fields[17], CultureInfo.InvariantCulture);
+                            mR_gLat[laengeMessung] = double.Parse(fields[18], CultureInfo.InvariantCulture);
+                            mR_gLon[laengeMessung] = double.Parse(fields[19], CultureInfo.InvariantCulture);
+                            mR_gVer[laengeMessung] = double.Parse(fields[20], CultureInfo.InvariantCulture);
                             // This is the root of the sum of squares of the two stored components,
                             // e.g. 3 and 4 give 5.
                             mR_gGes[laengeMessung] = Math.Sqrt((mR_gLat[laengeMessung] * mR_gLat[laengeMessung]) + (mR_gLon[laengeMessung] * mR_gLon[laengeMessung]));
                             // Angles are stored in degrees: a raw π/2 becomes 90.
-                            mR_yaw[laengeMessung] = double.Parse(xyz[21], CultureInfo.InvariantCulture) * 180 / Math.PI;
-                            mR_pitch[laengeMessung] = double.Parse(xyz[22], CultureInfo.InvariantCulture) * 180 / Math.PI;
-                            mR_roll[laengeMessung] = double.Parse(xyz[23], CultureInfo.InvariantCulture) * 180 / Math.PI;
+                            mR_yaw[laengeMessung] = double.Parse(fields[21], CultureInfo.InvariantCulture) * 180 / Math.PI;
+                            mR_pitch[laengeMessung] = double.Parse(fields[22], CultureInfo.InvariantCulture) * 180 / Math.PI;
+                            mR_roll[laengeMessung] = double.Parse(fields[23], CultureInfo.InvariantCulture) * 180 / Math.PI;
                             mR_rakeAngle[laengeMessung] = mR_pitch[laengeMessung];
-                            mR_tempSurfaceRL[laengeMessung] = double.Parse(xyz[24], CultureInfo.InvariantCulture);
-                            mR_tempSurfaceRR[laengeMessung] = double.Parse(xyz[25], CultureInfo.InvariantCulture);
-                            mR_tempSurfaceFL[laengeMessung] = double.Parse(xyz[26], CultureInfo.InvariantCulture);
-                            mR_tempSurfaceFR[laengeMessung] = double.Parse(xyz[27], CultureInfo.InvariantCulture);
-                            mR_tempInnerRL[laengeMessung] = double.Parse(xyz[28], CultureInfo.InvariantCulture);
-                            mR_tempInnerRR[laengeMessung] = double.Parse(xyz[29], CultureInfo.InvariantCulture);
-                            mR_tempInnerFL[laengeMessung] = double.Parse(xyz[30], CultureInfo.InvariantCulture);
-                            mR_tempInnerFR[laengeMessung] = double.Parse(xyz[31], CultureInfo.InvariantCulture);
-                            mR_brakeRL[laengeMessung] = double.Parse(xyz[32], CultureInfo.InvariantCulture);
-                            mR_brakeRR[laengeMessung] = double.Parse(xyz[33], CultureInfo.InvariantCulture);
-                            mR_brakeFL[laengeMessung] = double.Parse(xyz[34], CultureInfo.InvariantCulture);
-                            mR_brakeFR[laengeMessung] = double.Parse(xyz[35], CultureInfo.InvariantCulture);
-                            mR_wheelSlipRL[laengeMessung] = double.Parse(xyz[36], CultureInfo.InvariantCulture);
-                            mR_wheelSlipRR[laengeMessung] = double.Parse(xyz[37], CultureInfo.InvariantCulture);
-                            mR_wheelSlipFL[laengeMessung] = double.Parse(xyz[38], CultureInfo.InvariantCulture);
-                            mR_wheelSlipFR[laengeMessung] = double.Parse(xyz[39], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedRL[laengeMessung] = double.Parse(xyz[42], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedRR[laengeMessung] = double.Parse(xyz[43], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedFL[laengeMessung] = double.Parse(xyz[44], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedFR[laengeMessung] = double.Parse(xyz[45], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedFR[laengeMessung] = double.Parse(xyz[45], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceRL[laengeMessung] = double.Parse(fields[24], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceRR[laengeMessung] = double.Parse(fields[25], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceFL[laengeMessung] = double.Parse(fields[26], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceFR[laengeMessung] = double.Parse(fields[27], CultureInfo.InvariantCulture);
+                            mR_tempInnerRL[laengeMessung] = double.Parse(fields[28], CultureInfo.InvariantCulture);
+                            mR_tempInnerRR[laengeMessung] = double.Parse(fields[29], CultureInfo.InvariantCulture);
+                            mR_tempInnerFL[laengeMessung] = double.Parse(fields[30], CultureInfo.InvariantCulture);
+                            mR_tempInnerFR[laengeMessung] = double.Parse(fields[31], CultureInfo.InvariantCulture);
+                            mR_brakeRL[laengeMessung] = double.Parse(fields[32], CultureInfo.InvariantCulture);
+                            mR_brakeRR[laengeMessung] = double.Parse(fields[33], CultureInfo.InvariantCulture);
+                            mR_brakeFL[laengeMessung] = double.Parse(fields[34], CultureInfo.InvariantCulture);
+                            mR_brakeFR[laengeMessung] = double.Parse(fields[35], CultureInfo.InvariantCulture);
+                            mR_wheelSlipRL[laengeMessung] = double.Parse(fields[36], CultureInfo.InvariantCulture);
+                            mR_wheelSlipRR[laengeMessung] = double.Parse(fields[37], CultureInfo.InvariantCulture);
+                            mR_wheelSlipFL[laengeMessung] = double.Parse(fields[38], CultureInfo.InvariantCulture);
+                            mR_wheelSlipFR[laengeMessung] = double.Parse(fields[39], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedRL[laengeMessung] = double.Parse(fields[42], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedRR[laengeMessung] = double.Parse(fields[43], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedFL[laengeMessung] = double.Parse(fields[44], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedFR[laengeMessung] = double.Parse(fields[45], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedFR[laengeMessung] = double.Parse(fields[45], CultureInfo.InvariantCulture);
                         } else
                         {
-                            mR_lapDistance[laengeMessung] = double.Parse(xyz[0], CultureInfo.InvariantCulture);
-                            mR_Lap_t[laengeMessung] = double.Parse(xyz[1], CultureInfo.InvariantCulture);
-                            mR_engine[laengeMessung] = double.Parse(xyz[2], CultureInfo.InvariantCulture);
-                            mR_gear[laengeMessung] = double.Parse(xyz[3], CultureInfo.InvariantCulture);
-                            mR_veh[laengeMessung] = double.Parse(xyz[4], CultureInfo.InvariantCulture);
+                            mR_lapDistance[laengeMessung] = double.Parse(fields[0], CultureInfo.InvariantCulture);
+                            mR_Lap_t[laengeMessung] = double.Parse(fields[1], CultureInfo.InvariantCulture);
+                            mR_engine[laengeMessung] = double.Parse(fields[2], CultureInfo.InvariantCulture);
+                            mR_gear[laengeMessung] = double.Parse(fields[3], CultureInfo.InvariantCulture);
+                            mR_veh[laengeMessung] = double.Parse(fields[4], CultureInfo.InvariantCulture);
                             if (mR_veh[laengeMessung] > vehicleMax)
                                 vehicleMax = mR_veh[laengeMessung];
-                            mR_app[laengeMessung] = double.Parse(xyz[5], CultureInfo.InvariantCulture);
-                            mR_brk[laengeMessung] = double.Parse(xyz[6], CultureInfo.InvariantCulture);
-                            m_world_x[laengeMessung] = double.Parse(xyz[7], CultureInfo.InvariantCulture);
-                            m_world_z[laengeMessung] = double.Parse(xyz[8], CultureInfo.InvariantCulture);
-                            mR_sector[laengeMessung] = double.Parse(xyz[9], CultureInfo.InvariantCulture);
-                            mR_susRL[laengeMessung] = double.Parse(xyz[10], CultureInfo.InvariantCulture);
-                            mR_susRR[laengeMessung] = double.Parse(xyz[11], CultureInfo.InvariantCulture);
-                            mR_susFL[laengeMessung] = double.Parse(xyz[12], CultureInfo.InvariantCulture);
-                            mR_susFR[laengeMessung] = double.Parse(xyz[13], CultureInfo.InvariantCulture);
-                            mR_susVelRL[laengeMessung] = double.Parse(xyz[14], CultureInfo.InvariantCulture);
-                            mR_susVelRR[laengeMessung] = double.Parse(xyz[15], CultureInfo.InvariantCulture);
-                            mR_susVelFL[laengeMessung] = double.Parse(xyz[16], CultureInfo.InvariantCulture);
-                            mR_susVelFR[laengeMessung] = double.Parse(xyz[17], CultureInfo.InvariantCulture);
-                            mR_gLat[laengeMessung] = double.Parse(xyz[18], CultureInfo.InvariantCulture);
-                            mR_gLon[laengeMessung] = double.Parse(xyz[19], CultureInfo.InvariantCulture);
-                            mR_gVer[laengeMessung] = double.Parse(xyz[20], CultureInfo.InvariantCulture);
+                            mR_app[laengeMessung] = double.Parse(fields[5], CultureInfo.InvariantCulture);
+                            mR_brk[laengeMessung] = double.Parse(fields[6], CultureInfo.InvariantCulture);
+                            m_world_x[laengeMessung] = double.Parse(fields[7], CultureInfo.InvariantCulture);
+                            m_world_z[laengeMessung] = double.Parse(fields[8], CultureInfo.InvariantCulture);
+                            mR_sector[laengeMessung] = double.Parse(fields[9], CultureInfo.InvariantCulture);
+                            mR_susRL[laengeMessung] = double.Parse(fields[10], CultureInfo.InvariantCulture);
+                            mR_susRR[laengeMessung] = double.Parse(fields[11], CultureInfo.InvariantCulture);
+                            mR_susFL[laengeMessung] = double.Parse(fields[12], CultureInfo.InvariantCulture);
+                            mR_susFR[laengeMessung] = double.Parse(fields[13], CultureInfo.InvariantCulture);
+                            mR_susVelRL[laengeMessung] = double.Parse(fields[14], CultureInfo.InvariantCulture);
+                            mR_susVelRR[laengeMessung] = double.Parse(fields[15], CultureInfo.InvariantCulture);
+                            mR_susVelFL[laengeMessung] = double.Parse(fields[16], CultureInfo.InvariantCulture);
+                            mR_susVelFR[laengeMessung] = double.Parse(fields[17], CultureInfo.InvariantCulture);
+                            mR_gLat[laengeMessung] = double.Parse(fields[18], CultureInfo.InvariantCulture);
+                            mR_gLon[laengeMessung] = double.Parse(fields[19], CultureInfo.InvariantCulture);
+                            mR_gVer[laengeMessung] = double.Parse(fields[20], CultureInfo.InvariantCulture);
                             mR_gGes[laengeMessung] = Math.Sqrt((mR_gLat[laengeMessung] * mR_gLat[laengeMessung]) + (mR_gLon[laengeMessung] * mR_gLon[laengeMessung]));
-                            mR_yaw[laengeMessung] = double.Parse(xyz[21], CultureInfo.InvariantCulture) * 180 / Math.PI;
-                            mR_pitch[laengeMessung] = double.Parse(xyz[22], CultureInfo.InvariantCulture) * 180 / Math.PI;
-                            mR_roll[laengeMessung] = double.Parse(xyz[23], CultureInfo.InvariantCulture) * 180 / Math.PI;
+                            mR_yaw[laengeMessung] = double.Parse(fields[21], CultureInfo.InvariantCulture) * 180 / Math.PI;
+                            mR_pitch[laengeMessung] = double.Parse(fields[22], CultureInfo.InvariantCulture) * 180 / Math.PI;
+                            mR_roll[laengeMessung] = double.Parse(fields[23], CultureInfo.InvariantCulture) * 180 / Math.PI;
                             mR_rakeAngle[laengeMessung] = mR_pitch[laengeMessung];
-                            mR_tempSurfaceRL[laengeMessung] = double.Parse(xyz[24], CultureInfo.InvariantCulture);
-                            mR_tempSurfaceRR[laengeMessung] = double.Parse(xyz[25], CultureInfo.InvariantCulture);
-                            mR_tempSurfaceFL[laengeMessung] = double.Parse(xyz[26], CultureInfo.InvariantCulture);
-                            mR_tempSurfaceFR[laengeMessung] = double.Parse(xyz[27], CultureInfo.InvariantCulture);
-                            mR_tempInnerRL[laengeMessung] = double.Parse(xyz[28], CultureInfo.InvariantCulture);
-                            mR_tempInnerRR[laengeMessung] = double.Parse(xyz[29], CultureInfo.InvariantCulture);
-                            mR_tempInnerFL[laengeMessung] = double.Parse(xyz[30], CultureInfo.InvariantCulture);
-                            mR_tempInnerFR[laengeMessung] = double.Parse(xyz[31], CultureInfo.InvariantCulture);
-                            mR_brakeRL[laengeMessung] = double.Parse(xyz[32], CultureInfo.InvariantCulture);
-                            mR_brakeRR[laengeMessung] = double.Parse(xyz[33], CultureInfo.InvariantCulture);
-                            mR_brakeFL[laengeMessung] = double.Parse(xyz[34], CultureInfo.InvariantCulture);
-                            mR_brakeFR[laengeMessung] = double.Parse(xyz[35], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceRL[laengeMessung] = double.Parse(fields[24], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceRR[laengeMessung] = double.Parse(fields[25], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceFL[laengeMessung] = double.Parse(fields[26], CultureInfo.InvariantCulture);
+                            mR_tempSurfaceFR[laengeMessung] = double.Parse(fields[27], CultureInfo.InvariantCulture);
+                            mR_tempInnerRL[laengeMessung] = double.Parse(fields[28], CultureInfo.InvariantCulture);
+                            mR_tempInnerRR[laengeMessung] = double.Parse(fields[29], CultureInfo.InvariantCulture);
+                            mR_tempInnerFL[laengeMessung] = double.Parse(fields[30], CultureInfo.InvariantCulture);
+                            mR_tempInnerFR[laengeMessung] = double.Parse(fields[31], CultureInfo.InvariantCulture);
+                            mR_brakeRL[laengeMessung] = double.Parse(fields[32], CultureInfo.InvariantCulture);
+                            mR_brakeRR[laengeMessung] = double.Parse(fields[33], CultureInfo.InvariantCulture);
+                            mR_brakeFL[laengeMessung] = double.Parse(fields[34], CultureInfo.InvariantCulture);
+                            mR_brakeFR[laengeMessung] = double.Parse(fields[35], CultureInfo.InvariantCulture);
                             // Wheel slip is clamped to the range -500..500, but only for the
                             // 51-column layout. A value of 812 is stored as 500.
-                            mR_wheelSlipRL[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(xyz[36], CultureInfo.InvariantCulture)));
-                            mR_wheelSlipRR[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(xyz[37], CultureInfo.InvariantCulture)));
-                            mR_wheelSlipFL[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(xyz[38], CultureInfo.InvariantCulture)));
-                            mR_wheelSlipFR[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(xyz[39], CultureInfo.InvariantCulture)));
-                            mR_wheelSpeedRL[laengeMessung] = double.Parse(xyz[42], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedRR[laengeMessung] = double.Parse(xyz[43], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedFL[laengeMessung] = double.Parse(xyz[44], CultureInfo.InvariantCulture);
-                            mR_wheelSpeedFR[laengeMessung] = double.Parse(xyz[45], CultureInfo.InvariantCulture);
-                            mR_tyrePressureRL[laengeMessung] = double.Parse(xyz[46], CultureInfo.InvariantCulture);
-                            mR_tyrePressureRR[laengeMessung] = double.Parse(xyz[47], CultureInfo.InvariantCulture);
-                            mR_tyrePressureFL[laengeMessung] = double.Parse(xyz[48], CultureInfo.InvariantCulture);
-                            mR_tyrePressureFR[laengeMessung] = double.Parse(xyz[49], CultureInfo.InvariantCulture);
-                            mR_ersDeployed[laengeMessung] = double.Parse(xyz[50], CultureInfo.InvariantCulture);
+                            mR_wheelSlipRL[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(fields[36], CultureInfo.InvariantCulture)));
+                            mR_wheelSlipRR[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(fields[37], CultureInfo.InvariantCulture)));
+                            mR_wheelSlipFL[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(fields[38], CultureInfo.InvariantCulture)));
+                            mR_wheelSlipFR[laengeMessung] = Math.Max(-500, Math.Min(500, double.Parse(fields[39], CultureInfo.InvariantCulture)));
+                            mR_wheelSpeedRL[laengeMessung] = double.Parse(fields[42], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedRR[laengeMessung] = double.Parse(fields[43], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedFL[laengeMessung] = double.Parse(fields[44], CultureInfo.InvariantCulture);
+                            mR_wheelSpeedFR[laengeMessung] = double.Parse(fields[45], CultureInfo.InvariantCulture);
+                            mR_tyrePressureRL[laengeMessung] = double.Parse(fields[46], CultureInfo.InvariantCulture);
+                            mR_tyrePressureRR[laengeMessung] = double.Parse(fields[47], CultureInfo.InvariantCulture);
+                            mR_tyrePressureFL[laengeMessung] = double.Parse(fields[48], CultureInfo.InvariantCulture);
+                            mR_tyrePressureFR[laengeMessung] = double.Parse(fields[49], CultureInfo.InvariantCulture);
+                            mR_ersDeployed[laengeMessung] = double.Parse(fields[50], CultureInfo.InvariantCulture);
                         }
 
                         laengeMessung++;
