@@ -151,7 +151,7 @@ namespace TeamTelemetry_F1_2023
                     line = sr.ReadLine();
                     sp = line.Split(';');
                     lb_setupMeasC_DiffOffThrottle.Content = sp[1];
-                    double tmp = 0.0;
+                    double value = 0.0;
                     // The engine braking line exists only in version 3 files. Older formats show
                     // "n.a." instead, and in those files the camber line follows directly.
                     if (Messung_Version >= 3)
@@ -161,8 +161,8 @@ namespace TeamTelemetry_F1_2023
                         // Engine braking is parsed as an integer, so a value such as "2.0" throws
                         // FormatException. It is then stored in a double only so it can be
                         // formatted as "0".
-                        tmp = int.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
-                        lb_setupMeasC_EngineBraking.Content = tmp.ToString("0");
+                        value = int.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
+                        lb_setupMeasC_EngineBraking.Content = value.ToString("0");
                     }
                     else
                         lb_setupMeasC_EngineBraking.Content = "n.a.";
@@ -171,20 +171,20 @@ namespace TeamTelemetry_F1_2023
                     // The camber and toe values are parsed with the invariant culture, so the file
                     // must use '.' as the decimal separator whatever the system locale is. They
                     // are shown with two decimals, so 3.456 displays as 3.46.
-                    tmp = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
-                    lb_setupMeasC_FrontCamber.Content = tmp.ToString("0.00");
+                    value = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
+                    lb_setupMeasC_FrontCamber.Content = value.ToString("0.00");
                     line = sr.ReadLine();
                     sp = line.Split(';');
-                    tmp = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
-                    lb_setupMeasC_RearCamber.Content = tmp.ToString("0.00");
+                    value = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
+                    lb_setupMeasC_RearCamber.Content = value.ToString("0.00");
                     line = sr.ReadLine();
                     sp = line.Split(';');
-                    tmp = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
-                    lb_setupMeasC_FrontToe.Content = tmp.ToString("0.00");
+                    value = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
+                    lb_setupMeasC_FrontToe.Content = value.ToString("0.00");
                     line = sr.ReadLine();
                     sp = line.Split(';');
-                    tmp = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
-                    lb_setupMeasC_RearToe.Content = tmp.ToString("0.00");
+                    value = double.Parse(sp[1], System.Globalization.CultureInfo.InvariantCulture);
+                    lb_setupMeasC_RearToe.Content = value.ToString("0.00");
                     line = sr.ReadLine();
                     sp = line.Split(';');
                     lb_setupMeasC_FrontSusp.Content = sp[1];
