@@ -187,7 +187,7 @@ namespace TeamTelemetry_F1_2023
                     avgTyreWearSS = doubleValue;
                 }
 
-                tyreWearStint1Base = Convert.ToDouble(doubleValue);
+                tyreWearStint1Base = doubleValue;
             }
 
             if (double.TryParse(tb_PrepStint2TyreWear.Text, CultureInfo.InvariantCulture, out doubleValue))
@@ -216,7 +216,7 @@ namespace TeamTelemetry_F1_2023
                 {
                     avgTyreWearSS = doubleValue;
                 }
-                tyreWearStint2Base = Convert.ToDouble(doubleValue);
+                tyreWearStint2Base = doubleValue;
             }
 
             if (double.TryParse(tb_PrepStint3TyreWear.Text, CultureInfo.InvariantCulture, out doubleValue))
@@ -245,7 +245,7 @@ namespace TeamTelemetry_F1_2023
                 {
                     avgTyreWearSS = doubleValue;
                 }
-                tyreWearStint3Base = Convert.ToDouble(doubleValue);
+                tyreWearStint3Base = doubleValue;
             }
         }
 
