@@ -244,11 +244,11 @@ namespace TeamTelemetry_F1_2023
             for (int i = 0; i < tempMaxLength; i += 10)
             {
                 
-                (SeriesCollectionRivalComparison[0] as LineSeries).Values.Add(Convert.ToDouble(RLapTime[i]));
+                (SeriesCollectionRivalComparison[0] as LineSeries).Values.Add(RLapTime[i]);
             }
             for (int i = 0; i < tempMaxLength; i += 10)
             {
-                (SeriesCollectionRivalComparison[1] as LineSeries).Values.Add(Convert.ToDouble(PLapTime[i]));
+                (SeriesCollectionRivalComparison[1] as LineSeries).Values.Add(PLapTime[i]);
             }
 
             chart_RivalComparison.Update(false, false);
@@ -284,7 +284,7 @@ namespace TeamTelemetry_F1_2023
             // such as "A0", "A10" and so on.
             for (int i = 0; i < laengeMessung1; i += 10)
             {
-                (SeriesCollectionRivalComparison[0] as LineSeries).Values.Add(Convert.ToDouble(mR_Lap_t[i]));
+                (SeriesCollectionRivalComparison[0] as LineSeries).Values.Add(mR_Lap_t[i]);
                 XR.Add("A" + i);
             }
             
@@ -318,7 +318,7 @@ namespace TeamTelemetry_F1_2023
             // loaded last.
             for (int i = 0; i < laengeMessung1; i += 10)
             {
-                (SeriesCollectionRivalComparison[1] as LineSeries).Values.Add(Convert.ToDouble(mR_Lap_t[i]));
+                (SeriesCollectionRivalComparison[1] as LineSeries).Values.Add(mR_Lap_t[i]);
             }
 
             chart_RivalComparison.Update(false, false);
