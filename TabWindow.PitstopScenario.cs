@@ -399,7 +399,7 @@ namespace TeamTelemetry_F1_2023
                             // points.
                             if (-tyreWearTimeDeltaSoft[i] > 0 && tyreWearWorstSoft[i] > 1)
                             {
-                                SeriesCollectionPitStopScenario[0].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(tyreWearWorstSoft[i]), Convert.ToDouble(-tyreWearTimeDeltaSoft[i])));
+                                SeriesCollectionPitStopScenario[0].Values.Add(new LiveCharts.Defaults.ScatterPoint(tyreWearWorstSoft[i], -tyreWearTimeDeltaSoft[i]));
                                 // count totals the points across all five compounds. That makes it
                                 // an upper bound for any single compound, so the per-compound
                                 // buffers below cannot overflow.
@@ -408,25 +408,25 @@ namespace TeamTelemetry_F1_2023
 
                             if (-tyreWearTimeDeltaMedium[i] > 0 && tyreWearWorstMedium[i] > 1)
                             {
-                                SeriesCollectionPitStopScenario[1].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(tyreWearWorstMedium[i]), Convert.ToDouble(-tyreWearTimeDeltaMedium[i])));
+                                SeriesCollectionPitStopScenario[1].Values.Add(new LiveCharts.Defaults.ScatterPoint(tyreWearWorstMedium[i], -tyreWearTimeDeltaMedium[i]));
                                 count++;
                             }
 
                             if (-tyreWearTimeDeltaHard[i] > 0 && tyreWearWorstHard[i] > 1)
                             {
-                                SeriesCollectionPitStopScenario[2].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(tyreWearWorstHard[i]), Convert.ToDouble(-tyreWearTimeDeltaHard[i])));
+                                SeriesCollectionPitStopScenario[2].Values.Add(new LiveCharts.Defaults.ScatterPoint(tyreWearWorstHard[i], -tyreWearTimeDeltaHard[i]));
                                 count++;
                             }
 
                             if (-tyreWearTimeDeltaInter[i] > 0 && tyreWearWorstInter[i] > 1)
                             {
-                                SeriesCollectionPitStopScenario[3].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(tyreWearWorstInter[i]), Convert.ToDouble(-tyreWearTimeDeltaInter[i])));
+                                SeriesCollectionPitStopScenario[3].Values.Add(new LiveCharts.Defaults.ScatterPoint(tyreWearWorstInter[i], -tyreWearTimeDeltaInter[i]));
                                 count++;
                             }
 
                             if (-tyreWearTimeDeltaWet[i] > 0 && tyreWearWorstWet[i] > 1)
                             {
-                                SeriesCollectionPitStopScenario[4].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(tyreWearWorstWet[i]), Convert.ToDouble(-tyreWearTimeDeltaWet[i])));
+                                SeriesCollectionPitStopScenario[4].Values.Add(new LiveCharts.Defaults.ScatterPoint(tyreWearWorstWet[i], -tyreWearTimeDeltaWet[i]));
                                 count++;
                             }
                         }
@@ -567,7 +567,7 @@ namespace TeamTelemetry_F1_2023
                                 // passed per compound appear to match the series indices 6, 7 and
                                 // 8.
                                 tyreWearDeltaTimeR = 1000.0 * CalcTyreWearDeltaTimeP(i, fit, 16);
-                                SeriesCollectionPitStopScenario[6].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(i), Convert.ToDouble(tyreWearDeltaTimeR)));
+                                SeriesCollectionPitStopScenario[6].Values.Add(new LiveCharts.Defaults.ScatterPoint(i, tyreWearDeltaTimeR));
 
                                 // The sampled curve values widen the time-loss bounds, so a steep
                                 // fitted curve can enlarge the Y axis beyond the raw points.
@@ -594,7 +594,7 @@ namespace TeamTelemetry_F1_2023
                             for (double i = 0; i < iterationMax; i = i + 0.1)
                             {
                                 tyreWearDeltaTimeR = 1000.0 * CalcTyreWearDeltaTimeP(i, fit, 17);
-                                SeriesCollectionPitStopScenario[7].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(i), Convert.ToDouble(tyreWearDeltaTimeR)));
+                                SeriesCollectionPitStopScenario[7].Values.Add(new LiveCharts.Defaults.ScatterPoint(i, tyreWearDeltaTimeR));
 
                                 if (tyreWearDeltaTimeR < minXvalue)
                                 {
@@ -619,7 +619,7 @@ namespace TeamTelemetry_F1_2023
                             for (double i = 0; i < iterationMax; i = i + 0.1)
                             {
                                 tyreWearDeltaTimeR = 1000.0 * CalcTyreWearDeltaTimeP(i, fit, 18);
-                                SeriesCollectionPitStopScenario[8].Values.Add(new LiveCharts.Defaults.ScatterPoint(Convert.ToDouble(i), Convert.ToDouble(tyreWearDeltaTimeR)));
+                                SeriesCollectionPitStopScenario[8].Values.Add(new LiveCharts.Defaults.ScatterPoint(i, tyreWearDeltaTimeR));
 
                                 if (tyreWearDeltaTimeR < minXvalue)
                                 {
