@@ -41,7 +41,7 @@ namespace TeamTelemetry_F1_2023
                 // OpenFileDialog.FileName is already a full path. Path.Combine returns a rooted
                 // second argument unchanged, so benchPath1 equals the chosen file.
                 string benchPath1 = Path.Combine(initialDirectory, fileName1);
-                lb_benchmarkFile1.Content = Convert.ToString(benchPath1);
+                lb_benchmarkFile1.Content = benchPath1;
                 LoadBenchmark1(benchPath1);
             }
 
@@ -250,7 +250,7 @@ namespace TeamTelemetry_F1_2023
                 // show path
                 string fileName2 = openFileDialog1.FileName;
                 string benchPath2 = Path.Combine(initialDirectory, fileName2);
-                lb_benchmarkFile2.Content = Convert.ToString(benchPath2);
+                lb_benchmarkFile2.Content = benchPath2;
                 LoadBenchmark2(benchPath2);
             }
 
