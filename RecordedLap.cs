@@ -106,7 +106,7 @@ namespace TeamTelemetry_F1_2023
             row[23] = KpiCoasting;
             row[24] = KpiSteer;
             row[25] = (Samples.Count > 0 ? Samples.Max(s => s[4]) : 0).ToString("0", Inv);
-            row[26] = (double)FuelUsed;
+            row[26] = FuelUsed;
             row[27] = TyreWearUsed;
             row[28] = "False";
             row[29] = GameYear;
