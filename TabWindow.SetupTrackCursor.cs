@@ -16,17 +16,17 @@ namespace TeamTelemetry_F1_2023
         /// Each buffer holds at most 100000 samples; any index at or above that throws
         /// IndexOutOfRangeException.
         /// </summary>
-        static double[] mR_lapDistance = new double[100000];
-        static double[] mR_susRR = new double[100000];
-        static double[] mR_susRL = new double[100000];
-        public static double[] m_world_x = new double[100000];
-        public static double[] m_world_z = new double[100000];
-        static double[] mC_lapDistance = new double[100000];
-        static double[] mC_susRR = new double[100000];
-        static double[] mC_susRL = new double[100000];
-        public static double[] mC_world_x = new double[100000];
-        public static double[] mC_world_z = new double[100000];
-        static double[] mRd_susRL = new double[100000];
+        static double[] mR_lapDistance = new double[TABLE_DATA_SIZE];
+        static double[] mR_susRR = new double[TABLE_DATA_SIZE];
+        static double[] mR_susRL = new double[TABLE_DATA_SIZE];
+        public static double[] m_world_x = new double[TABLE_DATA_SIZE];
+        public static double[] m_world_z = new double[TABLE_DATA_SIZE];
+        static double[] mC_lapDistance = new double[TABLE_DATA_SIZE];
+        static double[] mC_susRR = new double[TABLE_DATA_SIZE];
+        static double[] mC_susRL = new double[TABLE_DATA_SIZE];
+        public static double[] mC_world_x = new double[TABLE_DATA_SIZE];
+        public static double[] mC_world_z = new double[TABLE_DATA_SIZE];
+        static double[] mRd_susRL = new double[TABLE_DATA_SIZE];
 
         public static List<string> rivalLapSelection = new List<string> { "Lap Times", "Fastest Lap" };
 

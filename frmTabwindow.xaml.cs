@@ -37,9 +37,9 @@ namespace TeamTelemetry_F1_2023
         /// <summary>
         /// Only three wheels have an mRd_ array.
         /// </summary>
-        readonly double[] mRd_susRR  = new double[100000];
-        readonly double[] mRd_susFL = new double[100000];
-        readonly double[] mRd_susFR = new double[100000];
+        readonly double[] mRd_susRR  = new double[TABLE_DATA_SIZE];
+        readonly double[] mRd_susFL = new double[TABLE_DATA_SIZE];
+        readonly double[] mRd_susFR = new double[TABLE_DATA_SIZE];
 
         /// <summary>
         /// Bounds of the optimal tyre temperature band, 80 to 100, with min below max.
