@@ -50,13 +50,13 @@ namespace TeamTelemetry_F1_2023
 
         public static bool zoom = false;
 
-        public static bool[] infoLapTimeLapChecked = new bool[500];
-        public static bool[] infoLapTimeLapCompChecked = new bool[500];
+        public static bool[] infoLapTimeLapChecked = new bool[MAX_LAP_MEAS];
+        public static bool[] infoLapTimeLapCompChecked = new bool[MAX_LAP_MEAS];
         public static string infoLapTimeLapString = "";
         public static string infoLapTimeLapCompString = "";
         public static bool lapCompChecked = false;
 
-        public static string[] infoLapTimeMeasurement = new string[500];
+        public static string[] infoLapTimeMeasurement = new string[MAX_LAP_MEAS];
         public static int setupDataCount = 0;
 
         /// <summary>
