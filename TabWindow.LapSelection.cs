@@ -44,14 +44,10 @@ namespace TeamTelemetry_F1_2023
         {
             if (!showGrSetupSetup) // false
             {
-                double width = 420.0;
-                double width1 = 0.0;
-                DoubleAnimation doubleanimation = new DoubleAnimation(width, new Duration(TimeSpan.FromMilliseconds(100.0)));
-                DoubleAnimation doubleanimation1 = new DoubleAnimation(width1, new Duration(TimeSpan.FromMilliseconds(100.0)));
                 // The two widths animate in opposite directions over the same 100 ms, so the info
                 // panel grows to 420 while the data panel shrinks to 0.
-                grSetupInfo.BeginAnimation(WidthProperty, doubleanimation);
-                grSetupData.BeginAnimation(WidthProperty, doubleanimation1);
+                grSetupInfo.BeginAnimation(WidthProperty, new DoubleAnimation(420.0, new Duration(TimeSpan.FromMilliseconds(100.0))));
+                grSetupData.BeginAnimation(WidthProperty, new DoubleAnimation(0.0, new Duration(TimeSpan.FromMilliseconds(100.0))));
                 FocusManager.SetFocusedElement(this, grSetupInfo);
                 showGrSetupSetup = true;
             }
