@@ -555,13 +555,6 @@ public partial class TabWindow : Window
             lbWeekendAvgFuelCons.Foreground = Brushes.Yellow;
             lbWeekendFuelConsCalc.Foreground = Brushes.Yellow;
         }
-        // The weekend labels are blanked only when the database option is off, so the weekend
-        // figures written from the database stay visible.
-        if (!MainWindow.pDatabase)
-        {
-            lbWeekendAvgFuelCons.Content = "";
-            lbWeekendFuelConsCalc.Content = "";
-        }
         UpdateRaceStart();
     }
 }

@@ -515,14 +515,6 @@ namespace TeamTelemetry_F1_2023
                 lbWeekendAvgFuelCons.Foreground = System.Windows.Media.Brushes.Yellow;
                 lbWeekendFuelConsCalc.Foreground = System.Windows.Media.Brushes.Yellow;
             }
-            
-            // These two lines run only when the database option is off, so the weekend figures
-            // written from the database stay visible.
-            if (!MainWindow.pDatabase)
-            {
-                lbWeekendAvgFuelCons.Content = "";
-                lbWeekendFuelConsCalc.Content = "";
-            }
         }
         #endregion
     }
