@@ -232,7 +232,7 @@ namespace TeamTelemetry_F1_2023
             }
             lb_debugLog.Items.Add("" + DateTime.Now + ": Sending results to RacingHub-server (RaceKey: " + racekey + ")");
             var drivers = viewModel.Drivers;
-            for (int i = 0; i < Math.Min(5, drivers.Count()); i++)
+            for (int i = 0; i < Math.Min(MainWindow.m_DriverId.Length, drivers.Count()); i++)
             {
                 Console.WriteLine("\t" + "  ID: " + MainWindow.m_DriverId[i] + "\t TeamId: " + MainWindow.m_teamID[MainWindow.m_DriverId[i]]);
                 var result = new RacingHubResults

@@ -66,10 +66,9 @@ namespace TeamTelemetry_F1_2023
             List<Driver> drivers = new List<Driver>();
             drivers = telemetryRaceViewModel.Drivers;
 
-            // The count is fixed at 5, so the race must return at least five drivers, or
-            // drivers[iCount] throws ArgumentOutOfRangeException. Position is the list order:
-            // index 0 becomes RacePosition 1.
-            for (int iCount = 0; iCount < 5; iCount++)
+            // Every driver of the race is sent, up to the game's grid of m_DriverId.Length cars.
+            // Position is the list order: index 0 becomes RacePosition 1.
+            for (int iCount = 0; iCount < Math.Min(MainWindow.m_DriverId.Length, drivers.Count); iCount++)
             {
                 // This indexes m_DriverId with iCount and then m_teamID with that value, so both
                 // MainWindow arrays must be large enough for it, even though the line only writes
@@ -90,7 +89,7 @@ namespace TeamTelemetry_F1_2023
                     Gap = "+ 2.123",
                 };
                 // The first entry for a DriverID wins. A later duplicate is dropped, so its
-                // position number is skipped and fewer than five results can be sent.
+                // position number is skipped and fewer results than drivers can be sent.
                 if (resultsList.Where(x => x.DriverID == result.DriverID).FirstOrDefault() == null)
                 {
                     resultsList.Add(result);
