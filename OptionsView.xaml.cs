@@ -333,8 +333,11 @@ namespace TeamTelemetry_F1_2023
                 catch
                 {
                     MessageBox.Show("Can't read file\n" + pfad);
+                    return;
                 }
             }
+            else
+                return;
 
             MainWindow.pMultiSQLAuto = false;
             Console.WriteLine("Connecting to Database.");
